@@ -1,0 +1,10 @@
+namespace MMILib.CSV
+{
+    /// <summary>
+    /// Reader counterpart of CSVFileWriter; it declares no members.
+    /// </summary>
+    public class CSVFileReader
+    {
+
+    }
+}

@@ -1,0 +1,11 @@
+namespace MultiMonitorControler
+{
+    /// <summary>
+    /// Adds nothing to MonitorInfo; both types are empty.
+    /// </summary>
+    class DisplayData : MonitorInfomation.MonitorInfo
+    {
+
+    }
+
+}

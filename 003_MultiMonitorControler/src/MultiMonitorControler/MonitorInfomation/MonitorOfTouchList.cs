@@ -1,0 +1,9 @@
+namespace MultiMonitorControler.MonitorInfomation
+{
+    /// <summary>
+    /// Empty type with no members.
+    /// </summary>
+    class MonitorOfTouchList
+    {
+    }
+}
