@@ -49,8 +49,8 @@ namespace InstallControler.AppInformation
             prjCopyright = InstallControler.Properties.Settings.Default.ProjectCopyright;
 
             // Goes one directory above the executable's folder. This throws if that folder path
-            // contains no backslash.
-            appPath = APPDir.Substring(0, APPDir.LastIndexOf('\\')); //一つ上の階層を示す。
+            // contains no directory separator.
+            appPath = APPDir.Substring(0, APPDir.LastIndexOf(System.IO.Path.DirectorySeparatorChar)); //一つ上の階層を示す。
             binPath = APPDir;
             driverPath = appPath + "\\" + lrDir + driverSubPath;
             mfdPath = appPath + "\\" + lmDir + driverSubPath;

@@ -3,6 +3,18 @@ using System;
 namespace InstallControler.DriverInstall
 {
     /// <summary>
+    /// SetupAPI errors that mean the driver was refused: "Do not install" was chosen, or the
+    /// driver's signature could not be validated.
+    /// </summary>
+    public enum SetupApiError : Int32
+    {
+        NoCatalogForOemInf                         = -536870353,
+        NoAuthenticodeCatalog                      = -536870337,
+        FailedToImportDriverPackageIntoDriverStore = -536870325,
+        FailedToImportDriverPackageIntoDriverStore2 = -536870333,
+    }
+
+    /// <summary>
     /// Sorts setup error codes into outcomes.
     /// </summary>
     public class SetupApiErrorCheck

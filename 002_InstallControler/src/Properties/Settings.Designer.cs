@@ -1707,5 +1707,21 @@ namespace InstallControler.Properties {
         }
         private void SettingsSavingEventHandler(object sender, global::System.ComponentModel.CancelEventArgs e) {
         }
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("DriverInstaller.exe")]
+        public string UninstallerName {
+            get {
+                return ((string)(this["UninstallerName"]));
+            }
+        }
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("uninstall")]
+        public string UninstallerMode {
+            get {
+                return ((string)(this["UninstallerMode"]));
+            }
+        }
     }
 }

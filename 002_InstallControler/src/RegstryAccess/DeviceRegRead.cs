@@ -1,6 +1,6 @@
 using Microsoft.Win32;
 
-namespace MultiMonitorControler.RegstryAccess {
+namespace InstallControler.RegstryAccess {
   /// <summary>
   /// デバイス情報レジストリアクセスクラス.
   /// </summary>

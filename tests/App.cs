@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.Win32;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Test helper: a run layout of this test run (bin copied from run/bin, driver, mfd, reg,
+/// windows), the registry of this test run (MONO_REGISTRY_PATH, set before the first registry
+/// use), the device tree seeded from stubs/devices.reg, programs started as the user starts
+/// them, and message boxes answered.
+/// </summary>
+static class App
+{
+	public static readonly string Root, Dir, Bin;
+
+	static App()
+	{
+		Root = Environment.CurrentDirectory;
+		while (!File.Exists(Path.Combine(Root, "stubs", "devices.reg"))) { Root = Path.GetDirectoryName(Root); }
+		Dir = Path.Combine(Path.GetTempPath(), "mmc-tests-" + Process.GetCurrentProcess().Id);
+		Bin = Path.Combine(Dir, "bin");
+		foreach (string d in new[] { "bin", "driver", "mfd", "reg", "windows", "home" }) { Directory.CreateDirectory(Path.Combine(Dir, d)); }
+		foreach (string f in Directory.GetFiles(Path.Combine(Root, "run", "bin"))) { File.Copy(f, Path.Combine(Bin, Path.GetFileName(f)), true); }
+		foreach (string f in Directory.GetFiles(Path.Combine(Root, "run", "driver"))) { File.Copy(f, Path.Combine(Dir, "driver", Path.GetFileName(f)), true); }
+		Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Dir, "registry"));
+		Environment.SetEnvironmentVariable("MONO_IOMAP", "all");
+		Environment.SetEnvironmentVariable("windir", Path.Combine(Dir, "windows"));
+		Environment.SetEnvironmentVariable("HOME", Path.Combine(Dir, "home"));
+		Environment.SetEnvironmentVariable("PATH", Bin + ":" + Environment.GetEnvironmentVariable("PATH"));
+	}
+
+	/// <summary>A fresh registry holding only the seeded devices.</summary>
+	public static void Seed()
+	{
+		Registry.LocalMachine.DeleteSubKeyTree("SYSTEM", false);
+		Registry.LocalMachine.DeleteSubKeyTree("SOFTWARE", false);
+		Host.RegFile.Import(Path.Combine(Root, "stubs", "devices.reg"));
+	}
+
+	/// <summary>Starts a program of the layout's bin under Mono, waits for it and gives its exit code.</summary>
+	public static int Run(string exe, params string[] args)
+	{
+		ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(Bin, exe) + "\" " + string.Join(" ", args.Select(a => "\"" + a + "\"")));
+		psi.UseShellExecute = false;
+		using (Process p = Process.Start(psi))
+		{
+			if (!p.WaitForExit(120 * 1000)) { p.Kill(); throw new TimeoutException(exe); }
+			return p.ExitCode;
+		}
+	}
+
+	public static RegistryKey Key(string path)
+	{
+		return Registry.LocalMachine.OpenSubKey(path);
+	}
+
+	/// <summary>
+	/// Answers each message box the code shows while this object lives, recording "title: text".
+	/// </summary>
+	public sealed class Dialogs : IDisposable
+	{
+		public readonly List<string> Shown = new List<string>();
+		private readonly Timer timer = new Timer();
+
+		public Dialogs(DialogResult answer)
+		{
+			timer.Interval = 200;
+			timer.Tick += (s, e) =>
+			{
+				foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+				{
+					var text = f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+					if (null == text) { continue; }
+					Shown.Add(f.Text + ": " + text.GetValue(f));
+					f.DialogResult = answer;
+				}
+			};
+			timer.Start();
+		}
+
+		public void Dispose()
+		{
+			timer.Dispose();
+		}
+	}
+}

@@ -1,0 +1,184 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
+using System.Windows.Forms;
+using Host;
+using InstallControler;
+using InstallControler.AppInformation;
+using InstallControler.DeviceControler;
+using InstallControler.DriverUninstall;
+using InstallControler.RegstryAccess;
+using IPC.IpcRemote;
+using Xunit;
+
+public class InstallControlerTests
+{
+	const string Usb = @"USB\VID_0AFA&PID_07D2\6&1A2B3C4D&0&1";
+	const string Com = @"ACPI\PNP0501\1";
+	const string Root = @"ROOT\HIDCLASS\0000";
+	const string Service = @"SYSTEM\CurrentControlSet\services\MultiFunctionDriver";
+
+	static IpcRemoteObject server;
+
+	public InstallControlerTests()
+	{
+		App.Seed();
+	}
+
+	/// <summary>The "install" object the main program serves over IPC.</summary>
+	static IpcRemoteObject Server()
+	{
+		if (null == server)
+		{
+			ChannelServices.RegisterChannel(new IpcServerChannel("IpcRemote"), true);
+			server = new IpcRemoteObject();
+			RemotingServices.Marshal(server, "install", typeof(IpcRemoteObject));
+		}
+		server.clientState = -1;
+		server.str = "";
+		return server;
+	}
+
+	static string[] DriverChildren(string inst)
+	{
+		return DeviceTree.Children(inst).Where(c => 1 == DeviceTree.Int(c, "DriverChild", 0)).ToArray();
+	}
+
+	[Fact]
+	public void UsbInstallStartsTheDriverAndReportsTheInstanceOverIpc()
+	{
+		IpcRemoteObject ipc = Server();
+
+		Assert.Equal(1, App.Run("DriverInstaller.exe", Usb, "TouchFilter.inf", "usb", "0", "0"));
+
+		Assert.Equal(1, ipc.clientState);
+		Assert.Equal(Usb, ipc.str);
+		Assert.StartsWith("oem", DeviceTree.InfPath(Usb));
+		Assert.Equal(2, DriverChildren(Usb).Length);
+		Assert.All(DriverChildren(Usb), c => Assert.True(DeviceTree.Started(c)));
+	}
+
+	[Fact]
+	public void ComInstallCreatesTheRootNodeAndItsKeyWithTheConfiguredLine()
+	{
+		File.WriteAllText(Path.Combine(App.Bin, "Controller.config"),
+			"<Controller><CommunicationSettings><TYPE id=\"0\"><BaudRate>9600</BaudRate><CharSize>7</CharSize>" +
+			"<Parity>2</Parity><StopBit>1</StopBit></TYPE></CommunicationSettings></Controller>");
+		try
+		{
+			Assert.Equal(1, App.Run("DriverInstaller.exe", Com, "TouchFilter_Atouch.inf", "com", "0", "0"));
+		}
+		finally
+		{
+			File.Copy(Path.Combine(App.Root, "run", "bin", "Controller.config"), Path.Combine(App.Bin, "Controller.config"), true);
+		}
+
+		Assert.Equal(2, DriverChildren(Root).Length);
+		using (var key = App.Key(Service + @"\Parameters\Device\ROOT#HIDCLASS#0000"))
+		{
+			Assert.Equal(@"ACPI#PNP0501#1", key.GetValue("Port"));
+			Assert.Equal(new object[] { 9600, 7, 2, 1, 1 },
+				new[] { "BaudRate", "CharSize", "Parity", "StopBit", "DeviceType" }.Select(n => key.GetValue(n)));
+		}
+	}
+
+	[Fact]
+	public void ComUninstallRemovesTheRootNodeAndMarksItsKeyUnused()
+	{
+		Assert.Equal(1, App.Run("DriverInstaller.exe", Com, "TouchFilter_Atouch.inf", "com", "0", "0"));
+		ExecuteBase eb = new ExecuteBase();
+		eb.Init("install");
+		eb.MsgShow = false;
+
+		eb.DriverUninstallProc(new UninstallParam { InstId = Root, InfName = "", TypeCom = true });
+
+		Assert.False(DeviceTree.Exists(Root));
+		Assert.DoesNotContain(DeviceTree.Nodes(), n => DeviceTree.Same(DeviceTree.Parent(n), Root));
+		using (var key = App.Key(Service + @"\Parameters\Device\ROOT#HIDCLASS#0000"))
+		{
+			Assert.Equal(255, key.GetValue("ControllerType"));
+			Assert.Null(key.GetValue("Port"));
+		}
+	}
+
+	[Fact]
+	public void InstallNamingAMissingInfSaysSoAndFails()
+	{
+		using (var dialogs = new App.Dialogs(DialogResult.OK))
+		{
+			ExecuteInstall ei = new ExecuteInstall(Usb, "Missing.inf");
+			ei.ExInstallUSB();
+
+			Assert.Equal(-1, ei.finishState);
+			Assert.Equal(new[] { "Install: The configuration file is not found." }, dialogs.Shown);
+		}
+		Assert.Equal("", DeviceTree.Driver(Usb));
+	}
+
+	[Fact]
+	public void DriverStoreIsSetUpAndCleanedUpWithTheDriverDevices()
+	{
+		string store = Path.Combine(App.Dir, "windows", "inf");
+		Assert.Equal(1, App.Run("DriverInstaller.exe", "initialize"));
+		string touch;
+		using (var key = App.Key(Service)) { touch = (string)key.GetValue("oemTouchInf"); }
+		Assert.True(File.Exists(Path.Combine(store, touch)));
+		Assert.Equal(1, App.Run("DriverInstaller.exe", Usb, "TouchFilter.inf", "usb", "0", "0"));
+
+		Assert.Equal(1, App.Run("DriverInstaller.exe", "finalize"));
+
+		Assert.Empty(Directory.GetFiles(store));
+		Assert.Null(App.Key(Service));
+		Assert.False(DeviceTree.Exists(Usb));
+	}
+
+	[Fact]
+	public void AppPathsAreTakenFromTheFolderAboveTheProgram()
+	{
+		string bin = Path.GetDirectoryName(Environment.GetCommandLineArgs()[0]);
+
+		AppInfo info = new AppInfo();
+
+		Assert.Equal(bin, info.getBinPath);
+		Assert.Equal(Path.GetDirectoryName(bin) + @"\driver", info.getDriverPath);
+	}
+
+	[Fact]
+	public void DeviceCountsAsStartedOnlyWithoutProblemOrError()
+	{
+		Assert.True(new DeviceStatus(0x0180200A, 0, 0).StartCheck());
+		Assert.False(new DeviceStatus(0x01802402, 0x16, 0).StartCheck());
+		Assert.False(new DeviceStatus(0x0180200A, 0, 0xD).StartCheck());
+		Assert.False(new DeviceStatus(0x01802002, 0, 0).StartCheck());
+	}
+
+	[Fact]
+	public void WaitForChildrenTimesOutWhileAChildIsDisabled()
+	{
+		DeviceTree.Install(Path.Combine(App.Dir, "driver", "TouchFilter.inf"), Usb);
+		Assert.Equal(0, new WaitChildDevice(Usb, 500, 100).CheckStart());
+
+		DeviceTree.SetEnabled(DriverChildren(Usb)[0], false);
+
+		Assert.Equal(1, new WaitChildDevice(Usb, 500, 100).CheckStart());
+	}
+
+	[Fact]
+	public void DeviceKeyKeepsPortAsHashFormAndIsDeletedWhole()
+	{
+		DriverRegAccess reg = new DriverRegAccess(Usb);
+		Assert.True(reg.CreateKey());
+
+		reg.PortEntry = Com;
+
+		using (var key = App.Key(Service + @"\Parameters\Device\USB#VID_0AFA&PID_07D2#6&1A2B3C4D&0&1"))
+		{
+			Assert.Equal("ACPI#PNP0501#1", key.GetValue("Port"));
+		}
+		Assert.Equal(Com, reg.PortEntry);
+		Assert.True(reg.DeleteKey());
+		Assert.Null(App.Key(Service + @"\Parameters\Device\USB#VID_0AFA&PID_07D2#6&1A2B3C4D&0&1"));
+	}
+}
