@@ -30,6 +30,34 @@ namespace InstallControler.Unmanaged
 			public byte[] data;
 		}
 
+		/// <summary>A display adapter output (EnumDisplayDevices).</summary>
+		public struct DISPLAY_DEVICE
+		{
+			public string DeviceName;
+			public string DeviceString;
+			public int StateFlags;
+			public string DeviceID;
+		}
+
+		public struct RECT
+		{
+			public int left, top, right, bottom;
+		}
+
+		public struct PHYSICAL_MONITOR
+		{
+			public string szPhysicalMonitorDescription;
+		}
+
+		/// <summary>One digitizer-to-monitor mapping; its texts are never null.</summary>
+		public struct DIGIMON_INFO
+		{
+			private string touch, monitor, edid;
+			public string touchInst { get { return touch ?? ""; } set { touch = value; } }
+			public string monitorInst { get { return monitor ?? ""; } set { monitor = value; } }
+			public string edidName { get { return edid ?? ""; } set { edid = value; } }
+		}
+
 		const int ERROR_FILE_NOT_FOUND = 2, ERROR_NO_SUCH_DEVINST = unchecked((int)0xE000020B);
 		static int lastErr;
 		static List<string> found = new List<string>();

@@ -35,5 +35,13 @@ namespace MultiMonitorControler.AppInformation
         /// XP モード
         /// </summary>
         public bool DeviceListXPMode { get; set; }
+
+        /// <summary>
+        /// The controller type that drivers are installed for.
+        /// </summary>
+        public int getInstallType
+        {
+            get { return getInstallControllerType; }
+        }
     }
 }

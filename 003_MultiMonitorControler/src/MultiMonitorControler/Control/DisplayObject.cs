@@ -4,9 +4,10 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using MultiMonitorControler.Unmanaged;
+using Properties = MultiMonitorControler.Properties;
 using System.Windows.Forms.VisualStyles;
 
-namespace MultiMonitorControler.Control
+namespace MonitorInfo.Control
 {
     /// <summary>
     /// ディスプレイの情報

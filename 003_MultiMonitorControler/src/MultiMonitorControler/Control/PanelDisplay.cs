@@ -1,8 +1,10 @@
 using Microsoft.Win32;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
+using MultiMonitorControler.Unmanaged;
 
-namespace MultiMonitorControler.Control
+namespace MonitorInfo.Control
 {
     /// <summary>
     /// Displayのディスプレイ配置を表示するクラス
@@ -79,6 +81,60 @@ namespace MultiMonitorControler.Control
         #endregion
 
         #region メソッド
+        /// <summary>
+        /// Sizes the panel and lays out one picture for each display of the desktop, in place.
+        /// </summary>
+        public void ReSize(int w, int h)
+        {
+            this.Size = new Size(w, h);
+            this.Controls.Clear();
+            Screen[] screens = Screen.AllScreens;
+            MinX = screens.Min(s => s.Bounds.Left);
+            MaxX = screens.Max(s => s.Bounds.Right);
+            MinY = screens.Min(s => s.Bounds.Top);
+            MaxY = screens.Max(s => s.Bounds.Bottom);
+            foreach (Screen s in screens)
+            {
+                DisplayObject d = new DisplayObject(this, 0, 0, 0);
+                UnmanagedControler.DISPLAY_DEVICE info = new UnmanagedControler.DISPLAY_DEVICE();
+                info.DeviceName = s.DeviceName;
+                d.DisplayInfo = info;
+                UnmanagedControler.RECT rect = new UnmanagedControler.RECT();
+                rect.left = s.Bounds.Left;
+                rect.top = s.Bounds.Top;
+                rect.right = s.Bounds.Right;
+                rect.bottom = s.Bounds.Bottom;
+                d.DisplayRect = rect;
+            }
+        }
+
+        public void ClearDisplayMessage()
+        {
+            foreach (DisplayObject d in this.Controls.OfType<DisplayObject>())
+            {
+                d.lblID.Hide();
+                d.BorderStyle = BorderStyle.None;
+            }
+        }
+
+        /// <summary>
+        /// Marks the display of that name and shows the ID on it.
+        /// </summary>
+        public void SetDisplayMessage(string monitorSymbolicName, string id)
+        {
+            foreach (DisplayObject d in this.Controls.OfType<DisplayObject>().Where(o => o.DisplayInfo.DeviceName == monitorSymbolicName))
+            {
+                d.BorderStyle = BorderStyle.Fixed3D;
+                d.lblID.Parent = d;
+                d.lblID.Text = id;
+                d.lblID.Font = new Font(d.lblID.Font.FontFamily, 18f, FontStyle.Bold);
+                d.lblID.TextAlign = ContentAlignment.MiddleCenter;
+                d.lblID.BackColor = Color.Transparent;
+                d.lblID.Bounds = new Rectangle(0, d.Height / 2 - 15, d.Width, 30);
+                d.lblID.Show();
+            }
+        }
+
         private void InitializeComponent()
         {
             this.SuspendLayout();

@@ -3,7 +3,7 @@ using System;
 using System.Windows.Forms;
 using Microsoft.Win32;
 
-using MultiMonitorControler.Control;
+using MonitorInfo.Control;
 using MultiMonitorControler.Unmanaged;
 using MultiMonitorControler.MonitorInfomation;
 

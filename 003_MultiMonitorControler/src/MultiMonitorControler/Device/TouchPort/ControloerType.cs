@@ -7,10 +7,10 @@ namespace MultiMonitorControler.Device.TouchPort
 {
     enum ControloerType
     {
-        dus     = 0,
-        exc     = 1,
-        mtr     = 2,
-        solrarel     = 3,
+        TouchType_DUS = 0,
+        TouchType_EXC = 1,
+        TouchType_MTR = 2,
+        TouchType_EMC = 3,
         /// <summary>
         /// known is -1, outside the 0 to 3 range of the other values.
         /// </summary>
