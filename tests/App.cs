@@ -28,7 +28,6 @@ static class App
 		foreach (string f in Directory.GetFiles(Path.Combine(Root, "run", "bin"))) { File.Copy(f, Path.Combine(Bin, Path.GetFileName(f)), true); }
 		foreach (string f in Directory.GetFiles(Path.Combine(Root, "run", "driver"))) { File.Copy(f, Path.Combine(Dir, "driver", Path.GetFileName(f)), true); }
 		Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Dir, "registry"));
-		Environment.SetEnvironmentVariable("MONO_IOMAP", "all");
 		Environment.SetEnvironmentVariable("windir", Path.Combine(Dir, "windows"));
 		Environment.SetEnvironmentVariable("HOME", Path.Combine(Dir, "home"));
 		Environment.SetEnvironmentVariable("PATH", Bin + ":" + Environment.GetEnvironmentVariable("PATH"));
@@ -60,14 +59,48 @@ static class App
 	}
 
 	/// <summary>
-	/// Answers each message box the code shows while this object lives, recording "title: text".
+	/// Points the program's paths, which it takes from the test host's folder, at this layout.
+	/// </summary>
+	public static void UseLayout()
+	{
+		var info = MultiMonitorControler.AppInformation.AppInfoData.GetInstance();
+		foreach (var path in new[] { "appPath", "binPath", "driverPath", "mfdPath", "regPath" })
+		{
+			string dir = ("appPath" == path) ? Dir : Path.Combine(Dir, path.Replace("Path", ""));
+			typeof(InstallControler.AppInformation.AppInfoBase).GetField(path, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(info, dir);
+		}
+	}
+
+	/// <summary>The main window as Program.Main builds and shows it.</summary>
+	public static MultiMonitorControler.MainForm StartMain()
+	{
+		var main = new MultiMonitorControler.MainForm(new string[0]);
+		main.Text = "DUS";
+		main.Show();
+		Application.DoEvents();
+		return main;
+	}
+
+	public static T Find<T>(Control root, string name) where T : Control
+	{
+		return (T)root.Controls.Find(name, true).Single();
+	}
+
+	/// <summary>
+	/// Answers each message box the code shows while this object lives, recording "title: text",
+	/// and presses Enter on the message boxes of other programs with one of the titles.
 	/// </summary>
 	public sealed class Dialogs : IDisposable
 	{
 		public readonly List<string> Shown = new List<string>();
 		private readonly Timer timer = new Timer();
 
-		public Dialogs(DialogResult answer)
+		public Dialogs(DialogResult answer, params string[] otherTitles)
+			: this(text => answer, otherTitles)
+		{
+		}
+
+		public Dialogs(Func<string, DialogResult> answer, params string[] otherTitles)
 		{
 			timer.Interval = 200;
 			timer.Tick += (s, e) =>
@@ -77,10 +110,22 @@ static class App
 					var text = f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
 					if (null == text) { continue; }
 					Shown.Add(f.Text + ": " + text.GetValue(f));
-					f.DialogResult = answer;
+					f.DialogResult = answer((string)text.GetValue(f));
+				}
+				foreach (string title in otherTitles)
+				{
+					Xdotool("search --maxdepth 1 --name ^" + title + "$ mousemove --window %1 20 20 key Return");
 				}
 			};
 			timer.Start();
+		}
+
+		static void Xdotool(string args)
+		{
+			ProcessStartInfo psi = new ProcessStartInfo("xdotool", args);
+			psi.UseShellExecute = false;
+			psi.RedirectStandardError = true;
+			using (Process p = Process.Start(psi)) { p.WaitForExit(); }
 		}
 
 		public void Dispose()

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Runtime.Remoting;
-using System.Runtime.Remoting.Channels;
 using System.Windows.Forms;
 using Host;
 using InstallControler;
@@ -20,8 +18,6 @@ public class InstallControlerTests
 	const string Root = @"ROOT\HIDCLASS\0000";
 	const string Service = @"SYSTEM\CurrentControlSet\services\MultiFunctionDriver";
 
-	static IpcRemoteObject server;
-
 	public InstallControlerTests()
 	{
 		App.Seed();
@@ -30,12 +26,7 @@ public class InstallControlerTests
 	/// <summary>The "install" object the main program serves over IPC.</summary>
 	static IpcRemoteObject Server()
 	{
-		if (null == server)
-		{
-			ChannelServices.RegisterChannel(new IpcServerChannel("IpcRemote"), true);
-			server = new IpcRemoteObject();
-			RemotingServices.Marshal(server, "install", typeof(IpcRemoteObject));
-		}
+		IpcRemoteObject server = new IpcServer("install").RemoteObject;
 		server.clientState = -1;
 		server.str = "";
 		return server;
@@ -121,13 +112,13 @@ public class InstallControlerTests
 	public void DriverStoreIsSetUpAndCleanedUpWithTheDriverDevices()
 	{
 		string store = Path.Combine(App.Dir, "windows", "inf");
-		Assert.Equal(1, App.Run("DriverInstaller.exe", "initialize"));
+		Assert.Equal(0, App.Run("DriverInstaller.exe", "initialize"));
 		string touch;
 		using (var key = App.Key(Service)) { touch = (string)key.GetValue("oemTouchInf"); }
 		Assert.True(File.Exists(Path.Combine(store, touch)));
 		Assert.Equal(1, App.Run("DriverInstaller.exe", Usb, "TouchFilter.inf", "usb", "0", "0"));
 
-		Assert.Equal(1, App.Run("DriverInstaller.exe", "finalize"));
+		Assert.Equal(0, App.Run("DriverInstaller.exe", "finalize"));
 
 		Assert.Empty(Directory.GetFiles(store));
 		Assert.Null(App.Key(Service));

@@ -21,19 +21,14 @@ public class MainFormTests : IDisposable
 		if (null != main) { main.Dispose(); }
 	}
 
-	/// <summary>The main window as Program.Main builds and shows it.</summary>
 	MainForm Start()
 	{
-		main = new MainForm(new string[0]);
-		main.Text = "DUS";
-		main.Show();
-		Application.DoEvents();
-		return main;
+		return main = App.StartMain();
 	}
 
 	static T Find<T>(Control root, string name) where T : Control
 	{
-		return (T)root.Controls.Find(name, true).Single();
+		return App.Find<T>(root, name);
 	}
 
 	[Fact]

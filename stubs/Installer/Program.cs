@@ -1,6 +1,6 @@
 // Stand-in for the installer program that loads InstallControler.dll (named by the
 // UninstallerName setting). It maps its arguments to the library's public calls and exits with
-// the result (finishState for an install, 1 or -1 otherwise):
+// the result: finishState for an install, else 0 on success and 1 on failure:
 //   <instId> <inf> usb|com|mouse|mouseOnly|standard [type baud]   install
 //   <instId> <inf|NONE> com|usb <mode|delete>                      uninstall
 //   initialize | finalize                                          driver store set-up / clean-up
@@ -18,7 +18,7 @@ static class Program
 		{
 			bool ok = ("initialize" == args[0]) ? DriverInitializeClass.DriverInitialize()
 				: ("finalize" == args[0]) && DriverFinalizeClass.DriverFinalize();
-			return ok ? 1 : -1;
+			return ok ? 0 : 1;
 		}
 		if (4 == args.Length && ("com" == args[2] || "usb" == args[2]))
 		{
@@ -31,11 +31,11 @@ static class Program
 			eb.DvrMgrInit();
 			bool ret = eb.DriverUninstallProc(up);
 			eb.DvrMgrFinish();
-			return ret ? 1 : -1;
+			return ret ? 0 : 1;
 		}
 		if (3 > args.Length)
 		{
-			return -1;
+			return 1;
 		}
 		ExecuteInstall ei = new ExecuteInstall(args[0], args[1]);
 		ei.DvrMgrInit();

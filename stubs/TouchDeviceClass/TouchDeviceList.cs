@@ -105,7 +105,10 @@ namespace TouchDeviceClass
 			}
 		}
 
-		public string ViewStr_DeviceType { get { return IsTouch(DeviceInstancePath) ? "Touch panel" : "COM port"; } }
+		public string ViewStr_DeviceType
+		{
+			get { return Installed ? "Touch driver" : IsTouch(DeviceInstancePath) ? "Touch panel" : "COM port"; }
+		}
 
 		public string Monitor_SynbolicName { get { return Entry("MonitorSymbol") as string ?? ""; } }
 

@@ -69,7 +69,7 @@ namespace MultiMonitorControler.ProcessExtend.ProcessBase
                     wait.MessageInit(title, msg);
                     wait.FormShow();
                 }
-                ProcessStartInfo pInfo = new ProcessStartInfo(FilePath.Trim('"'), Arguments);
+                ProcessStartInfo pInfo = new ProcessStartInfo(FilePath.Trim('"').Replace('\\', Path.DirectorySeparatorChar), Arguments);
                 pInfo.UseShellExecute = false;
                 pInfo.CreateNoWindow = Hidden;
                 using (Process p = Process.Start(pInfo))
