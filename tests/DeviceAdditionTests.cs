@@ -10,6 +10,7 @@ using Xunit;
 public class DeviceAdditionTests : IDisposable
 {
 	const string Usb = @"USB\VID_0AFA&PID_07D2\6&1A2B3C4D&0&1";
+	const string Installed = @"USB\VID_0AFA&PID_07D2\6&1A2B3C4D&0&2";
 	const string Parameters = @"SYSTEM\CurrentControlSet\services\MultiFunctionDriver\Parameters";
 
 	private MainForm main;
@@ -101,12 +102,12 @@ public class DeviceAdditionTests : IDisposable
 	public void NoComPortScanIsStoredAndTheNextUpdateSkipsTheComPorts()
 	{
 		Start();
-		Assert.Equal(2, list.Items.Count);
+		Assert.Equal(3, list.Items.Count);
 
 		App.Find<CheckBox>(panel, "checkBox1").Checked = true;
 		Button("DeviceListUpdateBtn").PerformClick();
 
 		using (var key = App.Key(Parameters)) { Assert.Equal(1, key.GetValue("DISABEL_COMPORT")); }
-		Assert.Equal(new[] { Usb }, list.Items.Cast<ListViewItem>().Select(i => i.Name));
+		Assert.Equal(new[] { Usb, Installed }, list.Items.Cast<ListViewItem>().Select(i => i.Name));
 	}
 }

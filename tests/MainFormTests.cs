@@ -73,8 +73,8 @@ public class MainFormTests : IDisposable
 		Start();
 
 		ListView list = Find<ListView>(main, "DeviceList");
-		Assert.Equal(new[] { "USB\r\nID:-\r\nTouch panel", "COM1\r\nID:-\r\nCOM port" }.Select(s => s.Replace("\r\n", Environment.NewLine)),
-			list.Items.Cast<ListViewItem>().Select(i => i.Text));
+		Assert.Equal(new[] { "USB ID:- Touch panel", "USB ID:1 Touch driver", "COM1 ID:- COM port" },
+			list.Items.Cast<ListViewItem>().Select(i => i.Text.Replace(Environment.NewLine, " ")));
 	}
 
 	[Fact]

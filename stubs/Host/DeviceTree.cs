@@ -1,7 +1,8 @@
 // Stand-in for Windows' device tree (PnP manager). Each device node is a key under
 // HKLM\SYSTEM\CurrentControlSet\Enum\<instance id>, as on Windows, seeded from a .reg file
 // (see RegFile). Stand-in values on a node: InstanceId (the id in its own case, since Mono's
-// registry keeps key names in lower case), Parent, Status (DN_* bits), Problem, Present (0 = ghost),
+// registry keeps key names in lower case), Parent, Status (DN_* bits), Problem, Present (0 = ghost;
+// a node is also gone while its parent does not run),
 // PortName (COM ports), DriverChild (a child the installed driver created).
 using System;
 using System.Collections.Generic;
@@ -66,9 +67,11 @@ namespace Host
 			return v is int ? (int)v : def;
 		}
 
+		/// <summary>A node is present while its parent, if any, runs.</summary>
 		public static bool Present(string inst)
 		{
-			return Exists(inst) && 0 != Int(inst, "Present", 1);
+			string parent = Parent(inst);
+			return Exists(inst) && 0 != Int(inst, "Present", 1) && (0 == parent.Length || Started(parent));
 		}
 
 		public static string Parent(string inst)

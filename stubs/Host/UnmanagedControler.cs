@@ -71,12 +71,15 @@ namespace InstallControler.Unmanaged
 		public static int exDevMgrWin32LastErrGet() { return lastErr; }
 		public static void exDevMgrWin32LastErrClear() { lastErr = 0; }
 
-		/// <summary>Mode 1 starts a search over the matching present nodes, mode 2 goes on; 0 while one is found.</summary>
+		/// <summary>
+		/// Mode 1 starts a search over the matching nodes, ghosts included, mode 2 goes on; 0
+		/// while one is found.
+		/// </summary>
 		static int Find(StringBuilder path, int mode, Func<string, bool> match)
 		{
 			if (1 == mode)
 			{
-				found = DeviceTree.Nodes().Where(n => DeviceTree.Present(n) && match(n)).ToList();
+				found = DeviceTree.Nodes().Where(match).ToList();
 				foundIndex = 0;
 			}
 			else

@@ -19,6 +19,7 @@ namespace MultiMonitorControler
         private GroupBox groupBox4;
         private Label label4;
         private Button MaintenanceBtn;
+        private Button DeviceRestartBtn;
 
         // メンテナンス用プロセス実行対応済み 2013/02/26
 
@@ -44,6 +45,7 @@ namespace MultiMonitorControler
            this.groupBox4 = new System.Windows.Forms.GroupBox();
            this.label4 = new System.Windows.Forms.Label();
            this.MaintenanceBtn = new System.Windows.Forms.Button();
+           this.DeviceRestartBtn = new System.Windows.Forms.Button();
            this.groupBox4.SuspendLayout();
            this.SuspendLayout();
            // 
@@ -85,12 +87,20 @@ namespace MultiMonitorControler
            this.MaintenanceBtn.UseVisualStyleBackColor = true;
            this.MaintenanceBtn.Click += new System.EventHandler(this.MaintenanceBtn_Click);
            // 
+           // DeviceRestartBtn
+           // 
+           resources.ApplyResources(this.DeviceRestartBtn, "DeviceRestartBtn");
+           this.DeviceRestartBtn.Name = "DeviceRestartBtn";
+           this.DeviceRestartBtn.UseVisualStyleBackColor = true;
+           this.DeviceRestartBtn.Click += new System.EventHandler(this.DeviceRestart_Click);
+           // 
            // DeviceStateForm
            // 
            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
            resources.ApplyResources(this, "$this");
            this.ControlBox = false;
            this.Controls.Add(this.groupBox4);
+           this.Controls.Add(this.DeviceRestartBtn);
            this.Controls.Add(this.label1);
            this.Controls.Add(this.DeviceListBox);
            this.Controls.Add(this.button2);

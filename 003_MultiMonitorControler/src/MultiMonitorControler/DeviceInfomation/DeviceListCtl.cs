@@ -14,6 +14,12 @@ namespace MultiMonitorControler.DeviceInfomation
 {
     public class DeviceListCtl
     {
+        /// <summary>The ControllerType entry of a device.</summary>
+        public enum controllerTypeCode { DUS = 0, EXC = 1, A2D = 2, SOLRAREL = 3, other = 0xFE, unknown = 0xFF }
+
+        /// <summary>The DeviceType entry of a device.</summary>
+        public enum deviceTypeCode { hid = 0, com = 1, Mtr = 2, other = 0xFE, unknown = 0xFF }
+
         private BaseForm BF;
         private AppInfo pAppInfo;
         private DeviceList         dlaMain;

@@ -156,9 +156,8 @@ namespace MultiMonitorControler.Device.TouchPort
             {
                 tp[cnt] = new TouchConnectPort();
                 tp[cnt].port = str;
-                // Assumes names of the form "COMn": "COM12" gives 12, while any other name makes
-                // int.Parse throw out of the constructor.
-                tp[cnt].no = int.Parse(str.Substring(3));
+                // The number the name ends with: "COM12" gives 12, "/dev/ttyS0" gives 0.
+                tp[cnt].no = int.Parse(System.Text.RegularExpressions.Regex.Match(str, @"\d+$").Value);
                 tp[cnt].controler = "";
                 // A controlerType of -1 marks a port where no controller has been identified.
                 tp[cnt].controlerType = -1;
