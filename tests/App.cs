@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Win32;
 
@@ -51,6 +52,52 @@ static class App
 			if (!p.WaitForExit(120 * 1000)) { p.Kill(); throw new TimeoutException(exe); }
 			return p.ExitCode;
 		}
+	}
+
+	/// <summary>Runs xdotool (real input events and window searches on the display); its output.</summary>
+	public static string Xdotool(string args)
+	{
+		ProcessStartInfo psi = new ProcessStartInfo("xdotool", args);
+		psi.UseShellExecute = false;
+		psi.RedirectStandardOutput = true;
+		psi.RedirectStandardError = true;
+		using (Process p = Process.Start(psi))
+		{
+			p.ErrorDataReceived += (s, e) => { };
+			p.BeginErrorReadLine();
+			string output = p.StandardOutput.ReadToEnd();
+			p.WaitForExit();
+			return output;
+		}
+	}
+
+	/// <summary>
+	/// Waits for the full-screen window with the title, then presses on it at (x, y) for each point
+	/// and presses the keys.
+	/// </summary>
+	public static System.Threading.Thread TouchScreen(string title, string keys, params Point[] points)
+	{
+		var t = new System.Threading.Thread(() =>
+		{
+			string window = null;
+			for (int i = 0; i < 600 && null == window; i++)
+			{
+				System.Threading.Thread.Sleep(100);
+				window = Xdotool("search --onlyvisible --maxdepth 1 --name ^" + title + "$").Split('\n').Select(w => w.Trim())
+					.FirstOrDefault(w => 0 < w.Length && Xdotool("getwindowgeometry " + w).Contains(Screen.PrimaryScreen.Bounds.Width + "x"));
+			}
+			string args = "sleep 1";
+			foreach (Point p in points) { args += " mousemove --window " + window + " " + p.X + " " + p.Y + " click 1 sleep 0.3"; }
+			Xdotool(args + " key " + keys);
+		});
+		t.Start();
+		return t;
+	}
+
+	/// <summary>Two touches on the mapping screen, then the key.</summary>
+	public static System.Threading.Thread TouchMappingScreen(string key)
+	{
+		return TouchScreen("Monitor.mapping", key, new Point(300, 300), new Point(300, 300));
 	}
 
 	public static RegistryKey Key(string path)
@@ -120,13 +167,6 @@ static class App
 			timer.Start();
 		}
 
-		static void Xdotool(string args)
-		{
-			ProcessStartInfo psi = new ProcessStartInfo("xdotool", args);
-			psi.UseShellExecute = false;
-			psi.RedirectStandardError = true;
-			using (Process p = Process.Start(psi)) { p.WaitForExit(); }
-		}
 
 		public void Dispose()
 		{

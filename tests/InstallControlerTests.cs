@@ -47,7 +47,7 @@ public class InstallControlerTests
 		Assert.Equal(1, ipc.clientState);
 		Assert.Equal(Usb, ipc.str);
 		Assert.StartsWith("oem", DeviceTree.InfPath(Usb));
-		Assert.Equal(2, DriverChildren(Usb).Length);
+		Assert.Equal(3, DriverChildren(Usb).Length);
 		Assert.All(DriverChildren(Usb), c => Assert.True(DeviceTree.Started(c)));
 	}
 
@@ -66,7 +66,7 @@ public class InstallControlerTests
 			File.Copy(Path.Combine(App.Root, "run", "bin", "Controller.config"), Path.Combine(App.Bin, "Controller.config"), true);
 		}
 
-		Assert.Equal(2, DriverChildren(Root).Length);
+		Assert.Equal(3, DriverChildren(Root).Length);
 		using (var key = App.Key(Service + @"\Parameters\Device\ROOT#HIDCLASS#0000"))
 		{
 			Assert.Equal(@"ACPI#PNP0501#1", key.GetValue("Port"));

@@ -155,8 +155,8 @@ namespace Host
 
 		/// <summary>
 		/// Puts the driver of the INF on the node: the Driver value and its class key with the
-		/// driver-store name of the INF. The driver then brings up the touch panel's two HID
-		/// collections as started children: the digitizer and the vendor communication one.
+		/// driver-store name of the INF. The driver then brings up the touch panel's HID collections
+		/// as started children: the digitizer, the mouse and the vendor communication one.
 		/// </summary>
 		public static void Install(string inf, string inst)
 		{
@@ -170,7 +170,7 @@ namespace Host
 				k.SetValue("InfPath", DriverStore.Add(inf));
 			}
 			using (RegistryKey k = Open(inst, true)) { k.SetValue("Driver", drv); }
-			string[] usages = { "HID_DEVICE_UP:000D_U:0004", "HID_DEVICE_UP:FFDD_U:0004" };
+			string[] usages = { "HID_DEVICE_UP:000D_U:0004", "HID_DEVICE_UP:0001_U:0001", "HID_DEVICE_UP:FFDD_U:0004" };
 			for (int i = 0; i < usages.Length; i++)
 			{
 				string hwid = @"HID\MultiFunctionDigitizer&Col0" + (i + 1);

@@ -275,14 +275,24 @@ namespace InstallControler.Unmanaged
 			}
 		}
 
-		/// <summary>Numbers are kept as DWORDs; a binary value is read little-endian over exByte bytes.</summary>
+		/// <summary>
+		/// Numbers are kept as DWORDs; a binary value is read little-endian over exByte bytes.
+		/// With exByte over 4 the entry is binary data of exByte bytes, read into data.
+		/// </summary>
 		public static void exGetRegEntryVal(ref REG_ACCESS ra)
 		{
 			ra.result = 1;
 			using (RegistryKey k = Open(ref ra, false))
 			{
 				object v = Reg.Get(k, ra.entry);
-				if (v is int) { ra.value = (int)v; ra.result = 0; }
+				if (4 < ra.exByte)
+				{
+					if (!(v is byte[]) || ((byte[])v).Length != ra.exByte) { return; }
+					Array.Copy((byte[])v, ra.data, ra.exByte);
+					ra.value = ra.exByte;
+					ra.result = 0;
+				}
+				else if (v is int) { ra.value = (int)v; ra.result = 0; }
 				else if (v is byte[])
 				{
 					byte[] b = (byte[])v;
@@ -297,7 +307,9 @@ namespace InstallControler.Unmanaged
 		{
 			using (RegistryKey k = Open(ref ra, true))
 			{
-				k.SetValue(Reg.Name(k, ra.entry) ?? ra.entry, ra.value, RegistryValueKind.DWord);
+				string name = Reg.Name(k, ra.entry) ?? ra.entry;
+				if (4 < ra.exByte) { k.SetValue(name, ra.data.Take(ra.exByte).ToArray(), RegistryValueKind.Binary); }
+				else { k.SetValue(name, ra.value, RegistryValueKind.DWord); }
 				ra.result = 0;
 			}
 		}

@@ -78,6 +78,102 @@ namespace InstallControler.RegstryAccess
             return (0 <= System.Array.IndexOf(types, type)) ? type : -1;
         }
 
+        /// <summary>
+        /// Reads an entry of count 16-bit values; null when it is absent or of another size.
+        /// </summary>
+        private ushort[] GetShorts(string entry, int count)
+        {
+            ra.key = RA.key;
+            ra.entry = entry;
+            ra.exByte = count * 2;
+            ra.data = new byte[1024];
+            UnmanagedControler.exGetRegEntryVal(ref ra);
+            return (ra.result != 0) ? null : ByteToShort(count, ra.data);
+        }
+
+        private void SetShorts(string entry, ushort[] values)
+        {
+            ra.key = RA.key;
+            ra.entry = entry;
+            ra.exByte = values.Length * 2;
+            ra.data = ShortToByte(values.Length, values);
+            UnmanagedControler.exSetRegEntryVal(ref ra);
+        }
+
+        public int InvertedXEntry
+        {
+            get { return GetVal("InvertedX"); }
+            set { SetVal("InvertedX", value); }
+        }
+
+        public int InvertedYEntry
+        {
+            get { return GetVal("InvertedY"); }
+            set { SetVal("InvertedY", value); }
+        }
+
+        /// <summary>
+        /// The rotation in degrees: 0, 90, 180 or 270.
+        /// </summary>
+        public int RotationEntry
+        {
+            get { return GetVal("Rotation"); }
+            set { SetVal("Rotation", value); }
+        }
+
+        /// <summary>
+        /// The measured points of the four calibration marks: x,y for left-top, right-top,
+        /// left-bottom, right-bottom.
+        /// </summary>
+        public ushort[] CorrectionEntry
+        {
+            get { return GetShorts("Correction", 8); }
+            set { SetShorts("Correction", value); }
+        }
+
+        /// <summary>
+        /// The ideal points of the four marks, in the order of CorrectionEntry.
+        /// </summary>
+        public ushort[] IdealEntry
+        {
+            get { return GetShorts("Ideal", 8); }
+            set { SetShorts("Ideal", value); }
+        }
+
+        public ushort[] CorrectionOriginalEntry
+        {
+            get { return GetShorts("CorrectionOriginal", 8); }
+            set { SetShorts("CorrectionOriginal", value); }
+        }
+
+        public bool CorrectionEntryCheck()
+        {
+            return null != CorrectionEntry;
+        }
+
+        public bool IdealEntryCheck()
+        {
+            return null != IdealEntry;
+        }
+
+        /// <summary>
+        /// The part of the desktop the device is mapped to: left, top, right, bottom in 0 to 65535.
+        /// </summary>
+        public ushort[] MonitorMappingEntry
+        {
+            get { return GetShorts("MonitorMapping", 4); }
+            set { SetShorts("MonitorMapping", value); }
+        }
+
+        /// <summary>
+        /// True when the stored mapping equals the one given.
+        /// </summary>
+        public bool MonitorMappingCompare(ushort[] mapping)
+        {
+            ushort[] stored = MonitorMappingEntry;
+            return null != stored && null != mapping && System.Linq.Enumerable.SequenceEqual(stored, mapping);
+        }
+
         public int EnableBeepEntry
         {
             get { return GetVal("EnableBeep"); }

@@ -32,7 +32,8 @@ namespace MultiMonitorControler
         }
 
         /// <summary>
-        /// Embeds a panel in the window; MainFormPanel shows and hides it.
+        /// Embeds a new panel in the window, where MainFormPanel shows and hides it, and hands the
+        /// panels the device list.
         /// </summary>
         public void AddPanel(BaseForm form)
         {
@@ -41,6 +42,7 @@ namespace MultiMonitorControler
             form.Location = new System.Drawing.Point(0, 0);
             this.panelContents.Controls.Add(form);
             panels.Add(form);
+            dataForm.DeviceListUpdate();
         }
 
         private void ShowPanel(string className)
@@ -59,7 +61,6 @@ namespace MultiMonitorControler
                 System.Diagnostics.Trace.WriteLine("CATCH: MainForm::DeviceChenageEntry");
             }
             ShowPanel("MultiMonitorControler.DeviceAdditionForm");
-            dataForm.DeviceListUpdate();
         }
 
         /// <summary>

@@ -6,6 +6,14 @@ namespace MultiMonitorControler.AppInformation
     /// </summary>
     public class AppInfo
     {
+        /// <summary>
+        /// The controller types of the InstallControllerType setting.
+        /// </summary>
+        public static class InstallController
+        {
+            public const int MATECatNet = 3;
+        }
+
         public AppInfo()
         {
 

@@ -37,7 +37,7 @@ namespace MultiMonitorControler.NewModule
 
         public void Add(string inst, string connectionString, string monitorId, string deviceType)
         {
-            if (null == LargeImageList)
+            if (View.LargeIcon == View && null == LargeImageList)
             {
                 // A blank icon: it gives each item its width.
                 LargeImageList = new ImageList();

@@ -197,6 +197,16 @@ namespace MultiMonitorControler.NewModule
             return GetRIDDevName(ref input);
         }
 
+        /// <summary>
+        /// The data of a WM_INPUT message, and its type: 0 mouse, 1 keyboard, 2 HID.
+        /// </summary>
+        public static RawInputUnion GetRawInputUnion(ref Message m, out int type)
+        {
+            RawInputData input = GetRIDData(ref m);
+            type = input.Header.Type;
+            return input.Union;
+        }
+
         public static void EntryRawInputDevice(Form Owner)
         {
             // RawInputDevice 構造体のサイズを取得
