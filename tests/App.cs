@@ -73,9 +73,9 @@ static class App
 
 	/// <summary>
 	/// Waits for the full-screen window with the title, then presses on it at (x, y) for each point
-	/// and presses the keys.
+	/// (held and moved a little when hold is set, as a finger does) and presses the keys.
 	/// </summary>
-	public static System.Threading.Thread TouchScreen(string title, string keys, params Point[] points)
+	public static System.Threading.Thread TouchScreen(string title, string keys, bool hold, params Point[] points)
 	{
 		var t = new System.Threading.Thread(() =>
 		{
@@ -87,7 +87,12 @@ static class App
 					.FirstOrDefault(w => 0 < w.Length && Xdotool("getwindowgeometry " + w).Contains(Screen.PrimaryScreen.Bounds.Width + "x"));
 			}
 			string args = "sleep 1";
-			foreach (Point p in points) { args += " mousemove --window " + window + " " + p.X + " " + p.Y + " click 1 sleep 0.3"; }
+			foreach (Point p in points)
+			{
+				args += " mousemove --window " + window + " " + p.X + " " + p.Y + (hold ? " mousedown 1" : " click 1 sleep 0.3");
+				for (int i = 0; hold && i < 10; i++) { args += " sleep 0.06 mousemove --window " + window + " " + (p.X + i % 4) + " " + (p.Y + i % 2); }
+				args += hold ? " mouseup 1 sleep 1" : "";
+			}
 			Xdotool(args + " key " + keys);
 		});
 		t.Start();
@@ -97,7 +102,15 @@ static class App
 	/// <summary>Two touches on the mapping screen, then the key.</summary>
 	public static System.Threading.Thread TouchMappingScreen(string key)
 	{
-		return TouchScreen("Monitor.mapping", key, new Point(300, 300), new Point(300, 300));
+		return TouchScreen("Monitor.mapping", key, false, new Point(300, 300), new Point(300, 300));
+	}
+
+	/// <summary>A touch held on each of the four calibration marks, then the key.</summary>
+	public static System.Threading.Thread TouchMarks(string key)
+	{
+		Size s = Screen.PrimaryScreen.Bounds.Size;
+		int l = s.Width * 62 / 1280, t = s.Height * 62 / 1024, r = s.Width - l, b = s.Height - t;
+		return TouchScreen("Calibration", key, true, new Point(l, t), new Point(r, t), new Point(l, b), new Point(r, b));
 	}
 
 	public static RegistryKey Key(string path)

@@ -9,3 +9,5 @@ global using DriverRegAccessParts = InstallControler.RegstryAccess.DriverRegAcce
 global using DeviceStatusCheck = InstallControler.DeviceStatusCheck;
 
 namespace MultiMonitorControler.ProcessControler { }
+namespace MultiMonitorControler.HidIoctl { }
+namespace MultiMonitorControler.Forms.ActionEntries { }

@@ -19,6 +19,7 @@ namespace MultiMonitorControler
             this.buttonDeviceAddition = new System.Windows.Forms.Button();
             this.buttonMonitorSetting = new System.Windows.Forms.Button();
             this.buttonDeviceState = new System.Windows.Forms.Button();
+            this.buttonMouseSetting = new System.Windows.Forms.Button();
             this.buttonExit = new System.Windows.Forms.Button();
             this.panelContents = new System.Windows.Forms.Panel();
             this.SuspendLayout();
@@ -44,6 +45,13 @@ namespace MultiMonitorControler
             this.buttonDeviceState.UseVisualStyleBackColor = true;
             this.buttonDeviceState.Click += new System.EventHandler(this.buttonDeviceState_Click);
             // 
+            // buttonMouseSetting
+            // 
+            resources.ApplyResources(this.buttonMouseSetting, "buttonMouseSetting");
+            this.buttonMouseSetting.Name = "buttonMouseSetting";
+            this.buttonMouseSetting.UseVisualStyleBackColor = true;
+            this.buttonMouseSetting.Click += new System.EventHandler(this.buttonMouseSetting_Click);
+            // 
             // buttonExit
             // 
             resources.ApplyResources(this.buttonExit, "buttonExit");
@@ -62,6 +70,7 @@ namespace MultiMonitorControler
             resources.ApplyResources(this, "$this");
             this.Controls.Add(this.panelContents);
             this.Controls.Add(this.buttonExit);
+            this.Controls.Add(this.buttonMouseSetting);
             this.Controls.Add(this.buttonDeviceState);
             this.Controls.Add(this.buttonMonitorSetting);
             this.Controls.Add(this.buttonDeviceAddition);
@@ -75,6 +84,7 @@ namespace MultiMonitorControler
         private System.Windows.Forms.Button buttonDeviceAddition;
         private System.Windows.Forms.Button buttonMonitorSetting;
         private System.Windows.Forms.Button buttonDeviceState;
+        private System.Windows.Forms.Button buttonMouseSetting;
         private System.Windows.Forms.Button buttonExit;
         private System.Windows.Forms.Panel panelContents;
     }

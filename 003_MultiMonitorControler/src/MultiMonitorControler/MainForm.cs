@@ -28,6 +28,7 @@ namespace MultiMonitorControler
 
             this.buttonMonitorSetting.Visible = (1 != Settings.Default.MainMonitorSettingOff);
             this.buttonDeviceState.Visible = (1 != Settings.Default.MainDeviceStateOff);
+            this.buttonMouseSetting.Visible = (1 != Settings.Default.MainMouseSettingOff);
             this.buttonExit.Visible = (1 != Settings.Default.MainExitOff);
         }
 
@@ -96,6 +97,11 @@ namespace MultiMonitorControler
         private void buttonDeviceState_Click(object sender, EventArgs e)
         {
             ShowPanel("MultiMonitorControler.DeviceStateForm");
+        }
+
+        private void buttonMouseSetting_Click(object sender, EventArgs e)
+        {
+            ShowPanel("MultiMonitorControler.MouseSettingForm");
         }
 
         private void buttonExit_Click(object sender, EventArgs e)

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using MultiMonitorControler.RegstryAccess;
 using MultiMonitorControler.DeviceInfomation;
-using MultiMonitorControler.Calibration;
+using Calibration;
 using MultiMonitorControler.HidIoctl;
 using MultiMonitorControler.Forms.ActionEntries;
 

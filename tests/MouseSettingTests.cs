@@ -1,0 +1,105 @@
+using System;
+using System.Windows.Forms;
+using Host;
+using MultiMonitorControler;
+using Xunit;
+
+public class MouseSettingTests : IDisposable
+{
+	const string Device = @"SYSTEM\CurrentControlSet\services\MultiFunctionDriver\Parameters\Device\USB#VID_0AFA&PID_07D2#6&1A2B3C4D&0&2";
+	const string Communication = @"HID\MultiFunctionDigitizer&Col03\USB&VID_0AFA&PID_07D2&6&1A2B3C4D&0&2";
+
+	private readonly MainForm main;
+	private readonly Form panel;
+
+	public MouseSettingTests()
+	{
+		App.Seed();
+		App.UseLayout();
+		main = App.StartMain();
+		App.Find<Button>(main, "buttonMouseSetting").PerformClick();
+		Application.DoEvents();
+		panel = App.Find<Form>(main, "MouseForm");
+	}
+
+	public void Dispose()
+	{
+		main.Dispose();
+	}
+
+	static object Value(string name)
+	{
+		using (var key = App.Key(Device)) { return key.GetValue(name); }
+	}
+
+	Button Find(string name)
+	{
+		return App.Find<Button>(panel, name);
+	}
+
+	void Click(string button, System.Threading.Thread touch)
+	{
+		Find(button).PerformClick();
+		touch.Join();
+	}
+
+	[Fact]
+	public void CalibrationStoresTheTouchedMarksAndOffersConfirmAndReset()
+	{
+		Assert.Contains("Display 0", App.Find<ComboBox>(panel, "comboBox1").Text);
+		Assert.False(Find("button1").Enabled);
+
+		Click("button2", App.TouchMarks("Return"));
+
+		Assert.Equal(1, Value("Adjustment"));
+		Assert.Equal(16, ((byte[])Value("Correction")).Length);
+		Assert.Equal(Value("Ideal"), Value("Correction"));
+		Assert.True(Find("button1").Enabled);
+		Assert.True(Find("button3").Enabled);
+
+		Click("button1", App.TouchScreen("Calibration", "Return", false));
+		Assert.Equal(1, Value("Adjustment"));
+	}
+
+	[Fact]
+	public void EscapeLeavesTheDeviceUncalibrated()
+	{
+		Click("button2", App.TouchMarks("Escape"));
+
+		Assert.Equal(0, Value("Adjustment"));
+		Assert.Equal(new byte[16], Value("Correction"));
+		Assert.False(Find("button3").Enabled);
+	}
+
+	[Fact]
+	public void ResetDeletesTheCalibrationOnlyWhenTheUserAgrees()
+	{
+		Click("button2", App.TouchMarks("Return"));
+
+		using (var dialogs = new App.Dialogs(DialogResult.No))
+		{
+			Find("button3").PerformClick();
+			Assert.Equal(new[] { "Calibration: Do you want to reset the calibration?" }, dialogs.Shown);
+		}
+		Assert.Equal(1, Value("Adjustment"));
+
+		using (new App.Dialogs(DialogResult.Yes))
+		{
+			Find("button3").PerformClick();
+		}
+		Assert.Equal(0, Value("Adjustment"));
+		Assert.Null(Value("Correction"));
+		Assert.Null(Value("Ideal"));
+		Assert.False(Find("button1").Enabled);
+	}
+
+	[Fact]
+	public void MappingMapsTheTouchedScreenAndTellsTheDevice()
+	{
+		Click("MappingButton", App.TouchMappingScreen("Return"));
+
+		Assert.Equal("Display 0", Value("MonitorSymbol"));
+		Assert.Equal(new byte[] { 0, 0, 0, 0, 0xFF, 0xFF, 0xFF, 0xFF }, Value("MonitorMapping"));
+		Assert.Contains("02-FC-01-0B", (string[])DeviceTree.Value(Communication, "Packets"));
+	}
+}
