@@ -62,13 +62,21 @@ public class MouseSettingTests : IDisposable
 	}
 
 	[Fact]
-	public void EscapeLeavesTheDeviceUncalibrated()
+	public void EscapeDuringCalibrationKeepsTheStoredCalibration()
 	{
-		Click("button2", App.TouchMarks("Escape"));
+		byte[] correction = { 1, 0, 2, 0, 3, 0, 4, 0, 5, 0, 6, 0, 7, 0, 8, 0 };
+		using (var key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(Device, true))
+		{
+			key.SetValue("Correction", correction);
+			key.SetValue("Ideal", correction);
+			key.SetValue("Adjustment", 1);
+		}
 
-		Assert.Equal(0, Value("Adjustment"));
-		Assert.Equal(new byte[16], Value("Correction"));
-		Assert.False(Find("button3").Enabled);
+		Click("button2", App.TouchScreen("Calibration", "Escape", false));
+
+		Assert.Equal(1, Value("Adjustment"));
+		Assert.Equal(correction, Value("Correction"));
+		Assert.Equal(correction, Value("Ideal"));
 	}
 
 	[Fact]
