@@ -112,6 +112,19 @@ namespace TouchDeviceClass
 
 		public string Monitor_SynbolicName { get { return Entry("MonitorSymbol") as string ?? ""; } }
 
+		/// <summary>The device's configuration file (the ConfigFile entry).</summary>
+		public string ConfigFile
+		{
+			get { return Entry("ConfigFile") as string ?? ""; }
+			set
+			{
+				using (RegistryKey k = Registry.LocalMachine.CreateSubKey(ServicePath + @"\Device\" + DeviceInstancePath.Replace('\\', '#')))
+				{
+					k.SetValue("ConfigFile", value);
+				}
+			}
+		}
+
 		/// <summary>The symbolic link of the child collection with the usage.</summary>
 		string Symbolic(string usage)
 		{
@@ -124,6 +137,14 @@ namespace TouchDeviceClass
 
 		/// <summary>The collection the driver is spoken to through.</summary>
 		public string SymblicDriver { get { return Symbolic("HID_DEVICE_UP:FFDD_U:0004"); } }
+	}
+
+	public static class TouchDeviceCLR
+	{
+		public static TouchDevice GetTouchDevice(string inst)
+		{
+			return new TouchDevice(inst);
+		}
 	}
 
 	public class TouchDeviceList

@@ -140,6 +140,19 @@ namespace InstallControler.RegstryAccess
             set { SetShorts("Ideal", value); }
         }
 
+        /// <summary>
+        /// The multi-touch calibration's points, in the order of CorrectionEntry and IdealEntry.
+        /// </summary>
+        public ushort[] CorrectionMTREntry
+        {
+            get { return GetShorts("CorrectionMTR", 8); }
+        }
+
+        public ushort[] IdealMTREntry
+        {
+            get { return GetShorts("IdealMTR", 8); }
+        }
+
         public ushort[] CorrectionOriginalEntry
         {
             get { return GetShorts("CorrectionOriginal", 8); }

@@ -11,3 +11,4 @@ global using DeviceStatusCheck = InstallControler.DeviceStatusCheck;
 namespace MultiMonitorControler.ProcessControler { }
 namespace MultiMonitorControler.HidIoctl { }
 namespace MultiMonitorControler.Forms.ActionEntries { }
+namespace MultiMonitorControler.Controls { }

@@ -19,7 +19,7 @@ namespace MultiMonitorControler
                 string exeFolderPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
                 // Takes the parent of the assembly folder and appends the configured relative
                 // path, e.g. C:\App\bin gives C:\App\ plus ProjectMfdPath.
-                string projFolderPath = exeFolderPath.Substring(0, (exeFolderPath.LastIndexOf('\\'))) + "\\" + Properties.Settings.Default.ProjectMfdPath;
+                string projFolderPath = exeFolderPath.Substring(0, (exeFolderPath.LastIndexOf(Path.DirectorySeparatorChar))) + "\\" + Properties.Settings.Default.ProjectMfdPath;
                 return (projFolderPath);
             }
         }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace MultiMonitorControler.FileControler
 {
@@ -32,6 +33,28 @@ namespace MultiMonitorControler.FileControler
 				
 			}
 		}
+	}
+	/// <summary>
+	/// The names of the files with the extension (without its dot) in a folder, in name order;
+	/// none when the folder does not exist.
+	/// </summary>
+	class FileList
+	{
+		private string[] names;
+
+		public FileList(string path, string ext)
+		{
+			names = Directory.Exists(path) ? Directory.GetFiles(path, "*." + ext).Select(Path.GetFileName).OrderBy(n => n).ToArray() : new string[0];
+		}
+
+		public int getNumber() { return names.Length; }
+
+		public string getFileName(int index) { return names[index]; }
+
+		/// <summary>
+		/// The index of the name, ignoring case; -1 when it is not listed.
+		/// </summary>
+		public int getFileNameToIndex(string target) { return Array.FindIndex(names, n => 0 == string.Compare(n, target, true)); }
 	}
 	class FileIO
 	{

@@ -1,10 +1,12 @@
 using System.Windows.Forms;
 using System.IO;
 
-using Unmanaged = MultiMonitorControler.Unmanaged.UnmanagedControler;
-
 namespace MultiMonitorControler.RegstryAccess
 {
+    // Inside the namespace, so that the alias and not the namespace MultiMonitorControler.Unmanaged
+    // is found.
+    using Unmanaged = MultiMonitorControler.Unmanaged.UnmanagedControler;
+
     /// <summary>
     /// Wraps one subkey under "Control Panel" and reads or writes its double-click values as
     /// strings through a single reused REG_ACCESS, so calls on one instance must not overlap.

@@ -168,14 +168,14 @@ namespace MultiMonitorControler.Panels.BacicSetting
             resources.ApplyResources(this.buttonHW_MTR_CabEntry, "buttonHW_MTR_CabEntry");
             this.buttonHW_MTR_CabEntry.Name = "buttonHW_MTR_CabEntry";
             this.buttonHW_MTR_CabEntry.UseVisualStyleBackColor = true;
-            this.buttonHW_MTR_CabEntry.ClientSizeChanged += new System.EventHandler(this.buttonHW_MTR_CabEntry_Click);
+            this.buttonHW_MTR_CabEntry.Click += new System.EventHandler(this.buttonHW_MTR_CabEntry_Click);
             // 
             // buttonHW_MTR_CabClear
             // 
             resources.ApplyResources(this.buttonHW_MTR_CabClear, "buttonHW_MTR_CabClear");
             this.buttonHW_MTR_CabClear.Name = "buttonHW_MTR_CabClear";
             this.buttonHW_MTR_CabClear.UseVisualStyleBackColor = true;
-            this.buttonHW_MTR_CabClear.ClientSizeChanged += new System.EventHandler(this.buttonHW_MTR_CabClear_Click);
+            this.buttonHW_MTR_CabClear.Click += new System.EventHandler(this.buttonHW_MTR_CabClear_Click);
             // 
             // buttonHW_MTR_CabOn
             // 
@@ -196,7 +196,7 @@ namespace MultiMonitorControler.Panels.BacicSetting
             resources.ApplyResources(this.buttonHW_MTR_DevCabOff, "buttonHW_MTR_DevCabOff");
             this.buttonHW_MTR_DevCabOff.Name = "buttonHW_MTR_DevCabOff";
             this.buttonHW_MTR_DevCabOff.UseVisualStyleBackColor = true;
-            this.buttonHW_MTR_DevCabOff.ClientSizeChanged += new System.EventHandler(this.buttonHW_MTR_DevCabOff_Click);
+            this.buttonHW_MTR_DevCabOff.Click += new System.EventHandler(this.buttonHW_MTR_DevCabOff_Click);
             // 
             // buttonHW_MTR_DevCabOn
             // 
