@@ -74,6 +74,13 @@ namespace Host
 			return Exists(inst) && 0 != Int(inst, "Present", 1) && (0 == parent.Length || Started(parent));
 		}
 
+		/// <summary>"\\?\HID#X&amp;Col02#1#{guid}" names node HID\X&amp;Col02\1; "" for no link.</summary>
+		public static string LinkNode(string link)
+		{
+			int end = link.IndexOf("#{");
+			return (4 < link.Length && 0 < end) ? link.Substring(4, end - 4).Replace('#', '\\') : "";
+		}
+
 		public static string Parent(string inst)
 		{
 			return Value(inst, "Parent") as string ?? "";

@@ -15,11 +15,9 @@ namespace InstallControler.DriverCommunication.Base
 		private string inst = null;
 		private byte[] last = null;
 
-		/// <summary>"\\?\HID#X&amp;Col02#1#{guid}" names node HID\X&amp;Col02\1.</summary>
 		public override bool dev_open(string _name)
 		{
-			int end = _name.IndexOf("#{");
-			inst = (4 < _name.Length && 0 < end) ? _name.Substring(4, end - 4).Replace('#', '\\') : "";
+			inst = DeviceTree.LinkNode(_name);
 			getRWErrors.writeErr.open = !DeviceTree.Started(inst);
 			return !getRWErrors.writeErr.open;
 		}

@@ -15,7 +15,7 @@ namespace TouchDeviceClass
         /// </summary>
         static TouchDeviceBase Open(string symbolic, DriverInfo.DRIVER_TYPE type)
         {
-            string parent = Host.DeviceTree.Parent(symbolic.Substring(4, symbolic.LastIndexOf('#') - 4).Replace('#', '\\'));
+            string parent = Host.DeviceTree.Parent(Host.DeviceTree.LinkNode(symbolic));
             switch (type)
             {
                 case DriverInfo.DRIVER_TYPE.DUS: return new TouchDeviceDUS(parent);

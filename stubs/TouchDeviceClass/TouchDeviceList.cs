@@ -45,10 +45,13 @@ namespace TouchDeviceClass
 			return DeviceTree.HardwareIds(inst).Any(h => DeviceTree.Same(h, usage));
 		}
 
-		/// <summary>An entry of the device's key under the driver's Parameters\Device.</summary>
+		/// <summary>The device's key under the driver's Parameters\Device.</summary>
+		string DeviceKey { get { return ServicePath + @"\Device\" + DeviceInstancePath.Replace('\\', '#'); } }
+
+		/// <summary>An entry of the device's key.</summary>
 		object Entry(string name)
 		{
-			using (RegistryKey k = Registry.LocalMachine.OpenSubKey(ServicePath + @"\Device\" + DeviceInstancePath.Replace('\\', '#')))
+			using (RegistryKey k = Registry.LocalMachine.OpenSubKey(DeviceKey))
 			{
 				return Reg.Get(k, name);
 			}
@@ -118,7 +121,7 @@ namespace TouchDeviceClass
 			get { return Entry("ConfigFile") as string ?? ""; }
 			set
 			{
-				using (RegistryKey k = Registry.LocalMachine.CreateSubKey(ServicePath + @"\Device\" + DeviceInstancePath.Replace('\\', '#')))
+				using (RegistryKey k = Registry.LocalMachine.CreateSubKey(DeviceKey))
 				{
 					k.SetValue("ConfigFile", value);
 				}

@@ -203,6 +203,24 @@ namespace Calibration.Control
         }
 
         /// <summary>
+        /// Makes the display's panel the current one, for the device; null when no screen shows
+        /// the display.
+        /// </summary>
+        private CalibrationInfo SelectPanel(string _displayDevName, string _regKey, string _touchSymbol)
+        {
+            int no = FindPanel(_displayDevName);
+            if (0 > no)
+            {
+                return null;
+            }
+            PanelNo = no;
+            CalibrationInfo p = Panels[no];
+            p.RegKey = _regKey;
+            p.TouchDeviceSymbol = _touchSymbol;
+            return p;
+        }
+
+        /// <summary>
         /// Waits, keeping the screens alive, while every panel shown is still active.
         /// </summary>
         private void WaitWhileActive(CalibrationInfo[] _shown)
@@ -220,15 +238,11 @@ namespace Calibration.Control
         /// </summary>
         public bool CabStart(string _displayDevName, string _regKey, string _touchSymbol)
         {
-            int no = FindPanel(_displayDevName);
-            if (0 > no)
+            CalibrationInfo p = SelectPanel(_displayDevName, _regKey, _touchSymbol);
+            if (null == p)
             {
                 return false;
             }
-            PanelNo = no;
-            CalibrationInfo p = Panels[no];
-            p.RegKey = _regKey;
-            p.TouchDeviceSymbol = _touchSymbol;
             p.ConfirmTouchPointImage = false;
             p.PanelControlReset(true);
             p.PanelInfoEntry();
@@ -274,15 +288,11 @@ namespace Calibration.Control
         /// </summary>
         public bool CabConfirmEntry(string _displayDevName, string _regKey, string _touchSymbol)
         {
-            int no = FindPanel(_displayDevName);
-            if (0 > no)
+            CalibrationInfo p = SelectPanel(_displayDevName, _regKey, _touchSymbol);
+            if (null == p)
             {
                 return false;
             }
-            PanelNo = no;
-            CalibrationInfo p = Panels[no];
-            p.RegKey = _regKey;
-            p.TouchDeviceSymbol = _touchSymbol;
             ushort[] corr = new DriverRegAccessParts(_regKey, "").CorrectionEntry ?? new ushort[8];
             p.SetDirectSaveCnt(4);
             for (int i = 0; i < 4; i++)
