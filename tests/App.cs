@@ -11,7 +11,7 @@ using Microsoft.Win32;
 
 /// <summary>
 /// Test helper: a run layout of this test run (bin copied from run/bin, driver, mfd, reg,
-/// windows), the registry of this test run (MONO_REGISTRY_PATH, set before the first registry
+/// windows with Windows' input.inf), the registry of this test run (MONO_REGISTRY_PATH, set before the first registry
 /// use), the device tree seeded from stubs/devices.reg, programs started as the user starts
 /// them, and message boxes answered.
 /// </summary>
@@ -25,9 +25,11 @@ static class App
 		while (!File.Exists(Path.Combine(Root, "stubs", "devices.reg"))) { Root = Path.GetDirectoryName(Root); }
 		Dir = Path.Combine(Path.GetTempPath(), "mmc-tests-" + Process.GetCurrentProcess().Id);
 		Bin = Path.Combine(Dir, "bin");
-		foreach (string d in new[] { "bin", "driver", "mfd", "reg", "windows", "home" }) { Directory.CreateDirectory(Path.Combine(Dir, d)); }
+		foreach (string d in new[] { "bin", "driver", "mfd", "reg", Path.Combine("windows", "inf"), "home" }) { Directory.CreateDirectory(Path.Combine(Dir, d)); }
 		foreach (string f in Directory.GetFiles(Path.Combine(Root, "run", "bin"))) { File.Copy(f, Path.Combine(Bin, Path.GetFileName(f)), true); }
 		foreach (string f in Directory.GetFiles(Path.Combine(Root, "run", "driver"))) { File.Copy(f, Path.Combine(Dir, "driver", Path.GetFileName(f)), true); }
+		string inf = Path.Combine("windows", "inf", "input.inf");
+		File.Copy(Path.Combine(Root, "run", inf), Path.Combine(Dir, inf), true);
 		Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Dir, "registry"));
 		Environment.SetEnvironmentVariable("windir", Path.Combine(Dir, "windows"));
 		Environment.SetEnvironmentVariable("HOME", Path.Combine(Dir, "home"));

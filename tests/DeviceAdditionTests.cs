@@ -52,14 +52,20 @@ public class DeviceAdditionTests : IDisposable
 		list.Select(Usb);
 		Assert.True(Button("InstallBtn").Enabled);
 
-		using (var dialogs = new App.Dialogs(text => text.Contains("mouse") ? DialogResult.No : DialogResult.Yes))
+		using (var dialogs = new App.Dialogs(DialogResult.Yes, "Install"))
 		{
 			Button("InstallBtn").PerformClick();
 			Assert.Equal(new[] { "Install: Do you want to start the install?", "Install: Do you want to start the mouse install?" }, dialogs.Shown);
 		}
 
 		Assert.Equal("USB ID:- Touch driver", ItemText(Usb));
-		Assert.StartsWith("oem", DeviceTree.InfPath(Usb));
+		Assert.Equal(3, list.Items.Count);
+		Assert.StartsWith("oem", DeviceTree.InfPath(@"HID\MultiFunctionDigitizer&Col02\USB&VID_0AFA&PID_07D2&6&1A2B3C4D&0&1"));
+		Assert.DoesNotContain(DeviceTree.Nodes(), n => DeviceTree.Parent(n).StartsWith(@"HID\"));
+		using (var key = App.Key(Parameters + @"\Device\USB#VID_0AFA&PID_07D2#6&1A2B3C4D&0&1"))
+		{
+			Assert.Equal(4, key.GetValue("PartsType"));
+		}
 		list.Select(Usb);
 		Assert.True(Button("UninstallBtn").Enabled);
 		Assert.False(Button("InstallBtn").Enabled);

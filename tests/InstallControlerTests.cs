@@ -95,6 +95,17 @@ public class InstallControlerTests
 	}
 
 	[Fact]
+	public void StandardInstallTakesTheInfFromTheWindowsFolder()
+	{
+		int code = 0;
+		var run = new System.Threading.Thread(() => code = App.Run("DriverInstaller.exe", @"USB\VID_0AFA&PID_07D2\6&1A2B3C4D&0&2", "input.inf", "standard"));
+		run.Start();
+		while (!run.Join(500)) { App.Xdotool("search --maxdepth 1 --name ^Uninstall$ mousemove --window %1 20 20 key Return"); }
+
+		Assert.Equal(1, code);
+	}
+
+	[Fact]
 	public void InstallNamingAMissingInfSaysSoAndFails()
 	{
 		using (var dialogs = new App.Dialogs(DialogResult.OK))
@@ -120,7 +131,7 @@ public class InstallControlerTests
 
 		Assert.Equal(0, App.Run("DriverInstaller.exe", "finalize"));
 
-		Assert.Empty(Directory.GetFiles(store));
+		Assert.Empty(Directory.GetFiles(store, "oem*.inf"));
 		Assert.Null(App.Key(Service));
 		Assert.False(DeviceTree.Exists(Usb));
 	}

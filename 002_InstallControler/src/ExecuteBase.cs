@@ -639,7 +639,7 @@ namespace InstallControler
 				// values, such as 256 for the standard driver, take it from the Windows inf
 				// folder.
 				ip.InfName = (255 >= DeviceType) ?
-				    appInfo.data().getDriverPath + "\\" + infName : @"C:\Windows\inf\" + infName;
+				    appInfo.data().getDriverPath + "\\" + infName : OEMControlerClass.OEMControler.GetOEMPath() + "\\" + infName;
 				ip.TargetType = ControllerType;
 				ip.TypeInstall = true;
 				ip.DeviceStarted = true;

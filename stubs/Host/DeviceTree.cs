@@ -3,7 +3,8 @@
 // (see RegFile). Stand-in values on a node: InstanceId (the id in its own case, since Mono's
 // registry keeps key names in lower case), Parent, Status (DN_* bits), Problem, Present (0 = ghost;
 // a node is also gone while its parent does not run),
-// PortName (COM ports), DriverChild (a child the installed driver created).
+// PortName (COM ports), DriverChild (a child the installed driver created). A HID collection
+// has HID_DEVICE among its hardware IDs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,6 +17,8 @@ namespace Host
 		public const string EnumPath = @"SYSTEM\CurrentControlSet\Enum";
 		public const string ClassPath = @"SYSTEM\CurrentControlSet\Control\Class";
 		public const string HidClassGuid = "{745a17a0-74d3-11d0-b6fe-00a0c90f57da}";
+		/// <summary>The touch driver's settings; each device has its key under Device.</summary>
+		public const string DriverParameters = @"SYSTEM\CurrentControlSet\services\MultiFunctionDriver\Parameters";
 		public const int DN_STARTED = 0x8, DN_HAS_PROBLEM = 0x400, CM_PROB_DISABLED = 0x16, CR_NO_SUCH_DEVNODE = 0xD;
 		const int StartedStatus = 0x0180200A;
 
@@ -130,6 +133,12 @@ namespace Host
 			}
 		}
 
+		/// <summary>The node's key among the touch driver's settings (Parameters\Device\USB#...).</summary>
+		public static string DeviceKey(string inst)
+		{
+			return DriverParameters + @"\Device\" + inst.Replace('\\', '#');
+		}
+
 		public static bool Same(string a, string b)
 		{
 			return string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
@@ -162,8 +171,10 @@ namespace Host
 
 		/// <summary>
 		/// Puts the driver of the INF on the node: the Driver value and its class key with the
-		/// driver-store name of the INF. The driver then brings up the touch panel's HID collections
-		/// as started children: the digitizer, the mouse and the vendor communication one.
+		/// driver-store name of the INF. On a controller (not on a HID collection) the driver then
+		/// brings up the touch panel's HID collections as started children: the digitizer, the mouse
+		/// and the vendor communication one; the touch driver (TouchFilter*.inf) also keeps the
+		/// controller's parts type, 4, in its device key, as the seeded device has.
 		/// </summary>
 		public static void Install(string inf, string inst)
 		{
@@ -177,6 +188,11 @@ namespace Host
 				k.SetValue("InfPath", DriverStore.Add(inf));
 			}
 			using (RegistryKey k = Open(inst, true)) { k.SetValue("Driver", drv); }
+			if (HardwareIds(inst).Any(h => Same(h, "HID_DEVICE"))) { return; }
+			if (System.IO.Path.GetFileName(inf).StartsWith("TouchFilter", StringComparison.OrdinalIgnoreCase))
+			{
+				using (RegistryKey k = Registry.LocalMachine.CreateSubKey(DeviceKey(inst))) { k.SetValue("PartsType", 4); }
+			}
 			string[] usages = { "HID_DEVICE_UP:000D_U:0004", "HID_DEVICE_UP:0001_U:0001", "HID_DEVICE_UP:FFDD_U:0004" };
 			for (int i = 0; i < usages.Length; i++)
 			{

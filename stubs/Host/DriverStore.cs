@@ -1,6 +1,6 @@
 // Stand-in for Windows' driver store: an INF copied in gets the next free oemNN.inf name in
 // <windir>\inf (windir is an environment variable); an INF whose text is already there keeps its
-// old name.
+// old name, and one of that folder itself (Windows' own, such as input.inf) keeps its own.
 using System;
 using System.IO;
 using System.Linq;
@@ -18,6 +18,8 @@ namespace Host
 		public static string Add(string inf)
 		{
 			if (!File.Exists(inf)) { return ""; }
+			string name = inf.Replace('\\', Path.DirectorySeparatorChar);
+			if (Path.GetFullPath(Path.GetDirectoryName(name)) == Path.GetFullPath(Folder)) { return Path.GetFileName(name); }
 			Directory.CreateDirectory(Folder);
 			string text = File.ReadAllText(inf);
 			string same = Directory.GetFiles(Folder, "oem*.inf").FirstOrDefault(f => File.ReadAllText(f) == text);

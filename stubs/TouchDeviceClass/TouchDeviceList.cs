@@ -20,7 +20,7 @@ namespace TouchDeviceClass
 
 	public class TouchDevice
 	{
-		public const string ServicePath = @"SYSTEM\CurrentControlSet\services\MultiFunctionDriver\Parameters";
+		public const string ServicePath = DeviceTree.DriverParameters;
 		const string HidInterface = "{4d1e55b2-f16f-11cf-88cb-001111000030}";
 
 		public TouchDevice(string inst)
@@ -45,8 +45,7 @@ namespace TouchDeviceClass
 			return DeviceTree.HardwareIds(inst).Any(h => DeviceTree.Same(h, usage));
 		}
 
-		/// <summary>The device's key under the driver's Parameters\Device.</summary>
-		string DeviceKey { get { return ServicePath + @"\Device\" + DeviceInstancePath.Replace('\\', '#'); } }
+		string DeviceKey { get { return DeviceTree.DeviceKey(DeviceInstancePath); } }
 
 		/// <summary>An entry of the device's key.</summary>
 		object Entry(string name)
