@@ -100,6 +100,11 @@ namespace Host
 			return v is string[] ? (string[])v : null == v ? new string[0] : new[] { v.ToString() };
 		}
 
+		public static bool HasHardwareId(string inst, string id)
+		{
+			return HardwareIds(inst).Any(h => Same(h, id));
+		}
+
 		/// <summary>CM_Get_DevNode_Status: node status, problem number and CONFIGRET.</summary>
 		public static void Status(string inst, out int st, out int prob, out int cr)
 		{
@@ -188,7 +193,7 @@ namespace Host
 				k.SetValue("InfPath", DriverStore.Add(inf));
 			}
 			using (RegistryKey k = Open(inst, true)) { k.SetValue("Driver", drv); }
-			if (HardwareIds(inst).Any(h => Same(h, "HID_DEVICE"))) { return; }
+			if (HasHardwareId(inst, "HID_DEVICE")) { return; }
 			if (System.IO.Path.GetFileName(inf).StartsWith("TouchFilter", StringComparison.OrdinalIgnoreCase))
 			{
 				using (RegistryKey k = Registry.LocalMachine.CreateSubKey(DeviceKey(inst))) { k.SetValue("PartsType", 4); }

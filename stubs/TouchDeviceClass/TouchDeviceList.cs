@@ -37,12 +37,7 @@ namespace TouchDeviceClass
 
 		public static bool IsTouch(string inst)
 		{
-			return DeviceTree.Children(inst).Any(c => HasUsage(c, "HID_DEVICE_UP:000D_U:0004"));
-		}
-
-		static bool HasUsage(string inst, string usage)
-		{
-			return DeviceTree.HardwareIds(inst).Any(h => DeviceTree.Same(h, usage));
+			return DeviceTree.Children(inst).Any(c => DeviceTree.HasHardwareId(c, "HID_DEVICE_UP:000D_U:0004"));
 		}
 
 		string DeviceKey { get { return DeviceTree.DeviceKey(DeviceInstancePath); } }
@@ -130,7 +125,7 @@ namespace TouchDeviceClass
 		/// <summary>The symbolic link of the child collection with the usage.</summary>
 		string Symbolic(string usage)
 		{
-			string c = ChildInstancePaths.FirstOrDefault(i => HasUsage(i, usage));
+			string c = ChildInstancePaths.FirstOrDefault(i => DeviceTree.HasHardwareId(i, usage));
 			return null == c ? "" : @"\\?\" + c.Replace('\\', '#') + "#" + HidInterface;
 		}
 
