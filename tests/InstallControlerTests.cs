@@ -6,6 +6,8 @@ using Host;
 using InstallControler;
 using InstallControler.AppInformation;
 using InstallControler.DeviceControler;
+using InstallControler.DriverCommunication;
+using InstallControler.DriverInstall;
 using InstallControler.DriverUninstall;
 using InstallControler.RegstryAccess;
 using IPC.IpcRemote;
@@ -168,18 +170,66 @@ public class InstallControlerTests
 	}
 
 	[Fact]
-	public void DeviceKeyKeepsPortAsHashFormAndIsDeletedWhole()
+	public void SingleInstallThatFailsKeepsTheDeviceKeyItDidNotCreate()
 	{
 		DriverRegAccess reg = new DriverRegAccess(Usb);
 		Assert.True(reg.CreateKey());
+		reg.PortEntry = Com;
+		InstallDriver install = new InstallDriver(true);
+		install.InstallInit(new InstallParam { InstId = Usb, ParId = Usb, InfName = "Missing.inf", TargetSingle = true }, 0);
+
+		Assert.NotEqual(0, install.InstallMain());
+
+		Assert.Equal(Com, reg.PortEntry);
+	}
+
+	[Fact]
+	public void ReplyToAnLCommandPassesOnlyWithAnOkStatus()
+	{
+		DriverReadWriteBase rw = new DriverReadWriteBase("");
+		rw.cWriteData = new char[] { (char)0x02, 'L', (char)0x02, (char)0x01, (char)0x00 };
+
+		rw.readData = new char[] { (char)0x02, 'L', (char)0x02, (char)0x01, (char)0x02 };
+		Assert.False(rw.readCheckResponse);
+		rw.readData = new char[] { (char)0x02, 'L', (char)0x02, (char)0x01, (char)0x01 };
+		Assert.True(rw.readCheckResponse);
+	}
+
+	[Fact]
+	public void SettingsReadEveryTagUntilTheSlotsAreFull()
+	{
+		string file = Path.Combine(Path.GetDirectoryName(Environment.GetCommandLineArgs()[0]), "Slots.config");
+		File.WriteAllText(file, "<C><S><A id=\"1\"><V>a</V></A><A id=\"2\"><V>b</V></A><B id=\"3\"><V>c</V></B></S></C>");
+		try
+		{
+			var reader = new InstallControler.XML.Base.XMLReader { attributesMax = 2, separates = new[] { "S" },
+				attributes = new[] { new[] { "A", "id" }, new[] { "B", "id" } }, elements = new[] { new[] { "V" }, new[] { "V" } } };
+
+			Assert.True(reader.loadXML("Slots.config"));
+			Assert.Equal(new[] { "1", "2" }, reader.attributesValues);
+		}
+		finally
+		{
+			File.Delete(file);
+		}
+	}
+
+	[Fact]
+	public void DeviceKeyKeepsPortAsHashFormAndStatusAsNumberAndIsDeletedWhole()
+	{
+		DriverRegAccess reg = new DriverRegAccess(Usb);
+		Assert.True(reg.CreateKey());
+		Assert.Equal(-1, reg.StatusDriverEntry);
 
 		reg.PortEntry = Com;
+		reg.StatusDriverEntry = 2;
 
 		using (var key = App.Key(Service + @"\Parameters\Device\USB#VID_0AFA&PID_07D2#6&1A2B3C4D&0&1"))
 		{
 			Assert.Equal("ACPI#PNP0501#1", key.GetValue("Port"));
 		}
 		Assert.Equal(Com, reg.PortEntry);
+		Assert.Equal(2, reg.StatusDriverEntry);
 		Assert.True(reg.DeleteKey());
 		Assert.Null(App.Key(Service + @"\Parameters\Device\USB#VID_0AFA&PID_07D2#6&1A2B3C4D&0&1"));
 	}

@@ -274,7 +274,7 @@ namespace InstallControler.DriverCommunication
 
       /// <summary>
       /// Passes when the message IDs in element 3 match and the length byte in element 2 of _b does
-      /// not exceed the elements after it, e.g. a 5-element reply allows a length of up to 3.
+      /// not exceed the elements after it, e.g. a 5-element reply allows a length of up to 2.
       /// </summary>
       bool CheckResponseSize(char[] _a, char[] _b)
       {
@@ -285,7 +285,7 @@ namespace InstallControler.DriverCommunication
               // elements.
               if(_a[3] == _b[3])
               {
-                  if (_b.Length - 2 >= _b[2])
+                  if (_b.Length - 3 >= _b[2])
                   {
                       ret = true;
                   }
@@ -399,12 +399,12 @@ namespace InstallControler.DriverCommunication
                           // 2.3.1.1エラー検出周波数加算指定設定要求                          
                           case 0x01:
                               ret = CheckResponseCompare(ch, this.readData, 4);
-                              ret = ret ? CheckResponseStatus(ch, 4, 0x01) : ret;
+                              ret = ret ? CheckResponseStatus(this.readData, 4, 0x01) : ret;
                               break;
                           // 2.3.1.3 エラー検出周波数加算指定状態取得要求
                           case 0x03:
                               ret = CheckResponseCompare(ch, this.readData, 4);
-                              ret = ret ? CheckResponseStatus(ch, 4, 0x01) : ret;
+                              ret = ret ? CheckResponseStatus(this.readData, 4, 0x01) : ret;
                               break;
                           // 2.3.1.4エラー検出周波数加算指定状態取得応答
                           case 0x04:
@@ -414,7 +414,7 @@ namespace InstallControler.DriverCommunication
                           // 2.3.1.5 エラー検出周波数加算指定状態取得要求
                           case 0x05:
                               ret = CheckResponseCompare(ch, this.readData, 4);
-                              ret = ret ? CheckResponseStatus(ch, 4, 0x01) : ret;
+                              ret = ret ? CheckResponseStatus(this.readData, 4, 0x01) : ret;
                               break;
                           // 2.3.1.6エラー検出周波数加算指定状態取得応答
                           case 0x06:
@@ -425,17 +425,17 @@ namespace InstallControler.DriverCommunication
                           // 2.3.1.7 エラー検出周波数加算指定クリア要求
                           case 0x07:
                               ret = CheckResponseCompare(ch, this.readData, 4);
-                              ret = ret ? CheckResponseStatus(ch, 4, 0x01) : ret;
+                              ret = ret ? CheckResponseStatus(this.readData, 4, 0x01) : ret;
                               break;
                           // 2.3.1.8 エラー検出周波数加算指定クリア応答
                           case 0x08:
                               ret = CheckResponseCompare(ch, this.readData, 4);
-                              ret = ret ? CheckResponseStatus(ch, 4, 0x01) : ret;
+                              ret = ret ? CheckResponseStatus(this.readData, 4, 0x01) : ret;
                               break;
                           // 2.3.1.9 エラー検出エラー要因通知要求 
                           case 0x09:
                               ret = CheckResponseCompare(ch, this.readData, 4);
-                              ret = ret ? CheckResponseStatus(ch, 4, 0x01) : ret;
+                              ret = ret ? CheckResponseStatus(this.readData, 4, 0x01) : ret;
                               break;
                           // 2.3.1.11 エラー検出エラー要因通知応答
                           case 0x80:

@@ -193,10 +193,10 @@ namespace InstallControler.DriverInstall
                     Step.errorOn();
                     // SetupDi status --------------------
 
-                    if (RegCreateEntry == true)
+                    if ((true == iParam.MouseType) && (RegCreateEntry == true))
                     {
-                        // Rollback removes the key created above. It only runs when RegCreateEntry
-                        // is set, because that is the only case in which the key was created.
+                        // Rollback removes the key created above. It only runs when MouseType and
+                        // RegCreateEntry are set, the only case in which the key was created.
                         RegstryAccess.DriverRegAccess reg = new RegstryAccess.DriverRegAccess(iParam.ParId);
                         reg.DeleteKey();
                     }
@@ -376,6 +376,7 @@ namespace InstallControler.DriverInstall
                 string keyName = classPath + "##?#" + ret.Replace('\\', '#') + "#" + classGuid;
                 Microsoft.Win32.RegistryKey portKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(keyName);
                 object value = (null != portKey) ? portKey.GetValue("DeviceInstance") : null;
+                if (null != portKey) { portKey.Close(); }
                 string instance = (null != value) ? value.ToString() : null;
                 if (null != instance)
                 {
@@ -388,6 +389,7 @@ namespace InstallControler.DriverInstall
                     keyName = classPath + "#??#" + ret.Replace('\\', '#') + "#" + classGuid;
                     portKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(keyName);
                     value = (null != portKey) ? portKey.GetValue("DeviceInstance") : null;
+                    if (null != portKey) { portKey.Close(); }
                     instance = (null != value) ? value.ToString() : null;
                     if (null != instance)
                     {

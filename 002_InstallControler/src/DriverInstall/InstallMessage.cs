@@ -60,8 +60,8 @@ namespace InstallControler.DriverInstall
         /// </summary>
         public void InstallNotComPortConnect()
         {
-            // Only the check-connections line is shown; no separate COM port text is used.
             string s = "";
+            s += Resources.TheSelectedControllerIsNotConnectedToTheCOMPort + "\n";
             s += Resources.PleaseCheckDeviceConnections + "\n";
             MBoxShow(s, Resources.TITLE_Install,
                 System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);

@@ -481,9 +481,12 @@ namespace InstallControler.DriverUninstall {
                     Trace.WriteLine("TRACE: UninstallMainUsb::exDevMgrUninstall(" + this.uParam.InfName + "," + this.uParam.InstId + ") call");
                         uninstallrc = UnmanagedControler.exDevMgrUninstall(this.uParam.InfName, this.uParam.InstId);
                     Trace.WriteLine("TRACE: UninstallMainUsb::exDevMgrUninstall() back");
-                    // Any nonzero result, including 1, counts as an error here. The USB path never
-                    // calls rebootOn.
-                    if (uninstallrc != 0) {
+                    // 1 means success with a reboot needed. It is recorded for UninstallEnd, then
+                    // turned into 0 so it never reaches rc; any other nonzero result is an error.
+                    if (uninstallrc == 1) {
+                        this.Step.rebootOn();
+                        uninstallrc = 0;
+                    } else if (uninstallrc != 0) {
                         this.Step.errorOn();
                     }
                     rc = (rc == 0) ? uninstallrc : rc;

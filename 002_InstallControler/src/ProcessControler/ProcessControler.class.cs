@@ -50,16 +50,16 @@ namespace InstallControler.ProcessControler
 
             string start, end;
             DateTime t1 = DateTime.Now;
-            String sts = t1.ToString("yyyy/MM/dd hh:mm:ss.fff");
+            String sts = t1.ToString("yyyy/MM/dd HH:mm:ss.fff");
             while (0 < total)
             {
                 DateTime t2 = DateTime.Now;
-                start = t2.ToString("yyyy/MM/dd hh:mm:ss.fff");
+                start = t2.ToString("yyyy/MM/dd HH:mm:ss.fff");
 
                 Application.DoEvents();
 
                 DateTime t3 = DateTime.Now;
-                end = t3.ToString("yyyy/MM/dd hh:mm:ss.fff");
+                end = t3.ToString("yyyy/MM/dd HH:mm:ss.fff");
                 // Time spent in DoEvents, in ms. If it exceeds the slice, that time is charged and
                 // no sleep follows. Otherwise the slice is charged and only its unused part is
                 // slept.
@@ -107,7 +107,7 @@ namespace InstallControler.ProcessControler
             this.State = true;
 
             DateTime t4 = DateTime.Now;
-            String stf = t4.ToString("yyyy/MM/dd hh:mm:ss.fff");
+            String stf = t4.ToString("yyyy/MM/dd HH:mm:ss.fff");
             // Written only in Debug builds. It reports the planned wait next to the measured one.
             Debug.WriteLine("start: [" + this.Total.ToString() + "][" + sts + "] - [" + stf + "] = [" + GetDifferMs(sts, stf) + "]");
 
@@ -116,7 +116,7 @@ namespace InstallControler.ProcessControler
 
         public void DifferSet()
         {
-            this.differStart = DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss.fff");
+            this.differStart = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss.fff");
             this.differEnd = "";
         }
         /// <summary>
@@ -126,7 +126,7 @@ namespace InstallControler.ProcessControler
         {
             if (0 < this.differStart.Length)
             {
-                this.differEnd = DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss.fff");
+                this.differEnd = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss.fff");
                 return GetDifferMs(this.differStart, this.differEnd);
             }
             return 0;
@@ -163,7 +163,7 @@ namespace InstallControler.ProcessControler
         {
             int ret = 0;
             DateTime hms = DateTime.Parse(time_str);
-            int hh = int.Parse(hms.ToString("hh"));
+            int hh = int.Parse(hms.ToString("HH"));
             int mm = int.Parse(hms.ToString("mm"));
             int ss = int.Parse(hms.ToString("ss"));
             int fff = int.Parse(hms.ToString("fff"));

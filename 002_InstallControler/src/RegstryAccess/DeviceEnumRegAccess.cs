@@ -79,9 +79,8 @@ namespace InstallControler.RegstryAccess
                         {
                             sz = strs.Length;
                             int pos = strs.IndexOf('\n');
-                            // pos > 0 skips empty segments only at the start; a leading '\n' ends
-                            // parsing and drops everything after it.
-                            if (0 < pos)
+                            // An empty segment, as between two '\n', is kept as an empty entry.
+                            if (0 <= pos)
                             {
                                 tmp[idx] = strs.Substring(0, pos);
                                 ++idx;

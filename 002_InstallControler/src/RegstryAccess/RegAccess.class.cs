@@ -325,7 +325,8 @@ namespace InstallControler.RegstryAccess
             get
             {
                 this.ra_status.entry = "driver";
-                UnmanagedControler.exGetRegEntryStr(ref this.ra_status);
+                this.ra_status.exByte = (int)IoParam.ByteType.CHARBIT;
+                UnmanagedControler.exGetRegEntryVal(ref this.ra_status);
                 if (this.ra_status.result != 0)
                 {
                     return -1;
@@ -336,8 +337,9 @@ namespace InstallControler.RegstryAccess
             set
             {
                 this.ra_status.entry = "driver";
+                this.ra_status.exByte = (int)IoParam.ByteType.CHARBIT;
                 this.ra_status.value = value;
-                UnmanagedControler.exSetRegEntryStr(ref this.ra_status);
+                UnmanagedControler.exSetRegEntryVal(ref this.ra_status);
             }
         }
 

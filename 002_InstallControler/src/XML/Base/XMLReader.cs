@@ -154,7 +154,7 @@ namespace InstallControler.XML.Base
 
                 // attributes and elements are parallel: attributes[i] is {tag, id attribute} and
                 // elements[i] lists child names for that tag.
-                for (int i = 0; i < attributes.Length; i++)
+                for (int i = 0; i < attributes.Length && k < attributesMax; i++)
                 { // Type-Id Max
                     if (SetTypeID != null)
                     {
@@ -173,8 +173,8 @@ namespace InstallControler.XML.Base
                                     values[k][j] = element2String(el.Element(elements[i][j]));
                                 }
                                 k++;
-                                // Stops reading the current tag once all slots are full; further
-                                // tags then cannot fit either.
+                                // Stops reading once all slots are full; the outer loop then
+                                // ends too, so further tags are not read.
                                 if (k >= attributesMax)
                                     break;
                             }
