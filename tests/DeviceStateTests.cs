@@ -83,6 +83,47 @@ public class DeviceStateTests : IDisposable
 	}
 
 	[Fact]
+	public void RestartInResidentModeRestartsWithoutAsking()
+	{
+		list.SelectedIndex = 1;
+		bool stopped = false;
+		Thread watch = new Thread(() => { for (int i = 0; i < 300 && !stopped; i++) { stopped = !DeviceTree.Started(Installed); Thread.Sleep(30); } });
+		watch.Start();
+		AppGlobal.externalResident = true;
+		try
+		{
+			using (var dialogs = new App.Dialogs(DialogResult.Yes))
+			{
+				App.Find<Button>(panel, "DeviceRestartBtn").PerformClick();
+				Assert.Empty(dialogs.Shown);
+			}
+		}
+		finally
+		{
+			AppGlobal.externalResident = false;
+		}
+
+		watch.Join();
+		Assert.True(stopped);
+		Assert.True(DeviceTree.Started(Installed));
+	}
+
+	[Fact]
+	public void RestartWhoseDeviceDoesNotStartAgainSaysItTimedOut()
+	{
+		list.SelectedIndex = 1;
+		Settings.Default["RestartStateCheckMaxSec"] = 1;
+		DeviceTree.SetEnabled(DeviceTree.Children(Installed).First(c => 1 == DeviceTree.Int(c, "DriverChild", 0)), false);
+
+		using (var dialogs = new App.Dialogs(DialogResult.Yes))
+		{
+			App.Find<Button>(panel, "DeviceRestartBtn").PerformClick();
+			Assert.Equal(new[] { "Restart: Do you want to restart the device?",
+				"Restart: The confirmation of the device start timed out after the device restarted.\n\nPlease restart the PC.\n" }, dialogs.Shown);
+		}
+	}
+
+	[Fact]
 	public void RestartWithNoDeviceSelectedAsksForOne()
 	{
 		using (var dialogs = new App.Dialogs(DialogResult.OK))

@@ -6,6 +6,7 @@ using Xunit;
 
 public class MouseSettingTests : IDisposable
 {
+	const string Usb = @"USB\VID_0AFA&PID_07D2\6&1A2B3C4D&0&1";
 	const string Device = @"SYSTEM\CurrentControlSet\services\MultiFunctionDriver\Parameters\Device\USB#VID_0AFA&PID_07D2#6&1A2B3C4D&0&2";
 	const string Communication = @"HID\MultiFunctionDigitizer&Col03\USB&VID_0AFA&PID_07D2&6&1A2B3C4D&0&2";
 
@@ -59,6 +60,40 @@ public class MouseSettingTests : IDisposable
 
 		Click("button1", App.TouchScreen("Calibration", "Return", false));
 		Assert.Equal(1, Value("Adjustment"));
+	}
+
+	[Fact]
+	public void CalibrationTakingTheLastSampleStoresTheTouchedMarks()
+	{
+		InstallControler.Properties.Settings.Default["CabSamplingMode"] = 1;
+		InstallControler.Properties.Settings.Default["CabSamplingCutBottom"] = 0;
+		try
+		{
+			Click("button2", App.TouchMarks("Return"));
+		}
+		finally
+		{
+			InstallControler.Properties.Settings.Default.Reload();
+		}
+
+		Assert.Equal(1, Value("Adjustment"));
+		Assert.Equal(Value("Ideal"), Value("Correction"));
+	}
+
+	[Fact]
+	public void ATouchOnAPanelSelectsItsDevice()
+	{
+		var form = (MultiMonitorControler.Forms.MouseForm)panel;
+		DeviceTree.Install(System.IO.Path.Combine(App.Dir, "driver", "TouchFilter.inf"), Usb);
+		using (var key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(Device.Replace("0&2", "0&1"), true)) { key.SetValue("MonitorSymbol", "Display 0"); }
+		using (var key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(Device, true)) { key.DeleteValue("MonitorSymbol"); }
+		form.FormShowProc();
+		ComboBox combo = App.Find<ComboBox>(panel, "comboBox1");
+		combo.SelectedIndex = -1;
+
+		form.ChangeSelectionProc(Usb);
+
+		Assert.Equal(0, combo.SelectedIndex);
 	}
 
 	[Fact]

@@ -324,7 +324,7 @@ namespace Calibration
             }
         }
         /// <summary>
-        /// Always returns false, even on success, because _result is never set to true.
+        /// True when the registry entries are cleared and the device is told.
         /// </summary>
         public bool Reset()
         {
@@ -342,7 +342,8 @@ namespace Calibration
                     System.Diagnostics.Trace.WriteLine("TRACE: CalibrationMain::Reset() TestCorrectionRotationMode=" + MultiMonitorControler.Properties.Settings.Default.TestCorrectionRotationMode.ToString());
                     _RegAccess.DeleteRegEntry("CorrectionOriginal");
                 }
-                if (!DevAdjustmentEntryOff())
+                _result = DevAdjustmentEntryOff();
+                if (!_result)
                 {
                     if (!AppGlobal.externalResident)
                     {

@@ -262,8 +262,8 @@ namespace Calibration
         /// <returns>書き換え結果</returns>
         public bool Update()
         {
-            // Update never sets blRet to true, so it always returns false; failures show up only
-            // as the message box.
+            // True when every device was told of its new mapping; a failure also shows the message
+            // box.
             bool blRet = false;
             bool blSendRet = true;
 
@@ -333,6 +333,7 @@ namespace Calibration
                         blSendRet = false;
                     }
                 }
+                blRet = blSendRet;
 
                 // host MSG
                 if ( blSendRet == false )

@@ -299,9 +299,9 @@ namespace MultiMonitorControler
                 return false;
             }
 
-            // Reinstalling an already installed device is refused with the same message as an
-            // empty selection.
-            if (td.Installed)
+            // Reinstalling an already installed device, or one that is gone, is refused with the
+            // same message as an empty selection.
+            if (null == td || td.Installed)
             {
                 /*
                  デバイスが選択されていません。
@@ -336,9 +336,9 @@ namespace MultiMonitorControler
                 MessageController.WarningMessageBox(Resources.TITLE_Uninstall, Resources.DeviceToBeUninstalledIsNotSelected);
                 return false;
             }
-            // This throws when the path no longer resolves to a device. Uninstall_Click catches
-            // the exception, so the click then ends without re-enabling controls.
-            if (!this.Target.GetTouchDevice(inst).Installed)
+            // A path that no longer resolves to a device counts as not installed.
+            TouchDevice td = this.Target.GetTouchDevice(inst);
+            if (null == td || !td.Installed)
             {
                 /*
                  デバイスが選択されていません。

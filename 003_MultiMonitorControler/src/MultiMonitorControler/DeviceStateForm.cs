@@ -361,9 +361,7 @@ namespace MultiMonitorControler
             // 常駐モードの場合は確認無し
             if (AppGlobal.externalResident)
             {
-                // In resident mode the restart is never started: this returns false before any
-                // confirmation, so deviceRestartMain stops without restarting.
-                return false;
+                return true;
             }
 
             // 確認
@@ -382,9 +380,9 @@ namespace MultiMonitorControler
                 dlCtl.Update();
             }
 
-            // A zero result reports completion even if the state check timed out; the timeout
-            // message appears only when the restart call itself returned non-zero.
-            if (0 == ret)
+            // A zero result reports completion unless the state check timed out, which reports the
+            // timeout.
+            if (0 == ret && !timeOut)
             {
                 //2012/11/26 DBcontrolが消えた為、変更
                 // 常駐モード時は完了メッセージは表示しない

@@ -111,7 +111,7 @@ namespace MultiMonitorControler
             }
             catch
             {
-
+                UpdateDisable(false);
             }
         }
 
@@ -119,10 +119,11 @@ namespace MultiMonitorControler
         {
             try
             {
-                // The old display is removed, and PanelDisplayAdd builds a new one sized to the
-                // panel.
+                // The old display is removed and released, and PanelDisplayAdd builds a new one
+                // sized to the panel.
                 monitorPanel.Controls.Remove(Display);
                 DeviceList.Select(null);
+                Display.Dispose();
             }
             catch
             {

@@ -35,7 +35,7 @@ namespace MultiMonitorControler
         /// </summary>
         private FileList _FileList;                     // .mfd検索結果
         private int _nowSelect;                         // 選択
-        private ArrayList _FileNames;
+        private ArrayList _FileNames = new ArrayList();
         private string _deviceInstancePath;
 
         /// <summary>
@@ -91,8 +91,7 @@ namespace MultiMonitorControler
             {
                 _deviceInstancePath = deviceInstancePath;
                 
-                // A null path throws here and is caught, leaving _FileNames null, so Count and the
-                // combo box methods fail later.
+                // A null path throws here and is caught, leaving _FileNames empty.
                 if (0 < _deviceInstancePath.Length)
                 {
                     // 元の登録ファイル
@@ -137,8 +136,8 @@ namespace MultiMonitorControler
         /// <returns></returns>
         private int duplication(string NowSelect)
         {
-            // An empty registered name selects index 0 without a search.
-            if (NowSelect == "") return 0;
+            // An empty registered name is not in the list, so it is added as the registered one.
+            if (NowSelect == "") return -1;
             return _FileList.getFileNameToIndex(NowSelect);
         }
         /// <summary>

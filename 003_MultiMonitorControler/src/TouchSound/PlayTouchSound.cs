@@ -154,7 +154,7 @@ namespace TouchSound
 					Trace.WriteLine ("DEBUG: ***************************************************");
 					Trace.WriteLine ("DEBUG: TouchSound::stop_external_beep()");
 					Trace.WriteLine ("DEBUG: ***************************************************");
-					hProcess.Kill();
+					if(!hProcess.HasExited) { hProcess.Kill(); }
 					hProcess.Close();
 					hProcess.Dispose();
 					hProcess = null;

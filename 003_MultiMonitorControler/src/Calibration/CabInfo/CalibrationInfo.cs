@@ -450,7 +450,7 @@ namespace Calibration.CabInfo
                 else if (MultiMonitorControler.Properties.Settings.Default.CabSamplingMode == 1)
                 {
                     Trace.WriteLine("TRACE: MakeSaveRawData() CabSamplingMode Last Only.");
-                    int no = CabRawDB.getRawDataBuffCnt - CabRawDB.getRawDataBuffCutBottom; // 最新
+                    int no = CabRawDB.getRawDataBuffCnt - 1 - CabRawDB.getRawDataBuffCutBottom; // 最新
                     Data.CalibrationRawData.tgEETI data = CabRawDB.GetSaveRawDataBuff(no);
                     rtnPoint = new PointF(data.x, data.y);
                 }

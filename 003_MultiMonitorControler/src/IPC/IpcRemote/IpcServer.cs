@@ -34,8 +34,8 @@ namespace IPC.IpcRemote
         {
             try
             {
-                // Init swallows every exception, so a failed channel registration or marshal
-                // leaves RemoteObject null or partly set up with no error to the caller.
+                // A failed channel registration or marshal leaves no RemoteObject and reaches the
+                // caller.
                 System.Runtime.Remoting.Channels.ChannelServices.RegisterChannel(new IpcServerChannel("IpcRemote"), true);
                 RemoteObject = new IpcRemoteObject();
                 // The object is published under the key as its URI on the "IpcRemote" channel; its
@@ -48,7 +48,10 @@ namespace IPC.IpcRemote
                 RemoteObject.key = key;
             }
             catch (System.Exception)
-            {}
+            {
+                RemoteObject = null;
+                throw;
+            }
         }
     }
 }

@@ -141,8 +141,11 @@ namespace MMILib.CSV
 
 
 
-                    // Each value is written as its ToString text, unquoted.
-                    strBuilder.Append(prop.GetValue(obj1, null).ToString());
+                    // Each value is written as its ToString text, a null one as empty. A value that
+                    // holds the separator, a quote or a line break is quoted, its quotes doubled.
+                    string text = Convert.ToString(prop.GetValue(obj1, null));
+                    bool quote = text.Contains(splitter) || 0 <= text.IndexOfAny(new char[] { '"', '\r', '\n' });
+                    strBuilder.Append(quote ? "\"" + text.Replace("\"", "\"\"") + "\"" : text);
 
                     splt = splitter;
                 }
@@ -159,9 +162,10 @@ namespace MMILib.CSV
                 byte[] buf = this.charcterEncoding.GetBytes(strBuilder.ToString());
                 fs.Write(buf, 0, buf.Length);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex.ToString();
+                // The caller learns that the file was not written.
+                throw;
             }
             finally
             {

@@ -33,9 +33,7 @@ namespace MultiMonitorControler.DeviceInfomation {
 		//Core Function
 		public int Count() { return devArr.Count; }
 		public string DeviceTypeStr(int no) {
-			// The check lets no == Count through, so devArr[no] then throws instead of this
-			// returning null.
-			if(devArr.Count < no) { return null; }
+			if(devArr.Count <= no) { return null; }
 			DeviceInfo di = (DeviceInfo)devArr[no];
 			if((UnmanagedControler.CONNECT_USB & di.getDevType) != 0) { return "USB"; } 
 			if((UnmanagedControler.CONNECT_COM & di.getDevType) != 0) { return "COM"; }
@@ -487,11 +485,11 @@ namespace MultiMonitorControler.DeviceInfomation {
 				int k=0;
 				for(; k<devArr.Count; k++) {
 					if(Misc.CompareStringToUpper(((DeviceInfo)devArr[k]).getInstId,strPath.ToString())) {
-						// dsaArr is indexed with a devArr position here, so it needs at least as
-						// many entries as devArr.
-						if( (Settings.Default.UninstallRegDelete || 
-                             ((255 != dsaArr[k].getControllerType) && 
-                              (255 != dsaArr[k].getDeviceType)))) {
+						// The service entry of the listed path; a path with none stays listed once.
+						int d = Array.FindIndex(dsaArr, 0, num, s => Misc.CompareStringToUpper(s.getKey.Replace('#','\\'), strPath.ToString()));
+						if( (Settings.Default.UninstallRegDelete || (0 > d) ||
+                             ((255 != dsaArr[d].getControllerType) && 
+                              (255 != dsaArr[d].getDeviceType)))) {
 							break;
 						} else {
 							// Setting k to Count ends the loop and lets the path be added again.

@@ -401,11 +401,11 @@ namespace MultiMonitorControler.DeviceInfomation
 
         public void UpdateReselect()
 	    {
-		    // Restores the row position, not the device. If the list order or length changed, a
-		    // different device or no valid row may end up selected.
+		    // Restores the row position, not the device. If the list order changed, a different
+		    // device may end up selected; a row past the new end leaves none selected.
 		    int index = this.lbox.SelectedIndex;
             this.Update();
-            this.lbox.SelectedIndex = index;
+            this.lbox.SelectedIndex = (index < this.lbox.Items.Count) ? index : -1;
 	    }
 
         // 同期が不正なレジストリデバイスのエントリーを開始時に削除するための確認過程

@@ -141,7 +141,7 @@ namespace MultiMonitorControler.DeviceListView
             // scale 0.64, drawn 64x32 at y 16.
             Bitmap thumb = new Bitmap(w, h);
             Graphics g = Graphics.FromImage(thumb);
-            g.FillRectangle(new SolidBrush(Color.White), 0, 0, w, h);
+            g.FillRectangle(Brushes.White, 0, 0, w, h);
             float w1 = (float)w / (float)original.Width;
             float h1 = (float)h / (float)original.Height;
             float scale = System.Math.Min(w1, h1);

@@ -420,6 +420,7 @@ namespace MultiMonitorControler.DriverInstall
                 SearchStr = keyName + "##?#" + _target.Replace('\\', '#') + "#" + classGuid;
                 regkey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(SearchStr);
                 value = (null != regkey) ? regkey.GetValue("DeviceInstance") as string : null;
+                if (null != regkey) { regkey.Close(); }
                 if (null != value)
                 {
                     ret = value;
@@ -431,6 +432,7 @@ namespace MultiMonitorControler.DriverInstall
                     SearchStr = keyName + "#??#" + _target.Replace('\\', '#') + "#" + classGuid;
                     regkey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(SearchStr);
                     value = (null != regkey) ? regkey.GetValue("DeviceInstance") as string : null;
+                    if (null != regkey) { regkey.Close(); }
                     if (null != value)
                     {
                         ret = value;

@@ -73,13 +73,13 @@ namespace MultiMonitorControler.FileInfomation
 		}
 
 		/// <summary>
-		/// If the list shrank, the old index may now be out of range for the new items.
+		/// If the list shrank past the old index, no item is selected.
 		/// </summary>
 		public void UpdateReselect()
 		{
 			int n = lbox.SelectedIndex;
 			Update ();
-			lbox.SelectedIndex = n;
+			lbox.SelectedIndex = (n < lbox.Items.Count) ? n : -1;
 		}
 	}
 }

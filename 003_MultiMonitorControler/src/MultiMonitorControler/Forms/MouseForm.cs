@@ -71,13 +71,13 @@ namespace MultiMonitorControler.Forms {
         setFormState = true;
         try {
           try {
-            string nowDevName = (0 <= comboBox1.SelectedIndex) ? dlCtl.getIndexToInstId( comboBox1.SelectedIndex ) : "";
+            string nowDevName = (0 <= comboBox1.SelectedIndex) ? dlCtl.getIndexToInstId( cbDataIndex[ comboBox1.SelectedIndex ] ) : "";
             // The comparison ignores case, and nothing changes when the named device is already
             // selected. A null name throws here, and the catch below only traces it.
             if (!(0 < nowDevName.Length && 0 == _devName.ToUpper().CompareTo( nowDevName.ToUpper() ))) {
-              for (int index = 0; index < dlCtl.GetEntryListNum(); index++) {
-                if (!dlCtl.getIndexToNotUsed( index )) {
-                  string devName = dlCtl.getIndexToInstId( index );
+              for (int index = 0; index < cbDataNum; index++) {
+                if (!dlCtl.getIndexToNotUsed( cbDataIndex[ index ] )) {
+                  string devName = dlCtl.getIndexToInstId( cbDataIndex[ index ] );
                   if (0 == _devName.ToUpper().CompareTo( devName.ToUpper() )) {
                     comboBox1.SelectedIndex = index;
                     // Setting SelectedIndex in code does not raise SelectionChangeCommitted, so

@@ -22,9 +22,8 @@ namespace MultiMonitorControler.NewModule
                 try
                 {
                     sw.WriteLine("");
-                    // FileName and Arguments are joined with one space and no quoting, so a path
-                    // containing spaces splits into separate words.
-                    sw.WriteLine(FileName + " " + Arguments);
+                    // FileName is quoted, so a path containing spaces stays one word.
+                    sw.WriteLine(((0 < FileName.Length) ? "\"" + FileName + "\"" : "") + " " + Arguments);
                     sw.WriteLine("");
                     // A nonzero setting inserts a ping of about ten seconds as a pause before the
                     // batch deletes itself.
@@ -34,12 +33,12 @@ namespace MultiMonitorControler.NewModule
                         sw.WriteLine("");
                         // The batch deletes its own file as its last step; DeleteBatFile waits for
                         // that deletion.
-                        sw.WriteLine("del " + BatFile);
+                        sw.WriteLine("del \"" + BatFile + "\"");
                         sw.WriteLine("");
                     }
                     else
                     {
-                        sw.WriteLine("del " + BatFile);
+                        sw.WriteLine("del \"" + BatFile + "\"");
                         sw.WriteLine("");
                     }
                 }
@@ -70,7 +69,7 @@ namespace MultiMonitorControler.NewModule
                     return true;
                 }
 
-                // A new watcher is made on every round and is never disposed.
+                // A new watcher is made on every round and disposed after its wait.
                 FileSystemWatcher fsw = new FileSystemWatcher();
                 //監視するディレクトリ
                 fsw.Path = Path.GetDirectoryName(BatFile);
@@ -81,6 +80,7 @@ namespace MultiMonitorControler.NewModule
 
                 //WaitForChanged はメソッドがタイムアウトしたかどうかを調べることができるWaitForChangedResul構造体を返す。
                 WaitForChangedResult wfc = fsw.WaitForChanged(WatcherChangeTypes.Deleted, 100/*TimeoutParam*/);
+                fsw.Dispose();
 
                 //タイムアウトしたとき true。タイムアウトが発生しなかったとき false。
                 if (wfc.TimedOut || wfc.ChangeType != WatcherChangeTypes.Deleted)

@@ -156,9 +156,9 @@ namespace MultiMonitorControler.NewModule
 
                 foreach (Process process in Processes)
                 {
-                    // When several processes match, the last one's handle wins. A process whose
-                    // handle cannot be read ends the loop with whatever was found so far.
-                    Handle = process.Handle;
+                    // When several processes match, the last one's main window handle wins, which
+                    // stays valid after the process object is gone.
+                    Handle = process.MainWindowHandle;
                 }
 
             }
@@ -209,6 +209,7 @@ namespace MultiMonitorControler.NewModule
                     {
                     }
                 }
+                if (null != p) { p.Dispose(); }
 
             }
             catch
@@ -226,7 +227,8 @@ namespace MultiMonitorControler.NewModule
             {
                 // Runs through the shell, so documents open in their associated program. Failures
                 // are swallowed.
-                Process.Start(FilePath);
+                Process p = Process.Start(FilePath);
+                if (null != p) { p.Dispose(); }
             }
             catch
             {
@@ -248,7 +250,7 @@ namespace MultiMonitorControler.NewModule
                 foreach (Process myProcess in myProcesses)
                 {
                     // One process that fails to die ends the loop, and the rest are left running;
-                    // the method still returns true.
+                    // the method then returns false.
                     myProcess.Kill();
                     myProcess.Close();
                     myProcess.Dispose();
@@ -256,6 +258,7 @@ namespace MultiMonitorControler.NewModule
             }
             catch
             {
+                return false;
             }
             return true;
         }
@@ -291,9 +294,8 @@ namespace MultiMonitorControler.NewModule
             {
                 if (process.Id != ProcIns.Id)
                 {
-                    // This returns the process handle, not a window handle, for the first other
-                    // process with the same name.
-                    return process.Handle;
+                    // The main window handle of the first other process with the same name.
+                    return process.MainWindowHandle;
                 }
             }
 

@@ -387,10 +387,10 @@ namespace MultiMonitorControler.Device.TouchPort
             ExecKind = (ExecKind) ? ((0x4C == Recvbuf[1]) && (true)) : ExecKind;
             if (true == ExecKind)
             {
-                // The body length comes from the third header byte; a zero length gives an empty
-                // buffer, and DataBuf[0] then throws into the caller's catch.
+                // The body length comes from the third header byte; a zero length fails the check,
+                // so the port is still closed below.
                 byte[] DataBuf = new byte[(int)Recvbuf[2]];
-                ExecKind = portRead(COM, ref DataBuf);
+                ExecKind = (0 < DataBuf.Length) && portRead(COM, ref DataBuf);
                 if (true == ExecKind)
                 {
                     ExecKind = ((0x04 == DataBuf[0]) ? true : false);

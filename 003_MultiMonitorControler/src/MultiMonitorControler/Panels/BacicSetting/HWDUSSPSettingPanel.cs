@@ -73,20 +73,20 @@ namespace MultiMonitorControler.Panels.BacicSetting
             // Values go out in this order, and the first failure stops the rest, so a later bus
             // frequency is not sent if an earlier send fails. The designer caps the sampling rate
             // at 255 and each bus frequency at 65535.
-            if (!DeivceCommunication.SendSamplingRate(this.Device.SymblicDevice, this.Device.DriverTypeEnum, int.Parse(this.numericUpDownHW_DUS_SP.Value.ToString())))
+            if (!DeivceCommunication.SendSamplingRate(this.Device.SymblicDevice, this.Device.DriverTypeEnum, int.Parse(((decimal[])e.Argument)[0].ToString())))
             {
                 e.Result = false;
                 return;
             }
 
             // The third argument picks the bus: 0 for the M0 control, 1 for the M1 control.
-            if (!DeivceCommunication.SendSPIFreq(this.Device.SymblicDevice, this.Device.DriverTypeEnum, 0, int.Parse(this.numericUpDownHW_DUS_SPI_M0.Value.ToString())))
+            if (!DeivceCommunication.SendSPIFreq(this.Device.SymblicDevice, this.Device.DriverTypeEnum, 0, int.Parse(((decimal[])e.Argument)[1].ToString())))
             {
                 e.Result = false;
                 return;
             }
 
-            if (!DeivceCommunication.SendSPIFreq(this.Device.SymblicDevice, this.Device.DriverTypeEnum, 1, int.Parse(this.numericUpDownHW_DUS_SPI_M1.Value.ToString())))
+            if (!DeivceCommunication.SendSPIFreq(this.Device.SymblicDevice, this.Device.DriverTypeEnum, 1, int.Parse(((decimal[])e.Argument)[2].ToString())))
             {
                 e.Result = false;
                 return;
@@ -96,7 +96,7 @@ namespace MultiMonitorControler.Panels.BacicSetting
         {
             try
             {
-                bool ret = (bool)e.Result;
+                bool ret = null == e.Error && (bool)e.Result;
                 this.HideMessage();
                 UpdateDisable(false);
 
@@ -112,7 +112,7 @@ namespace MultiMonitorControler.Panels.BacicSetting
             {
                 // Debug mode is switched on in buttonClick before the worker starts and switched
                 // off only here, after the worker ends. The finally keeps that pairing even if
-                // reading e.Result throws, as it does when DoWork raised an exception.
+                // the UI updates above throw; a worker that threw counts as a failure.
                 DriverMode(false);
             }
         }
@@ -122,11 +122,12 @@ namespace MultiMonitorControler.Panels.BacicSetting
             this.ShowMessage(Resources.TITLE_BasicSetting, Resources.PleaseWaitForAWhile);
 
             // A new worker is made per click. It is started from the UI thread, so
-            // RunWorkerCompleted runs there and ProcEnd can update controls directly.
+            // RunWorkerCompleted runs there and ProcEnd can update controls directly. The values
+            // are read here and handed to the worker.
             BackgroundWorker processWorker = new BackgroundWorker();
             processWorker.DoWork += new DoWorkEventHandler(DUS_Entry_DoWork);
             processWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(DUS_Entry_ProcEnd);
-            processWorker.RunWorkerAsync();
+            processWorker.RunWorkerAsync(new decimal[] { this.numericUpDownHW_DUS_SP.Value, this.numericUpDownHW_DUS_SPI_M0.Value, this.numericUpDownHW_DUS_SPI_M1.Value });
         }
 
         /// <summary>
@@ -140,7 +141,7 @@ namespace MultiMonitorControler.Panels.BacicSetting
         {
             try
             {
-                bool ret = (bool)e.Result;
+                bool ret = null == e.Error && (bool)e.Result;
                 this.HideMessage();
                 UpdateDisable(false);
 
@@ -179,7 +180,7 @@ namespace MultiMonitorControler.Panels.BacicSetting
         {
             try
             {
-                bool ret = (bool)e.Result;
+                bool ret = null == e.Error && (bool)e.Result;
                 this.HideMessage();
                 UpdateDisable(false);
 

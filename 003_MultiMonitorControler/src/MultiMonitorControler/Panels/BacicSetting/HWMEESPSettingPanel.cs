@@ -184,7 +184,8 @@ namespace MultiMonitorControler.Panels.BacicSetting
         {
             bool bret = false;
 
-            GetSelection();
+            // Runs in the worker, so the combos are read on the UI thread.
+            Invoke(new Func<bool>(GetSelection));
 
             return bret;
         }
@@ -199,7 +200,7 @@ namespace MultiMonitorControler.Panels.BacicSetting
         {
             try
             {
-                bool bret = (bool)e.Result;
+                bool bret = null == e.Error && (bool)e.Result;
                 HideMessage();
                 UpdateDisable(false);
                 // SetEnabled comes before SetSelection because disabling clears the combos, and
@@ -245,7 +246,7 @@ namespace MultiMonitorControler.Panels.BacicSetting
         {
             try
             {
-                bool bret = (bool)e.Result;
+                bool bret = null == e.Error && (bool)e.Result;
                 HideMessage();
                 UpdateDisable(false);
                 if (bret)

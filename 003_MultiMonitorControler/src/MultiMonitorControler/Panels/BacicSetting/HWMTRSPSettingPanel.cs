@@ -64,18 +64,18 @@ namespace MultiMonitorControler.Panels.BacicSetting
             // are not sent after an earlier failure.
             e.Result = true;
 
-            if (!DeivceCommunication.SendSamplingRate(Device.SymblicDevice,Device.DriverTypeEnum, Int32.Parse(numericUpDownHW_MTR_SP.Value.ToString())))
+            if (!DeivceCommunication.SendSamplingRate(Device.SymblicDevice,Device.DriverTypeEnum, Int32.Parse(((decimal[])e.Argument)[0].ToString())))
             {
                 e.Result = false;
                 return;
             }
             // The third argument picks the SPI channel: 0 takes the M0 box and 1 takes the M1 box.
-            if (!DeivceCommunication.SendSPIFreq(Device.SymblicDevice, Device.DriverTypeEnum, 0, Int32.Parse(numericUpDownHW_MTR_SPI_M0.Value.ToString())))
+            if (!DeivceCommunication.SendSPIFreq(Device.SymblicDevice, Device.DriverTypeEnum, 0, Int32.Parse(((decimal[])e.Argument)[1].ToString())))
             {
                 e.Result = false;
                 return;
             }
-            if (!DeivceCommunication.SendSPIFreq(Device.SymblicDevice, Device.DriverTypeEnum, 1, Int32.Parse(numericUpDownHW_MTR_SPI_M1.Value.ToString())))
+            if (!DeivceCommunication.SendSPIFreq(Device.SymblicDevice, Device.DriverTypeEnum, 1, Int32.Parse(((decimal[])e.Argument)[2].ToString())))
             {
                 e.Result = false;
                 return;
@@ -86,9 +86,9 @@ namespace MultiMonitorControler.Panels.BacicSetting
         {
             try
             {
-                // RunWorkerCompleted is raised after DoWork ends. The cast relies on DoWork always
-                // storing a bool.
-                bool wasSuccess = (bool)e.Result;
+                // RunWorkerCompleted is raised after DoWork ends. A worker that threw counts as a
+                // failure; otherwise DoWork always stores a bool.
+                bool wasSuccess = null == e.Error && (bool)e.Result;
 
                 HideMessage();
                 UpdateDisable(false);
@@ -120,11 +120,11 @@ namespace MultiMonitorControler.Panels.BacicSetting
             ShowMessage(Resources.TITLE_BasicSetting, Resources.PleaseWaitForAWhile);
 
             // A new worker is made for each run, and the handlers are attached before
-            // RunWorkerAsync.
+            // RunWorkerAsync. The values are read here, on the UI thread, and handed to it.
             BackgroundWorker worker = new BackgroundWorker();
             worker.DoWork += new DoWorkEventHandler(MTR_Entry_DoWork);
             worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(MTR_Entry_ProcEnd);
-            worker.RunWorkerAsync();
+            worker.RunWorkerAsync(new decimal[] { numericUpDownHW_MTR_SP.Value, numericUpDownHW_MTR_SPI_M0.Value, numericUpDownHW_MTR_SPI_M1.Value });
         }
 
         private void MTR_Calibration_DoWork(object sender, DoWorkEventArgs e)
@@ -136,7 +136,7 @@ namespace MultiMonitorControler.Panels.BacicSetting
         {
             try
             {
-                bool wasSuccess = (bool)e.Result;
+                bool wasSuccess = null == e.Error && (bool)e.Result;
 
                 HideMessage();
                 UpdateDisable(false);
@@ -180,7 +180,7 @@ namespace MultiMonitorControler.Panels.BacicSetting
         {
             try
             {
-                bool wasSuccess = (bool)e.Result;
+                bool wasSuccess = null == e.Error && (bool)e.Result;
 
                 HideMessage();
                 UpdateDisable(false);

@@ -382,18 +382,17 @@ namespace MultiMonitorControler.Panels.BasicSetting
             get { return (cbCurIndexValue); }
             set { 
                 cbCurIndexValue = value;
-                // cbCurIndexValue is passed straight to dlCtl for these lookups. Only cbCurRegKey
-                // maps it through cbDataIndex first, so the two agree only while no entries are
-                // skipped as not used.
-                cbCurInstall = (0 <= cbCurIndexValue) ? dlCtl.getIndexToTypeUninstall(cbCurIndexValue) : false;
+                // cbCurIndexValue is a combo position; cbDataIndex maps it to the device list index
+                // for each lookup.
+                cbCurInstall = (0 <= cbCurIndexValue) ? dlCtl.getIndexToTypeUninstall(cbDataIndex[cbCurIndexValue]) : false;
                 cbCurRegKey = (0 <= cbCurIndexValue) ? dlCtl.getIndexToInstId(cbDataIndex[cbCurIndexValue]) : "";
-                cbCurDeviceType = (0 <= cbCurIndexValue) ? dlCtl.getIndexToDeviceType(cbCurIndexValue) : -1;
-                cbCurComPortType = (0 <= cbCurIndexValue) ? dlCtl.chkIndexToComConnect(cbCurIndexValue) : false;
+                cbCurDeviceType = (0 <= cbCurIndexValue) ? dlCtl.getIndexToDeviceType(cbDataIndex[cbCurIndexValue]) : -1;
+                cbCurComPortType = (0 <= cbCurIndexValue) ? dlCtl.chkIndexToComConnect(cbDataIndex[cbCurIndexValue]) : false;
                 // The controller type comes from the device list when the uninstall-type check is
                 // true. COM devices get -1, and the rest fall back to the installed controller
                 // type from the app info.
                 if (cbCurInstall) {
-                    cbCurControllerType = (0 <= cbCurIndexValue) ? dlCtl.getIndexToControllerType(cbCurIndexValue) : -1;
+                    cbCurControllerType = (0 <= cbCurIndexValue) ? dlCtl.getIndexToControllerType(cbDataIndex[cbCurIndexValue]) : -1;
                 } else if (cbCurComPortType) {
                     cbCurControllerType = -1;
                 } else {
