@@ -85,7 +85,7 @@ public class MouseSettingTests : IDisposable
 	{
 		var form = (MultiMonitorControler.Forms.MouseForm)panel;
 		DeviceTree.Install(System.IO.Path.Combine(App.Dir, "driver", "TouchFilter.inf"), Usb);
-		using (var key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(Device.Replace("0&2", "0&1"), true)) { key.SetValue("MonitorSymbol", "Display 0"); }
+		using (var key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(DeviceTree.DeviceKey(Usb), true)) { key.SetValue("MonitorSymbol", "Display 0"); }
 		using (var key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(Device, true)) { key.DeleteValue("MonitorSymbol"); }
 		form.FormShowProc();
 		ComboBox combo = App.Find<ComboBox>(panel, "comboBox1");
