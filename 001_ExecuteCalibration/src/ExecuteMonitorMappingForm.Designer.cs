@@ -41,7 +41,7 @@ namespace ExecuteCalibration
             this.Font = null;
             this.Name = "ExecuteMonitorMappingForm";
             this.ShowInTaskbar = false;
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.ExecuteMonitorMappingForm_Load);
             this.ResumeLayout(false);
 
         }

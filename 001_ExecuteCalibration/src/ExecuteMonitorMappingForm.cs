@@ -22,7 +22,6 @@ namespace ExecuteCalibration
     public partial class ExecuteMonitorMappingForm : Form
     {
         string[] args;
-        int state;
         int mode = -1;
         string dev = "";
         int exitCode = -1;
@@ -30,7 +29,6 @@ namespace ExecuteCalibration
         public ExecuteMonitorMappingForm(string[] _args)
         {
             InitializeComponent();
-            this.state = 1;
             this.args = _args;
 
             Trace.WriteLine("DEBUG: ExecuteMonitorMappingForm() _args.Length=" + _args.Length);
@@ -41,20 +39,19 @@ namespace ExecuteCalibration
         }
 
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void ExecuteMonitorMappingForm_Load(object sender, EventArgs e)
         {
-            this.state = 2;
             try {
                 // Zero opacity keeps the window unseen even though Visible is set true below.
                 this.Opacity = 0;
                 this.Hide();
                 this.Visible = true;
 
-                if (argAnalize()) {
+                if (argAnalyze()) {
                     mapMain();
                 }
             } catch {
-                Trace.WriteLine("CATCH: ExecuteMonitorMappingForm::Form1_Load()");
+                Trace.WriteLine("CATCH: ExecuteMonitorMappingForm::ExecuteMonitorMappingForm_Load()");
                     this.exitCode = -1;
             } finally {
                 // Exiting in finally ends the process inside Load, so the form never really runs;
@@ -64,36 +61,35 @@ namespace ExecuteCalibration
         }
 
 
-        private bool argAnalize()
+        private bool argAnalyze()
         {
             bool ret = false;
 
-            this.state = 3;
             try {
                 // With no arguments, register with no device.
                 if (0 >= this.args.Length) {
                     mode = 0;
                 } else {
-                    string w1 = (1 <= this.args.Length) ? this.args[0] : "";
-                    string w2 = (2 <= this.args.Length) ? this.args[1].ToLower() : "";
-                    if (0 < w1.Length) {
+                    string device = (1 <= this.args.Length) ? this.args[0] : "";
+                    string action = (2 <= this.args.Length) ? this.args[1].ToLower() : "";
+                    if (0 < device.Length) {
                         mode = 0;
                         // "NONE" in any case means no device, leaving dev as the empty string.
-                        if (0 != w1.ToUpper().CompareTo("NONE")) {
-                            dev = w1;
+                        if (0 != device.ToUpper().CompareTo("NONE")) {
+                            dev = device;
                         }
                     }
 
                     // An unknown action keeps the mode set by the first argument. With an empty
                     // first argument it stays -1, and the process exits with -1.
-                    if (0 < w2.Length) {
-                        if (0 == w2.CompareTo("entry")) {
+                    if (0 < action.Length) {
+                        if (0 == action.CompareTo("entry")) {
                                 mode = 0;
                         }
-                        if (0 == w2.CompareTo("clear")) {
+                        if (0 == action.CompareTo("clear")) {
                                 mode = 1;
                         }
-                        if (0 == w2.CompareTo("entry2")) {
+                        if (0 == action.CompareTo("entry2")) {
                                 mode = 10;
                         }
                     }
@@ -106,7 +102,7 @@ namespace ExecuteCalibration
                 }
 
             } catch {
-                Trace.WriteLine("CATCH: ExecuteMonitorMappingForm::argAnalize()");
+                Trace.WriteLine("CATCH: ExecuteMonitorMappingForm::argAnalyze()");
                     ret = false;
                     this.exitCode = -1;
             }
@@ -117,7 +113,6 @@ namespace ExecuteCalibration
 
         private void mapMain()
         {
-            this.state = 4;
             try {
                 MonitorMappingControler.ExecuteMonitorMapping execMapping = new MonitorMappingControler.ExecuteMonitorMapping();
                 switch (mode) {
