@@ -644,8 +644,8 @@ namespace InstallControler
 				ip.TypeInstall = true;
 				ip.DeviceStarted = true;
 				// DeviceType 1 means a COM connection; 0 means USB.
-				ip.ComConnect = (1 == DeviceType) ? true : false;
-				ip.TypeCom = (1 == DeviceType) ? true : false;
+				ip.ComConnect = (1 == DeviceType);
+				ip.TypeCom = (1 == DeviceType);
 				ip.NewMoniID = 0;
 			}
 			catch

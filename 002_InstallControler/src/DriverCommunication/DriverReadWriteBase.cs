@@ -268,8 +268,8 @@ namespace InstallControler.DriverCommunication
           {
               System.Diagnostics.Trace.WriteLine("TRACE: " + "CheckResponseCompare() target null");
           }
-          this.ctlRW.getRWErrors.readErr.responsOther = ret ? false : true;
-          return ret ? true : false;
+          this.ctlRW.getRWErrors.readErr.responsOther = !ret;
+          return ret;
       }
 
       /// <summary>
@@ -305,8 +305,8 @@ namespace InstallControler.DriverCommunication
           {
               System.Diagnostics.Trace.WriteLine("TRACE: " + "CheckResponseSize() target null");
           }
-          this.ctlRW.getRWErrors.readErr.responsSize = ret ? false : true;
-          return ret ? true : false;
+          this.ctlRW.getRWErrors.readErr.responsSize = !ret;
+          return ret;
       }
       /// <summary>
       /// Passes when _a[_offset] equals _ok; the result also sets responsStatus.
@@ -330,8 +330,8 @@ namespace InstallControler.DriverCommunication
           {
               System.Diagnostics.Trace.WriteLine("TRACE: " + "CheckResponseStatus() target null");
           }
-          this.ctlRW.getRWErrors.readErr.responsStatus = ret ? false : true;
-          return ret ? true : false;
+          this.ctlRW.getRWErrors.readErr.responsStatus = !ret;
+          return ret;
       }
       bool CheckResponseCS(char[] _a)
       {
@@ -363,8 +363,8 @@ namespace InstallControler.DriverCommunication
           {
               System.Diagnostics.Trace.WriteLine("TRACE: " + "CheckResponseCS() target null");
           }
-          this.ctlRW.getRWErrors.readErr.responsCS = ret ? false : true;
-          return ret ? true : false;
+          this.ctlRW.getRWErrors.readErr.responsCS = !ret;
+          return ret;
       }
 
       /// <summary>

@@ -29,7 +29,7 @@ namespace InstallControler.DriverCommunication
 		/// True when the packet type differs from the expected response type; the name reads the
 		/// other way round.
 		/// </summary>
-		public bool checkPacketType { get { return (packetType != responceType) ? true : false; } }
+		public bool checkPacketType { get { return (packetType != responceType); } }
 		public bool checkStandardMode { get; set; }
 
 		public char packetHeader { get; set; }

@@ -83,7 +83,7 @@ namespace InstallControler.FileControler
                 info.Delete();
                 // FileInfo.Exists is cached from before Delete, so this reads the earlier state
                 // unless the object refreshes itself.
-                ret = info.Exists ? false : true;
+                ret = !info.Exists;
             }
             catch
             {

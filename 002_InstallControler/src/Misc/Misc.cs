@@ -18,7 +18,7 @@ namespace InstallControler.Misc
                 {
                     // CompareTo is culture-sensitive, so the result follows the current culture's
                     // ordering rules rather than an ordinal comparison.
-                    ret = 0 == _a.ToUpper().CompareTo(_b.ToUpper()) ? true : false;
+                    ret = 0 == _a.ToUpper().CompareTo(_b.ToUpper());
                 }
             }
             catch

@@ -25,7 +25,7 @@ namespace InstallControler.OEMControlerClass
                 int oemATouchInf = OEMInstallClass.OEMUninstallDriver("", "oemATouchInf");
                 int oemMouseInf = OEMInstallClass.OEMUninstallDriver("", "oemMouseInf");
 
-                ret = (1 == oemTouchInf && 1 == oemATouchInf && 1 == oemMouseInf) ? true : false;
+                ret = (1 == oemTouchInf && 1 == oemATouchInf && 1 == oemMouseInf);
 
                 System.Diagnostics.Trace.WriteLine("TRACE: DriverFinalize() Delete Present Insts");
                 DeleteDriverList.DeleteInsts(CerateDriverList.GetPresents());

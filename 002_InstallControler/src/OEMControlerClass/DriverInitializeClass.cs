@@ -14,7 +14,7 @@ namespace InstallControler.OEMControlerClass
 
                 // The combined result is overwritten just below, so this method always reports
                 // true unless an exception occurs.
-                ret = (1 == oemTouchInf && 1 == oemATouchInf && 1 == oemMouseInf) ? true : false;
+                ret = (1 == oemTouchInf && 1 == oemATouchInf && 1 == oemMouseInf);
 
                 ret = true;
             }
