@@ -465,17 +465,17 @@ namespace InstallControler
 			int debugF = 0;
 			FormSleep fsleep = new FormSleep(100, 10);
 			// Polls every 100 ms until the worker ends, keeping the wait message on screen.
-			while (true == bgWorker1.IsBusy)
+			while (bgWorker1.IsBusy)
 			{
 				fsleep.SleepStart();
 
 				// debugF makes the scan message and state 100 happen only once per run.
 				if (0 == debugF)
 				{
-					if (true == install.getInstallStepUpdate())
+					if (install.getInstallStepUpdate())
 					{
 						InstallDriverStep s = (InstallDriverStep)install.getInstallStepClone();
-						if (true == s.waitStep)
+						if (s.waitStep)
 						{
 							GetIPCC_RemoteObject().clientState = 100;    // SCAN
 							string strwm2 =
@@ -499,7 +499,7 @@ namespace InstallControler
 			if (ip.UninstallMode)    // UNINSTALL
 			{
 				UninstallMessage msg = new UninstallMessage();
-				if (true == ret)
+				if (ret)
 				{
 					System.Diagnostics.Trace.WriteLine(
 						"TRACE: <><><><><><> ExecuteBase::DriverInstallProc() OK UninstallMode=" +
@@ -517,7 +517,7 @@ namespace InstallControler
 			else
 			{
 				InstallMessage msg = new InstallMessage();
-				if (true == ret)
+				if (ret)
 				{
 					// A successful non-mouse install shows no final message here.
 					if (ip.MouseType)
@@ -567,16 +567,16 @@ namespace InstallControler
 			// start
 			int debugF = 0;
 			FormSleep fsleep = new FormSleep(100, 10);
-			while (true == backgroundWorker1.IsBusy)
+			while (backgroundWorker1.IsBusy)
 			{
 				fsleep.SleepStart();
 
 				if (0 == debugF)
 				{
-					if (true == uninstall.getUninstallStepUpdate())
+					if (uninstall.getUninstallStepUpdate())
 					{
 						UninstallDriverStep s = (UninstallDriverStep)uninstall.getUninstallStepClone();
-						if (true == s.waitStep)
+						if (s.waitStep)
 						{
 							GetIPCC_RemoteObject().clientState = 100;    // SCAN
 							string strwm2 =
@@ -699,7 +699,7 @@ namespace InstallControler
 			{
 				if (null != ip)
 				{
-					if (true == DriverInstallProc(ref ip))
+					if (DriverInstallProc(ref ip))
 					{
 						ret = 1;
 						wt = ip.waitInst;

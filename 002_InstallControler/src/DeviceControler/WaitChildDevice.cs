@@ -50,7 +50,7 @@ namespace InstallControler.DeviceControler
 				bool swRet = st.chkChildDevice();
 				for (int Ci = 0; Ci < st.getSaveChildNum; Ci++)
 				{
-					if (true == dbug || false == st.getSaveChildChk(Ci))
+					if (dbug || !st.getSaveChildChk(Ci))
 					{
 						System.Diagnostics.Trace.WriteLine("TRACE: WaitChildDevice::CheckStart: [" + Ci.ToString() + "]" + 
 							" INST:" + st.getSaveChildInst(Ci) +
@@ -64,7 +64,7 @@ namespace InstallControler.DeviceControler
 				dbug = false;
 				System.Diagnostics.Trace.WriteLine("TRACE: WaitChildDevice::CheckStart: tmpTotal=" + Tm1.ToString());
 				// IF FINISHED THEN END
-				if (true == swRet)
+				if (swRet)
 				{
 					break;
 				}

@@ -534,7 +534,7 @@ namespace InstallControler.DriverCommunication
 						state = 1;
 						Trace.WriteLine("TRACE: TouchDevice() HIT1=" + communicationDeviceSymbol);
 					}
-					if ((_findMode == true) && (rawInputHwIdUsageTemp.CompareTo(hid2UsageValue) == 0))
+					if ((_findMode) && (rawInputHwIdUsageTemp.CompareTo(hid2UsageValue) == 0))
 					{   // hit! touchRawInput
 						rawInputDeviceSymbol = "\\\\?\\" + instValue3 + "#" + rawInputDeviceGuidTemp;
 						Trace.WriteLine("TRACE: TouchDevice() HIT2=" + rawInputDeviceSymbol);
@@ -573,7 +573,7 @@ namespace InstallControler.DriverCommunication
 							// out, one plain read is still tried.
 							ret = sendDataWaitResponse();
 							responsePollingMode = false;
-							if (ret == false) {
+							if (!ret) {
 								ret = sendDataReadResponse();
 							}
 							Trace.WriteLine("DEBUG: ---------------------------------------------------");
@@ -622,7 +622,7 @@ namespace InstallControler.DriverCommunication
 				if (driverRW.Read())
 				{
 					ret = driverRW.readCheckResponse;
-					if (ret == true)
+					if (ret)
 					{
 						break;
 					}

@@ -151,7 +151,7 @@ namespace InstallControler.DriverCommunication
 			char[] send;
 			char onoffByte;
 			// Inverted on purpose: 0x00 turns point output on, 0x01 turns it off.
-			onoffByte = (_onoff == true) ? (char)0x00 : (char)0x01;
+			onoffByte = (_onoff) ? (char)0x00 : (char)0x01;
 			send = new char[getDriverRW.maxSize];
 			send[0] = this.packetHeader;
 			send[1] = this.packetCommandDUS;

@@ -152,7 +152,7 @@ namespace InstallControler.DriverInstall
                 System.Diagnostics.Trace.WriteLine("TRACE: InstallMainSingle() MouseType="+iParam.MouseType);
                 // In single mode the registry key is named by ParId, not InstId. Entries are only
                 // written when MouseType is set as well.
-                if ((true == iParam.MouseType) && (RegCreateEntry == true))
+                if ((iParam.MouseType) && (RegCreateEntry))
                 {
                     RegstryAccess.DriverRegAccessParts regAccess;
 
@@ -193,7 +193,7 @@ namespace InstallControler.DriverInstall
                     Step.errorOn();
                     // SetupDi status --------------------
 
-                    if ((true == iParam.MouseType) && (RegCreateEntry == true))
+                    if ((iParam.MouseType) && (RegCreateEntry))
                     {
                         // Rollback removes the key created above. It only runs when MouseType and
                         // RegCreateEntry are set, the only case in which the key was created.
@@ -235,9 +235,9 @@ namespace InstallControler.DriverInstall
             iParam.waitInst = comInst.ToString();
             // Only waits for the child device after a clean install. After an error or cancel the
             // rollback has already been done in InstallMainCom2Step.
-            if ((false == Step.error) && (false == Step.cancel))
+            if ((!Step.error) && (!Step.cancel))
             {
-                if (Properties.Settings.Default.InstallAfterWait == true)
+                if (Properties.Settings.Default.InstallAfterWait)
                 {
                     // SetupDi status --------------------
                     Step.rescanStepOn();
@@ -285,7 +285,7 @@ namespace InstallControler.DriverInstall
         /// </summary>
         private void InstallToDeleteDigimonEntry(string deleteTarget)
         {
-            if (true == Properties.Settings.Default.InstallToDeleteDigimonEntry)
+            if (Properties.Settings.Default.InstallToDeleteDigimonEntry)
             {
                 System.Diagnostics.Trace.WriteLine("TRACE: InstallMainCom() InstallToDeleteDigimonEntry=true");
 
@@ -342,7 +342,7 @@ namespace InstallControler.DriverInstall
                 // SetupDi status --------------------
                 Step.errorOn();
                 // SetupDi status --------------------
-                if (Properties.Settings.Default.UninstallChildDisable == true)
+                if (Properties.Settings.Default.UninstallChildDisable)
                 {
                     System.Diagnostics.Trace.WriteLine("TRACE: InstallMainCom2Step::exDevMgrDeviceDisable(" + targetInst.ToString() + ") call");
                     Unmanaged.UnmanagedControler.exDevMgrDeviceDisable(targetInst.ToString());
@@ -351,7 +351,7 @@ namespace InstallControler.DriverInstall
                 System.Diagnostics.Trace.WriteLine("TRACE: InstallMainCom2Step::exDevMgrUninstall( ," + targetInst.ToString() + ") call");
                 Unmanaged.UnmanagedControler.exDevMgrUninstall("", targetInst.ToString());
                 System.Diagnostics.Trace.WriteLine("TRACE: InstallMainCom2Step::exDevMgrUninstall() back");
-                if (RegCreateEntry == true)
+                if (RegCreateEntry)
                 {
                     RegstryAccess.DriverRegAccess reg = new RegstryAccess.DriverRegAccess(targetInst.ToString());
                     reg.DeleteKey();
@@ -409,7 +409,7 @@ namespace InstallControler.DriverInstall
             // Fills targetInst with the instance ID of the node just created. Keys below are named
             // by it, so this call must come first.
             Unmanaged.UnmanagedControler.exDevMgrFindInfoInstId(targetInst);
-            if (RegCreateEntry == true)
+            if (RegCreateEntry)
             {
                 RegstryAccess.DriverRegAccessParts regAccess;
 
@@ -489,7 +489,7 @@ namespace InstallControler.DriverInstall
                 Step.mainStepOn();
                 // SetupDi status --------------------
 
-                if (RegCreateEntry == true)
+                if (RegCreateEntry)
                 {
                     RegstryAccess.DriverRegAccessParts regAccess;
 
@@ -528,7 +528,7 @@ namespace InstallControler.DriverInstall
                     Step.errorOn();
                     // SetupDi status --------------------
 
-                    if (RegCreateEntry == true)
+                    if (RegCreateEntry)
                     {
                         RegstryAccess.DriverRegAccessParts regAccess;
                         regAccess = new RegstryAccess.DriverRegAccessParts(iParam.InstId, "");
@@ -539,7 +539,7 @@ namespace InstallControler.DriverInstall
             }
             // Unlike the serial path, this waits even after a failed install. A wait timeout only
             // changes ret when the install itself succeeded.
-            if (Properties.Settings.Default.InstallAfterWait == true)
+            if (Properties.Settings.Default.InstallAfterWait)
             {
                 // A USB device is waited on under its own instance ID.
                 iParam.waitInst = iParam.InstId;

@@ -47,7 +47,7 @@ namespace InstallControler.DriverCommunication.Base
             {
                 // Closes any handle that is already open before reopening, so an instance holds at
                 // most one handle.
-                if (true == chkHandle(handle))
+                if (chkHandle(handle))
                 {
                     CloseHandle(handle);
                     handle = IntPtr.Zero;
@@ -62,13 +62,13 @@ namespace InstallControler.DriverCommunication.Base
                             , FlagsAndAttributes.FILE_ATTRIBUTE_NONE
                             , IntPtr.Zero
                         );
-                if (true == chkHandle(handle))
+                if (chkHandle(handle))
                 {
                     ret = true;
                 }
                 // A failed open leaves handle as IntPtr.Zero rather than INVALID_HANDLE_VALUE
                 // (-1), so later calls see it as closed.
-                handle = (false == ret) ? IntPtr.Zero : handle;
+                handle = (!ret) ? IntPtr.Zero : handle;
             }
             catch
             {
@@ -83,7 +83,7 @@ namespace InstallControler.DriverCommunication.Base
             bool ret = false;
             try
             {
-                if (true == chkHandle(handle))
+                if (chkHandle(handle))
                 {
                     CloseHandle(handle);
                     handle = IntPtr.Zero;
@@ -120,7 +120,7 @@ namespace InstallControler.DriverCommunication.Base
             bool ret = false;
             try
             {
-                if (true == chkHandle(handle))
+                if (chkHandle(handle))
                 {
                     int len = _buffer.Length;
                     int cnt = 0;
