@@ -227,7 +227,7 @@ namespace InstallControler.DriverCommunication
 			sendData[i] = this.packetCommand; i++;
 			sendData[i] = (char)0x02; i++;
 			sendData[i] = (char)0x0C; i++;
-			sendData[i] = (char)id; i++;
+			sendData[i] = id; i++;
 			return SendData(size, sendData);
 		}
 

@@ -64,11 +64,11 @@ namespace InstallControler.XML
             int val = GetChanged(_type_id);
             if (0 >= val)
             {
-                return (bool)false;
+                return false;
             }
             else
             {
-                return (bool)true;
+                return true;
             }
         }
         public int GetDefaultOrBaudRate(int _type_id)
@@ -150,11 +150,11 @@ namespace InstallControler.XML
             int val = GetConnectCheck(_type_id);
             if (0 >= val)
             {
-                return (bool)false;
+                return false;
             }
             else
             {
-                return (bool)true;
+                return true;
             }
         }
     }
