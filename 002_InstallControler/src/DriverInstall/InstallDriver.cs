@@ -166,7 +166,7 @@ namespace InstallControler.DriverInstall
                     regAccess.BeepFreqEntry = appInfo.data().XMLSWSS.GetDefaultOrTouchBeepFreq(iParam.TargetType);
                     regAccess.BeepDurationEntry = appInfo.data().XMLSWSS.GetDefaultOrTouchBeepDuration(iParam.TargetType);
                     regAccess.ControllerTypeEntry = iParam.TargetType;
-                    regAccess.DeviceTypeEntry = (int)0;
+                    regAccess.DeviceTypeEntry = 0;
                 }
 
                 // Kernel Call ----------------------
@@ -427,7 +427,7 @@ namespace InstallControler.DriverInstall
                 regAccess.BeepDurationEntry = appInfo.data().XMLSWSS.GetDefaultOrTouchBeepDuration(iParam.TargetType);
                 regAccess.ControllerTypeEntry = iParam.TargetType;
                 // DeviceTypeEntry is 1 for serial devices and 0 for the USB and single paths.
-                regAccess.DeviceTypeEntry = (int)1;
+                regAccess.DeviceTypeEntry = DeviceControler.DeviceTypes.DEVICE_COM;
 
                 int controller = iParam.TargetType;
                 // If the XML read fails, the serial line settings are left unwritten but the
@@ -454,7 +454,7 @@ namespace InstallControler.DriverInstall
                 regAccess = new RegstryAccess.DriverRegAccessParts(targetInst.ToString(), "");
                 regAccess.CreateKey();
                 regAccess.ControllerTypeEntry = iParam.TargetType;
-                regAccess.DeviceTypeEntry = (int)1;
+                regAccess.DeviceTypeEntry = DeviceControler.DeviceTypes.DEVICE_COM;
 
                 regAccess.PortEntry = getPortDeviceInstance(iParam.InstId);
 
@@ -503,7 +503,7 @@ namespace InstallControler.DriverInstall
                     regAccess.BeepFreqEntry = appInfo.data().XMLSWSS.GetDefaultOrTouchBeepFreq(iParam.TargetType);
                     regAccess.BeepDurationEntry = appInfo.data().XMLSWSS.GetDefaultOrTouchBeepDuration(iParam.TargetType);
                     regAccess.ControllerTypeEntry = iParam.TargetType;
-                    regAccess.DeviceTypeEntry = (int)0;
+                    regAccess.DeviceTypeEntry = DeviceControler.DeviceTypes.DEVICE_USB;
                 }
 
                 // Kernel Call ----------------------

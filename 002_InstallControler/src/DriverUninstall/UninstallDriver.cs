@@ -409,8 +409,8 @@ namespace InstallControler.DriverUninstall {
                     regDriver.DeleteKey();
                 } else {
                     //Inf生成通常コンポーネントレジストリエントリ削除
-                    regDriver.ControllerTypeEntry = 255;
-                    regDriver.DeviceTypeEntry = 255;
+                    regDriver.ControllerTypeEntry = ControllerTypes.CONTROLLER_NONE;
+                    regDriver.DeviceTypeEntry = DeviceTypes.DEVICE_NONE;
                     //下位共通下レジストリエントリ削除
                     regDriver.DeleteRegEntry("MonitorID");
                     regDriver.DeleteRegEntry("Port");
