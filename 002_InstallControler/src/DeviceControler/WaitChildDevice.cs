@@ -33,9 +33,9 @@ namespace InstallControler.DeviceControler
 			System.Diagnostics.Trace.WriteLine("TRACE: WaitChildDevice::CheckStart() START");
 			System.Diagnostics.Trace.WriteLine("TRACE: WaitChildDevice::CheckStart() -----------------------------------");
 
-			int Tm1 = WaitTotal;
-			int Tm2 = WaitSpan;
-			FormSleep fsleep = new FormSleep(Tm2, 10);
+			int tmpTotal = WaitTotal;
+			int tmpSpan = WaitSpan;
+			FormSleep fsleep = new FormSleep(tmpSpan, 10);
 
 			bool dbug = true;
 
@@ -43,7 +43,7 @@ namespace InstallControler.DeviceControler
 			// Each pass subtracts the longer of the span and the time the check took. For example,
 			// with a total of 1000 and a span of 300, a check taking 50 ms takes 300 off and then
 			// sleeps 250.
-			while (0 < Tm1)
+			while (0 < tmpTotal)
 			{
 				fsleep.DifferSet();
 				DeviceStatusCheck st = new DeviceStatusCheck(InstId);
@@ -62,48 +62,48 @@ namespace InstallControler.DeviceControler
 				}
 
 				dbug = false;
-				System.Diagnostics.Trace.WriteLine("TRACE: WaitChildDevice::CheckStart: tmpTotal=" + Tm1.ToString());
+				System.Diagnostics.Trace.WriteLine("TRACE: WaitChildDevice::CheckStart: tmpTotal=" + tmpTotal.ToString());
 				// IF FINISHED THEN END
 				if (swRet)
 				{
 					break;
 				}
 				// CHECK EXXEED TIME
-				int Tm4 = fsleep.DifferGet();
-				if (Tm2 < Tm4)
+				int differMs = fsleep.DifferGet();
+				if (tmpSpan < differMs)
 				{   // PROCESSING TIME EXXEED CHECK TIME
-					if (Tm4 < Tm1)
+					if (differMs < tmpTotal)
 					{   // TOTAL TIME EXXEED PROCESSING TIME
-						Tm1 -= Tm4;
+						tmpTotal -= differMs;
 					}
 					else
 					{   // TOTAL TIME IS LESS THAN PROCESSING TIME
-						Tm1 = 0;
+						tmpTotal = 0;
 					}
 				}
 				else
 				{   // CHECK TIME EXXEED PROCESSING TIME
-					if (Tm2 < Tm1)
+					if (tmpSpan < tmpTotal)
 					{   // TOTAL TIME EXXEED CHECK TIME
-						Tm1 -= Tm2;
+						tmpTotal -= tmpSpan;
 					}
 					else
 					{   // TOTAL TIME IS LESS THAN CHECK TIME
 						// The last pass is cut down to the time left.
-						Tm2 = Tm1;
-						Tm1 = 0;
+						tmpSpan = tmpTotal;
+						tmpTotal = 0;
 					}
 					// SLEEP FOR A WHILE
-					if (0 < (Tm2 - Tm4))
+					if (0 < (tmpSpan - differMs))
 					{
-						fsleep.Total = Tm2 - Tm4;
+						fsleep.Total = tmpSpan - differMs;
 						fsleep.SleepStart();
 					}
 				}
 			}
 			// Result 0 means the children started before the timeout, and 1 means time ran out. A
-			// success on the very last pass, after Tm1 has reached 0, still gives 1.
-			if (0 < Tm1)
+			// success on the very last pass, after tmpTotal has reached 0, still gives 1.
+			if (0 < tmpTotal)
 			{   // FINISHED BEFORE TIMEOUT
 				Result = 0;
 			}
