@@ -349,9 +349,9 @@ namespace InstallControler.DriverCommunication
               }
               else
               {
-                  int csGrenae = _a[i - 1];
+                  int csRead = _a[i - 1];
                   int csCalc = cs;
-                  System.Diagnostics.Trace.WriteLine("TRACE: " + "CheckResponseCS() CS=0x" + csGrenae.ToString("X2") + " calcCS=0x" + csCalc.ToString("X2"));
+                  System.Diagnostics.Trace.WriteLine("TRACE: " + "CheckResponseCS() CS=0x" + csRead.ToString("X2") + " calcCS=0x" + csCalc.ToString("X2"));
                   System.Diagnostics.Trace.WriteLine("TRACE: " + "CheckResponseCS() SKIP");
                   // A checksum mismatch is only traced; the method still returns true, so
                   // responsCS is never set from a mismatch.
@@ -539,7 +539,7 @@ namespace InstallControler.DriverCommunication
       /// <summary>
       /// リードタイムアウト
       /// </summary>
-      public int raedTimeout 
+      public int readTimeout 
       {
         get { return ctlRW.readTimeout; }
         // Negative timeouts are clamped to zero; the same rule applies to readTimeoutLimit and

@@ -82,7 +82,7 @@ namespace InstallControler.DriverCommunication
 		public bool responsePollingMode { get { return driverRW.responsePollingMode; } set { driverRW.responsePollingMode = value; } }
 		public int responseWaitLimit { get; set; }
 
-		public int readTimeout { get { return driverRW.raedTimeout; } set { driverRW.raedTimeout = value; } }
+		public int readTimeout { get { return driverRW.readTimeout; } set { driverRW.readTimeout = value; } }
 		public int readTimeoutLimit { get { return driverRW.readTimeoutLimit; } set { driverRW.readTimeoutLimit = value; } }
 		public int writeTimeout { get { return driverRW.writeTimeout; } set { driverRW.writeTimeout = value; } }
 

@@ -95,8 +95,8 @@ namespace InstallControler.DriverCommunication.Base
 		public const int READ_TIMEOUT_TIME_LIMIT = 30000;		// 30 sec
 		public const int WRITE_TIMEOUT_TIME = 10000;			// 10 sec
 
-		private int maxSizealue = READ_WRITE_BUFFER_SIZE;
-		public int maxSize { get { return maxSizealue; } set { maxSizealue = value; } }
+		private int maxSizeValue = READ_WRITE_BUFFER_SIZE;
+		public int maxSize { get { return maxSizeValue; } set { maxSizeValue = value; } }
 
 		private bool responsePollingModeValue = false;
 		public bool responsePollingMode { get { return responsePollingModeValue; } set { responsePollingModeValue = value; } }
