@@ -522,21 +522,21 @@ namespace InstallControler.DriverCommunication
 
 					hid2UsageValue = hid2UsageValue.ToUpper();
 					string instValue = ds.getSaveChildInst(i);
-					string instValue3;
+					string instEscaped;
 
-					instValue3 = instValue.Replace("\\", "#");
+					instEscaped = instValue.Replace("\\", "#");
 
 					if (communicationHwIdUsageTemp.CompareTo(hid2UsageValue) == 0)
 					{	// hit! touchCommunication
 						// Device interface path: "\\?\" plus the instance with '\' replaced by
 						// '#', then '#' and the interface GUID.
-						communicationDeviceSymbol = "\\\\?\\" + instValue3 + "#" + communicationDeviceGuidTemp;
+						communicationDeviceSymbol = "\\\\?\\" + instEscaped + "#" + communicationDeviceGuidTemp;
 						state = 1;
 						Trace.WriteLine("TRACE: TouchDevice() HIT1=" + communicationDeviceSymbol);
 					}
 					if ((_findMode) && (rawInputHwIdUsageTemp.CompareTo(hid2UsageValue) == 0))
 					{   // hit! touchRawInput
-						rawInputDeviceSymbol = "\\\\?\\" + instValue3 + "#" + rawInputDeviceGuidTemp;
+						rawInputDeviceSymbol = "\\\\?\\" + instEscaped + "#" + rawInputDeviceGuidTemp;
 						Trace.WriteLine("TRACE: TouchDevice() HIT2=" + rawInputDeviceSymbol);
 					}
 				}

@@ -100,14 +100,14 @@ namespace InstallControler.DriverCommunication
 		{
 			this.responceType = PacketType.DUS;
 			char[] send;
-			char _organMode = (char)_mode;
+			char _modeByte = (char)_mode;
 
 			send = new char[getDriverRW.maxSize];
 			send[0] = this.packetHeader;
 			send[1] = this.packetCommandDUS;
 			send[2] = (char)0x02;
 			send[3] = (char)0x05;
-			send[4] = _organMode;
+			send[4] = _modeByte;
 
 			return this.CallSendData(send.Length, send);
 		}

@@ -9,7 +9,7 @@ namespace InstallControler.DriverCommunication
 {
     public class TouchDeviceMTR : TouchDeviceDUS
     {
-        public bool bSscanStop;
+        public bool bScanStop;
         public bool bTouchArea;
         public bool bAdjustment;
         public bool bAutoOutputFormat;
@@ -38,8 +38,8 @@ namespace InstallControler.DriverCommunication
 
         public bool scanStop
         {
-            get { return bSscanStop; }
-            set { bSscanStop = value; }
+            get { return bScanStop; }
+            set { bScanStop = value; }
         }
 
         public bool touchArea

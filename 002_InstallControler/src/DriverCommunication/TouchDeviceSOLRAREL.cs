@@ -34,7 +34,7 @@ namespace InstallControler.DriverCommunication
 			// true picks row 0 and false picks row 1, so the meaning is reversed from the
 			// argument.
 			int OnOff = (_onoff) ? 0 : 1;
-			byte[][] maaParam = new[]
+			byte[][] paramTable = new[]
 			{
 				new byte[]{0x01, 0x24},
 				new byte[]{0x02, 0x25}
@@ -45,8 +45,8 @@ namespace InstallControler.DriverCommunication
 			SendData[0] = packetHeader;
 			SendData[1] = (char)0xA1;
 			SendData[2] = (char)0x02;						// Data Number
-			SendData[3] = (char)maaParam[OnOff][0];
-			SendData[4] = (char)maaParam[OnOff][1];
+			SendData[3] = (char)paramTable[OnOff][0];
+			SendData[4] = (char)paramTable[OnOff][1];
 
 			return CallSendData(Ln, SendData);
 		}
@@ -57,7 +57,7 @@ namespace InstallControler.DriverCommunication
 			int cacheReadTimeout = readTimeout;
 			readTimeout = readTimeoutLimit;
 			responceType = TouchDevice.PacketType.SOLRAREL;
-			byte[] SaliTable = new byte[]
+			byte[] rateTable = new byte[]
 			{
 				0x02,0x03,0x04,0x00
 			};
@@ -66,7 +66,7 @@ namespace InstallControler.DriverCommunication
 			if (0 > _sp)
 			{
 				_sp = 3;
-				SaliTable[_sp] = (byte)_rate;
+				rateTable[_sp] = (byte)_rate;
 			}
 			int Ln = getDriverRW.maxSize;
 			char[] SendData = new char[Ln];
@@ -74,7 +74,7 @@ namespace InstallControler.DriverCommunication
 			SendData[0] = packetHeader;
 			SendData[1] = (char)0xA2;
 			SendData[2] = (char)0x02;
-			SendData[3] = (char)SaliTable[_sp];
+			SendData[3] = (char)rateTable[_sp];
 			// Byte 4 holds the checksum over the first 4 bytes.
 			SendData[4] = CallCalcCS(SendData, 4);
 
@@ -88,7 +88,7 @@ namespace InstallControler.DriverCommunication
 			readTimeout = readTimeoutLimit;
 			responceType = TouchDevice.PacketType.SOLRAREL;
 			int pmode = _mode;
-			byte[][] maaParam = new byte[][]
+			byte[][] paramTable = new byte[][]
 			{
 				new byte[]{0x00,0x25},
 				new byte[]{0x04,0x29},
@@ -100,8 +100,8 @@ namespace InstallControler.DriverCommunication
 			SendData[0] = packetHeader;
 			SendData[1] = (char)0xA3;
 			SendData[2] = (char)0x02;
-			SendData[3] = (char)maaParam[pmode][0];
-			SendData[4] = (char)maaParam[pmode][1];
+			SendData[3] = (char)paramTable[pmode][0];
+			SendData[4] = (char)paramTable[pmode][1];
 
 			bool ret = CallSendData(Ln, SendData);
 			readTimeout = cacheReadTimeout;
@@ -113,7 +113,7 @@ namespace InstallControler.DriverCommunication
 			readTimeout = readTimeoutLimit;
 			responceType = TouchDevice.PacketType.SOLRAREL;
 			int pact = _action;
-			byte[][] maaParam = new byte[][]
+			byte[][] paramTable = new byte[][]
 			{
 				new byte[]{0x01,0x00},
 				new byte[]{0x01,0x01},
@@ -128,7 +128,7 @@ namespace InstallControler.DriverCommunication
 			if (0 > _action)
 			{
 				pact = 0;
-				maaParam[pact][1] = (byte)_value;
+				paramTable[pact][1] = (byte)_value;
 			}
 			int Ln = getDriverRW.maxSize;
 			char[] SendData = new char[Ln];
@@ -136,8 +136,8 @@ namespace InstallControler.DriverCommunication
 			SendData[0] = packetHeader;
 			SendData[1] = (char)0xA4;
 			SendData[2] = (char)0x03;
-			SendData[3] = (char)maaParam[pact][0];
-			SendData[4] = (char)maaParam[pact][1];
+			SendData[3] = (char)paramTable[pact][0];
+			SendData[4] = (char)paramTable[pact][1];
 			SendData[5] = CallCalcCS(SendData, 5);
 
 			bool ret = CallSendData(Ln, SendData);
@@ -150,7 +150,7 @@ namespace InstallControler.DriverCommunication
 			readTimeout = readTimeoutLimit;
 			responceType = TouchDevice.PacketType.SOLRAREL;
 			int pact2 = _action2;
-			byte[][] maaParam = new byte[][]
+			byte[][] paramTable = new byte[][]
 			{
 				new byte[]{0x02,0x00},
 				new byte[]{0x02,0x01}
@@ -160,7 +160,7 @@ namespace InstallControler.DriverCommunication
 			if (0 > _action2)
 			{
 				pact2 = 0;
-				maaParam[pact2][1] = (byte)_value;
+				paramTable[pact2][1] = (byte)_value;
 			}
 			int Ln = getDriverRW.maxSize;
 			char[] SendData = new char[Ln];
@@ -168,8 +168,8 @@ namespace InstallControler.DriverCommunication
 			SendData[0] = packetHeader;
 			SendData[1] = (char)0xA4;
 			SendData[2] = (char)0x03;
-			SendData[3] = (char)maaParam[pact2][0];
-			SendData[4] = (char)maaParam[pact2][1];
+			SendData[3] = (char)paramTable[pact2][0];
+			SendData[4] = (char)paramTable[pact2][1];
 			SendData[5] = CallCalcCS(SendData, 5);
 
 			bool ret = CallSendData(Ln, SendData);
