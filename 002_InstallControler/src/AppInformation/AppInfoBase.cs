@@ -36,8 +36,8 @@ namespace InstallControler.AppInformation
             System.Diagnostics.Trace.WriteLine("TRACE: AppInformation::AppInfoBase()");
 
             string APPDir = System.IO.Path.GetDirectoryName(System.Environment.GetCommandLineArgs()[0]);
-            string lrDir = InstallControler.Properties.Settings.Default.ProjectDriverPath;
-            string lmDir = InstallControler.Properties.Settings.Default.ProjectMfdPath;
+            string drvDir = InstallControler.Properties.Settings.Default.ProjectDriverPath;
+            string mfdDir = InstallControler.Properties.Settings.Default.ProjectMfdPath;
             string rgDir = InstallControler.Properties.Settings.Default.ProjectRegPath;
             string tpDir = InstallControler.Properties.Settings.Default.ProjectTPMaintenancePath;
             string tpProgDir = InstallControler.Properties.Settings.Default.TPMaintenanceProgramPath;
@@ -52,8 +52,8 @@ namespace InstallControler.AppInformation
             // contains no directory separator.
             appPath = APPDir.Substring(0, APPDir.LastIndexOf(System.IO.Path.DirectorySeparatorChar)); //一つ上の階層を示す。
             binPath = APPDir;
-            driverPath = appPath + "\\" + lrDir + driverSubPath;
-            mfdPath = appPath + "\\" + lmDir + driverSubPath;
+            driverPath = appPath + "\\" + drvDir + driverSubPath;
+            mfdPath = appPath + "\\" + mfdDir + driverSubPath;
             regPath = appPath + "\\" + rgDir + driverSubPath;
             // A non-empty TPMaintenanceProgramPath overrides the path built from the application
             // folder.

@@ -113,8 +113,8 @@ namespace InstallControler.FileControler
                     // Overwrites an existing target file.
                     info.CopyTo(getFullName, true);
                     // A fresh FileInfo is used so the check reads the disk after the copy.
-                    FileInfo onfo = new FileInfo(getFullName);
-                    ret = onfo.Exists;
+                    FileInfo copiedInfo = new FileInfo(getFullName);
+                    ret = copiedInfo.Exists;
                 }
             }
             catch

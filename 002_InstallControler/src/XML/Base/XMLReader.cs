@@ -139,7 +139,7 @@ namespace InstallControler.XML.Base
             {
                 // Null when the separator element is absent; then every slot keeps its empty
                 // defaults and the load still counts as successful.
-                XElement SetTypeID = _root.Element(separates[0]);
+                XElement separateEl = _root.Element(separates[0]);
                 int k = 0;
                 attributesValues = new string[attributesMax];
                 values = new string[attributesMax][];
@@ -156,9 +156,9 @@ namespace InstallControler.XML.Base
                 // elements[i] lists child names for that tag.
                 for (int i = 0; i < attributes.Length && k < attributesMax; i++)
                 { // Type-Id Max
-                    if (SetTypeID != null)
+                    if (separateEl != null)
                     {
-                        foreach (var el in SetTypeID.Elements(attributes[i][0]))
+                        foreach (var el in separateEl.Elements(attributes[i][0]))
                         {
                             XAttribute type_id = el.Attribute(attributes[i][1]);
                             // Entries without the id attribute are skipped and do not use a slot.
