@@ -462,15 +462,15 @@ namespace InstallControler
 			bgWorker1.RunWorkerAsync(1);
 
 			// start
-			int debugF = 0;
+			int scanShown = 0;
 			FormSleep fsleep = new FormSleep(100, 10);
 			// Polls every 100 ms until the worker ends, keeping the wait message on screen.
 			while (bgWorker1.IsBusy)
 			{
 				fsleep.SleepStart();
 
-				// debugF makes the scan message and state 100 happen only once per run.
-				if (0 == debugF)
+				// scanShown makes the scan message and state 100 happen only once per run.
+				if (0 == scanShown)
 				{
 					if (install.getInstallStepUpdate())
 					{
@@ -483,7 +483,7 @@ namespace InstallControler
 								"\n" +
 								Properties.Resources.PleaseWaitForAWhile + "\n";
 							waitMsgUpdate(strwm2);
-							debugF++;
+							scanShown++;
 						}
 					}
 				}
@@ -565,13 +565,13 @@ namespace InstallControler
 			backgroundWorker1.RunWorkerAsync(2);
 
 			// start
-			int debugF = 0;
+			int scanShown = 0;
 			FormSleep fsleep = new FormSleep(100, 10);
 			while (backgroundWorker1.IsBusy)
 			{
 				fsleep.SleepStart();
 
-				if (0 == debugF)
+				if (0 == scanShown)
 				{
 					if (uninstall.getUninstallStepUpdate())
 					{
@@ -584,7 +584,7 @@ namespace InstallControler
 								"\n" +
 								Properties.Resources.PleaseWaitForAWhile + "\n";
 							waitMsgUpdate(strwm2);
-							debugF++;
+							scanShown++;
 						}
 					}
 				}
