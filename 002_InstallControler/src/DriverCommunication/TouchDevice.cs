@@ -516,7 +516,7 @@ namespace InstallControler.DriverCommunication
 				for (int i = 0; i < ds.getSaveChildNum; i++)
 				{
 					DeviceEnumRegAccess rega = new DeviceEnumRegAccess(ds.getSaveChildInst(i));
-					string[] hid2EC = rega.HardwareIDEntry;
+					string[] hardwareIds = rega.HardwareIDEntry;
 					string hid2UsageValue = rega.GetHardwareID2Usage();
 					Trace.WriteLine("TRACE: TouchDevice() list[" + i.ToString() + "] " + ds.getSaveChildInst(i) + "," + rega.GetHardwareID2UsagePage().ToString("X").PadLeft(4, '0') + "," + rega.GetHardwareID2UsageID().ToString("X").PadLeft(4, '0') + "," + rega.GetHardwareID2System());
 

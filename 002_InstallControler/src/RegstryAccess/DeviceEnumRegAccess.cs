@@ -128,11 +128,11 @@ namespace InstallControler.RegstryAccess
             string ret = "";
             foreach (string id in hwID)
             {
-                string ss = "HID_DEVICE_SYSTEM_";
-                if (ss.Length < id.Length)
+                string prefix = "HID_DEVICE_SYSTEM_";
+                if (prefix.Length < id.Length)
                 {
-                    string ssl = id.Substring(0, ss.Length);
-                    if(ss.CompareTo((ssl.ToUpper())) == 0)
+                    string head = id.Substring(0, prefix.Length);
+                    if(prefix.CompareTo((head.ToUpper())) == 0)
                     {
                         ret = id;
                         break;
@@ -151,12 +151,12 @@ namespace InstallControler.RegstryAccess
             string ret = "";
             foreach (string id in hwID)
             {
-                string ss = "HID_DEVICE_UP:pppp_U:uuuu";
-                string sss = "HID_DEVICE_UP:";
-                if (ss.Length == id.Length)
+                string format = "HID_DEVICE_UP:pppp_U:uuuu";
+                string prefix = "HID_DEVICE_UP:";
+                if (format.Length == id.Length)
                 {
-                    string ssl = id.Substring(0, sss.Length);
-                    if (sss.CompareTo((ssl.ToUpper())) == 0)
+                    string head = id.Substring(0, prefix.Length);
+                    if (prefix.CompareTo((head.ToUpper())) == 0)
                     {
                         ret = id;
                         break;
@@ -176,12 +176,12 @@ namespace InstallControler.RegstryAccess
 
             try
             {
-                string ss = "HID_DEVICE_UP:pppp_U:uuuu";
-                string sss = "HID_DEVICE_UP:";
-                string gh = this.GetHardwareID2Usage();
-                if (ss.Length == gh.Length)
+                string format = "HID_DEVICE_UP:pppp_U:uuuu";
+                string prefix = "HID_DEVICE_UP:";
+                string usage = this.GetHardwareID2Usage();
+                if (format.Length == usage.Length)
                 {
-                    string up = gh.Substring(sss.Length, 4);
+                    string up = usage.Substring(prefix.Length, 4);
                     ret = int.Parse(up, System.Globalization.NumberStyles.AllowHexSpecifier);
                 }
             }
@@ -201,12 +201,12 @@ namespace InstallControler.RegstryAccess
             int ret = -1;
             try
             {
-                string ss = "HID_DEVICE_UP:pppp_U:uuuu";
-                string sss = "HID_DEVICE_UP:pppp_U:";
-                string gh = this.GetHardwareID2Usage();
-                if (ss.Length == gh.Length)
+                string format = "HID_DEVICE_UP:pppp_U:uuuu";
+                string prefix = "HID_DEVICE_UP:pppp_U:";
+                string usage = this.GetHardwareID2Usage();
+                if (format.Length == usage.Length)
                 {
-                    string up = gh.Substring(sss.Length, 4);
+                    string up = usage.Substring(prefix.Length, 4);
                     ret = int.Parse(up, System.Globalization.NumberStyles.AllowHexSpecifier);
                 }
             }
