@@ -137,10 +137,9 @@ namespace InstallControler.RegstryAccess
                 UnmanagedControler.exGetRegEntryStr(ref this.ra);
 
                 // - インスタンス名：「\」は「#」で書き込み - 
-                string read = this.ra.str;
                 // Stored with '#' in place of '\', and reading turns every '#' back. A failed read
                 // returns "".
-                this.ra.str = read.Replace('#', '\\');
+                this.ra.str = this.ra.str.Replace('#', '\\');
 
                 if (ra.result != 0)
                 {
@@ -151,8 +150,7 @@ namespace InstallControler.RegstryAccess
             set
             {
                 // - インスタンス名：「#」は「\」で書き込み - 
-                string write = value;
-                this.ra.str = write.Replace('\\', '#');
+                this.ra.str = value.Replace('\\', '#');
 
                 this.ra.entry = "Port";
                 UnmanagedControler.exSetRegEntryStr(ref ra);
@@ -780,8 +778,7 @@ namespace InstallControler.RegstryAccess
             { 
                 // Port, MonitorID and RegFile lines come back as an empty string in place of the
                 // line.
-                String ret = "";
-                return ret;
+                return "";
             }
             if (RegEntryCheck(strLine, @"[HKEY_"))
             {
@@ -811,8 +808,7 @@ namespace InstallControler.RegstryAccess
             if (!fdel.getResult) { return false; }
 
             // -- インスタンスIDをホスト名に --
-            string temp = instID.Replace('\\', '#');
-            FileLineCopy copyFile = new FileLineCopy(ftar.getFullName, freg.getFullName, cb ,temp);
+            FileLineCopy copyFile = new FileLineCopy(ftar.getFullName, freg.getFullName, cb ,instID.Replace('\\', '#'));
             // Quoted so a path with spaces stays one argument to reg import.
             string regF = "\"" + freg.getFullName + "\"";
 
