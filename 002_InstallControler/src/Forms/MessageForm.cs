@@ -47,7 +47,7 @@ namespace InstallControler.Forms
         {
             set
             {
-                this.pMsg = value;;
+                this.pMsg = value;
             }
         }
 
