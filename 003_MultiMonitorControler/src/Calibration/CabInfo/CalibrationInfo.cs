@@ -765,9 +765,9 @@ namespace Calibration.CabInfo
                 return;
             }
             // MappingModeでもマウスインプットは使える
-            bool bitNoUsed = true;
-            bitNoUsed = (bitNoUsed) ? _e.chkBitButtonFlags(0x0001) : bitNoUsed;    // RI_MOUSE_LEFT_BUTTON_DOWN
-            if (bitNoUsed == false)
+            bool leftButtonDown = true;
+            leftButtonDown = (leftButtonDown) ? _e.chkBitButtonFlags(Panel.CalibrationRawInputMouseEvent.RI_MOUSE_LEFT_BUTTON_DOWN) : leftButtonDown;
+            if (leftButtonDown == false)
             {
                 return;
             }
@@ -832,9 +832,9 @@ namespace Calibration.CabInfo
 
         private void ConfirmTouchPointImageModeOnRawInputMouseProc(Panel.CalibrationRawInputMouseEvent _e)
         {
-            bool bitNoUsed = true;
-            bitNoUsed = (bitNoUsed) ? _e.chkBitButtonFlags(0x0001) : bitNoUsed;    // RI_MOUSE_LEFT_BUTTON_DOWN
-            if (bitNoUsed == false)
+            bool leftButtonDown = true;
+            leftButtonDown = (leftButtonDown) ? _e.chkBitButtonFlags(Panel.CalibrationRawInputMouseEvent.RI_MOUSE_LEFT_BUTTON_DOWN) : leftButtonDown;
+            if (leftButtonDown == false)
             {
                 return;
             }
@@ -1001,10 +1001,10 @@ namespace Calibration.CabInfo
                 return;
             }
 
-            bool bitInputChkmodeAbsolute = _e.chkBitFlags(0x0001);    // MOUSE_MOVE_ABSOLUTE
+            bool bitInputChkmodeAbsolute = _e.chkBitFlags(Panel.CalibrationRawInputMouseEvent.MOUSE_MOVE_ABSOLUTE);
             int funcFlag = _e.ButtonFlags;
-            funcFlag -= (_e.chkBitButtonFlags(0x0001))? 0x0001 : 0;    // RI_MOUSE_LEFT_BUTTON_DOWN
-            funcFlag -= (_e.chkBitButtonFlags(0x0002))? 0x0002 : 0;    // RI_MOUSE_LEFT_BUTTON_UP
+            funcFlag -= (_e.chkBitButtonFlags(Panel.CalibrationRawInputMouseEvent.RI_MOUSE_LEFT_BUTTON_DOWN))? Panel.CalibrationRawInputMouseEvent.RI_MOUSE_LEFT_BUTTON_DOWN : 0;
+            funcFlag -= (_e.chkBitButtonFlags(Panel.CalibrationRawInputMouseEvent.RI_MOUSE_LEFT_BUTTON_UP))? Panel.CalibrationRawInputMouseEvent.RI_MOUSE_LEFT_BUTTON_UP : 0;
 
             // Mouse input check
             if (CompareSymbolName(_e.inputDevName, TouchDeviceSymbol) != 0) {
@@ -1023,14 +1023,14 @@ namespace Calibration.CabInfo
                 return;
             }
             bool bEnd = false;
-            if (_e.chkBitButtonFlags(0x0001))    // RI_MOUSE_LEFT_BUTTON_DOWN
+            if (_e.chkBitButtonFlags(Panel.CalibrationRawInputMouseEvent.RI_MOUSE_LEFT_BUTTON_DOWN))
             {
                 Trace.WriteLine("RAW_INPUT: RI_MOUSE_LEFT_BUTTON_DOWN");
                 LogRawInputMouse(_e);
                 // マウス入力開始データ
                 CabMouseStart();
             }
-            else if (_e.chkBitButtonFlags(0x0002))    // RI_MOUSE_LEFT_BUTTON_UP
+            else if (_e.chkBitButtonFlags(Panel.CalibrationRawInputMouseEvent.RI_MOUSE_LEFT_BUTTON_UP))
             {
                 Trace.WriteLine("RAW_INPUT: RI_MOUSE_LEFT_BUTTON_UP");
                 LogRawInputMouse(_e);
