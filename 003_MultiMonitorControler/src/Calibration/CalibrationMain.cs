@@ -475,7 +475,7 @@ namespace Calibration
 
                 // Restores the driver adjustment state from the snapshot: only a saved value of 1
                 // means on.
-                _result = DevAdjustmentDriverOnOff((1 == SaveAdjustmentEntry ? 1 : 0) == 1) ? _result : false;
+                _result = DevAdjustmentDriverOnOff(1 == SaveAdjustmentEntry) ? _result : false;
 
                 if (!_result)
                 {
@@ -688,7 +688,7 @@ namespace Calibration
                 DriverCommunication.TouchDevice _TouchDevice = new DriverCommunication.TouchDevice(this.regKey, false);
                 if (_TouchDevice.Start())
                 {
-                    if (!_TouchDevice.SendReverseXY(1 == _rx ? true : false, 1 == _ry ? true : false))
+                    if (!_TouchDevice.SendReverseXY(1 == _rx, 1 == _ry))
                     {
                         _result = false;
                     }

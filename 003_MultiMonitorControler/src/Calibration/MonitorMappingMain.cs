@@ -21,7 +21,7 @@ namespace Calibration
                 MappingCtl.Close();
    
                 // Adjrustment Mode
-                if( SOLRAREL_AdjustmentMode == true )
+                if( SOLRAREL_AdjustmentMode )
                 {
                     for( int iNum=0; iNum<TargetNum; iNum++ )
                     {
@@ -217,7 +217,7 @@ namespace Calibration
             try
             {
                 // Adjrustment Mode
-                if( SOLRAREL_AdjustmentMode == true )
+                if( SOLRAREL_AdjustmentMode )
                 {
                     for( int iNum=0; iNum<TargetNum; iNum++ )
                     {
@@ -234,11 +234,11 @@ namespace Calibration
                 UserRetry = false;
                 // On false, UserCancel tells a user cancel apart from other failures.
                 blRet = MappingCtl.MappingStart();
-                if( blRet == true )
+                if( blRet )
                 {
                     System.Diagnostics.Trace.WriteLine( "TRACE: MonitorMappingMain::Start() OK" );
                 }
-                else if( MappingCtl.UserCancel == true )
+                else if( MappingCtl.UserCancel )
                 {
                     System.Diagnostics.Trace.WriteLine( "TRACE: MonitorMappingMain::Start() Cancel" );
                 }
@@ -315,7 +315,7 @@ namespace Calibration
                     // comunication classen
                     TouchDevice device = new TouchDevice( TargetList[ iCnt ] );
                     // TOUCH START
-                    if ( device.Start() == true )
+                    if ( device.Start() )
                     {
                         // MonitorMapping Change SEND
                         if ( device.SendMonitorMappingChanged() == false )
@@ -406,7 +406,7 @@ namespace Calibration
                     if( 0 < lMonitorName.Length )
                     {
                         // RegAccess CMP
-                        if ( regAccess.MonitorMappingCompare( lMapping ) == true )
+                        if ( regAccess.MonitorMappingCompare( lMapping ) )
                         {
                             System.Diagnostics.Trace.WriteLine( "TRACE:  TargetList[" + iCnt.ToString() + "] = " + TargetList[iCnt] + " NOT UPDATE" );
                             // An unchanged mapping skips both the write and the driver notice.
@@ -429,7 +429,7 @@ namespace Calibration
                     // comunication classen
                     TouchDevice device = new TouchDevice( TargetList[ iCnt ] );
                     // TOUCH START
-                    if ( device.Start() == true )
+                    if ( device.Start() )
                     {
                         // MonitorMapping Change SEND
                         if ( device.SendMonitorMappingChanged() == false )
@@ -490,7 +490,7 @@ namespace Calibration
             {
                 DriverRegAccessParts regAccess = new DriverRegAccessParts( regKey, CalibrationCnst.REG_PARTS );
                 // The registry flag is 1 for on and 0 for off; a failed write is only traced.
-                regAccess.AdjustmentEntry = (onoff == true) ? 1 : 0;
+                regAccess.AdjustmentEntry = onoff ? 1 : 0;
             }
             catch
             {
@@ -520,7 +520,7 @@ namespace Calibration
             {
                 // The false argument is passed to every adjustment-time device connection here.
                 TouchDevice device = new TouchDevice( regKey, false );
-                if( device.Start() == true )
+                if( device.Start() )
                 {
                     if( device.SendAdjustment( onoff ) == false )
                     {
@@ -562,7 +562,7 @@ namespace Calibration
             try
             {
                 TouchDevice device = new TouchDevice( regKey, false );
-                if( device.Start() == true )
+                if( device.Start() )
                 {
                     if( device.SendAdjustmentDriver( onoff ) == false )
                     {

@@ -352,7 +352,7 @@ namespace Calibration.CabInfo
         /// </summary>
         private void SetSaveRawDataCur(PointF _rawPoint)
         {
-            if (MultiMonitorControler.Properties.Settings.Default.TestCabDummyMode == true)
+            if (MultiMonitorControler.Properties.Settings.Default.TestCabDummyMode)
             {
                 Trace.WriteLine("TRACE: SetSaveRawDataCur() TestCabDummyMode="+MultiMonitorControler.Properties.Settings.Default.TestCabDummyMode);
                 if (CabSave.DummyAll)
@@ -1243,8 +1243,8 @@ namespace Calibration.CabInfo
             }
             // Bit 0 of the first contact's status is the touch-down flag; the same test feeds
             // CalibrationModeProc so the logged state and the processed state never disagree.
-            inputTouchDown = ((1 & _e.EETI_STATUSs[0]) == 0) ? (false) : (true);
-            CalibrationModeProc(_e.EETI_IDs[0], _e.EETI_STATUSs[0], _e.EETI_Xs[0], _e.EETI_Ys[0], ((1 & _e.EETI_STATUSs[0]) == 0) ? (false) : (true), false);
+            inputTouchDown = (1 & _e.EETI_STATUSs[0]) != 0;
+            CalibrationModeProc(_e.EETI_IDs[0], _e.EETI_STATUSs[0], _e.EETI_Xs[0], _e.EETI_Ys[0], (1 & _e.EETI_STATUSs[0]) != 0, false);
         }
 
         private void DrawMessage(Graphics _g, String _msg, int _mode)
@@ -1536,7 +1536,7 @@ namespace Calibration.CabInfo
         /// </summary>
         private void CommonDummyRawInputKeyboard(object _sender, int _vkey) {
             try {
-                if (true == EVBusy) {
+                if (EVBusy) {
                     Trace.WriteLine("TRACE: CommonDummyRawInputKeyboard() save _vkey=0x" + _vkey.ToString("x"));
                     EVCntUserNext += (13 == _vkey) ? (1) : (0);
                     EVCntUserCancel += (27 == _vkey) ? (1) : (0);
@@ -1573,7 +1573,7 @@ namespace Calibration.CabInfo
         public void OnPanelPaint(object _sender, Panel.CalibrationPanelPaintEvent _e)
         {
             try {
-                if ((PanelVisible == true) && (PanelActive == true) && (MappingMode == false)) {
+                if (PanelVisible && PanelActive && (MappingMode == false)) {
                     if (ConfirmTouchPointImage) {
                         ConfirmTouchPointImageModeOnPanelPaint(_sender, _e);
                     } else {
@@ -1591,7 +1591,7 @@ namespace Calibration.CabInfo
             EVBusy = true;
             try
             {
-                if ((PanelVisible == true) && (PanelActive == true) && (MouseInputMode == true))
+                if (PanelVisible && PanelActive && MouseInputMode)
                 {
                     if (MappingMode) {
                         MappingModeOnRawInputMouse(_e);
@@ -1615,7 +1615,7 @@ namespace Calibration.CabInfo
             EVBusy = true;
             try
             {
-                if ((PanelVisible == true) && (PanelActive == true)) {
+                if (PanelVisible && PanelActive) {
                     if (MappingMode) {
                         MappingModeOnRawInputKeyboard(_e);
                     } else if (ConfirmTouchPointImage) {
@@ -1644,7 +1644,7 @@ namespace Calibration.CabInfo
             {
                 // HID input is ignored in mouse mode, because taking both kinds of input can leave
                 // touch-down and touch-up events interleaved from the two sources.
-                if ((PanelVisible == true) && (PanelActive == true) && (MouseInputMode == false))   // マウスと混合入力するとTouchDown Upが御互いに存在することがある
+                if (PanelVisible && PanelActive && (MouseInputMode == false))   // マウスと混合入力するとTouchDown Upが御互いに存在することがある
                 {
                     if (MappingMode) {
                         MappingModeOnRawInputHid(_e);
