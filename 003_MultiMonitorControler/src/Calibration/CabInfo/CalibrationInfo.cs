@@ -53,7 +53,7 @@ namespace Calibration.CabInfo
             get { return CabTouchM.FormX; }
             // FormX to FormH must be kept the same on the mark layout and both panels, because the
             // mark geometry and the input mapping both read them.
-            set { int val = value; CabTouchM.FormX = val; CabPanel.FormX = val; MapPanel.FormX = val; }
+            set { CabTouchM.FormX = value; CabPanel.FormX = value; MapPanel.FormX = value; }
         }
         public int FormY {
             get { return CabTouchM.FormY; }
@@ -643,7 +643,6 @@ namespace Calibration.CabInfo
         /// </summary>
         private void CalibrationModeProc(int _id, int _status, int _x, int _y, bool _touchDown, bool _mouseMode)
         {
-            bool touchDown = _touchDown;
             bool areaInFlag = RawAreaJudge(_x, _y);
             // For absolute-mouse input with MousePointMode 1, a point outside the mark area is
             // accepted anyway, so any position on the panel can be sampled.
@@ -659,7 +658,7 @@ namespace Calibration.CabInfo
             // mark do nothing.
             if (0 <= MarkNo)
             {
-                if (touchDown)
+                if (_touchDown)
                 {
                     if (areaInFlag)
                     {
@@ -1489,8 +1488,7 @@ namespace Calibration.CabInfo
             int flag = 0;
             int flagP = 0xffff;
 
-            bool testCabIdealDisplayMode = MultiMonitorControler.Properties.Settings.Default.TestCabIdealDisplayMode;
-            if (testCabIdealDisplayMode)
+            if (MultiMonitorControler.Properties.Settings.Default.TestCabIdealDisplayMode)
             {
                 flag = 0xffff;
                 for (int i = 0; i < MarkMax; i++)
@@ -1806,9 +1804,8 @@ namespace Calibration.CabInfo
                 // 対角線変換法
                 PointF r = new PointF((float)(FormW) / (float)(FormH), (float)(FormH) / (float)(FormW));
                 Point p = new Point(corr[i], corr[i + 1]);
-                int ori = OrientationDriver;
 
-                switch( ori ){
+                switch( OrientationDriver ){
                     case 0:
                         break;
                     case 1:

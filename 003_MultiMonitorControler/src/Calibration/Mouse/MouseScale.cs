@@ -50,8 +50,8 @@ namespace Calibration.Mouse
 			var width = maxX - minX;
 			var height = maxY - minY;
 
-            bx = (float)rawMaxW / (float)width;
-            by = (float)rawMaxH / (float)height;
+            bx = rawMaxW / (float)width;
+            by = rawMaxH / (float)height;
 			for (int i=0;i< ds.Length;i++)
 			{
                 // Set reft up scale

@@ -39,7 +39,7 @@ namespace Calibration.CabInfo.Data
         {
             PointF sBasePoint = new PointF(0, 0);
             SizeF sMaxCord = new SizeF(this.RawMaxW, this.RawMaxH);
-            SizeF sAreaSize = new SizeF((float)(sMaxCord.Width / 2), (float)(sMaxCord.Height / 2));
+            SizeF sAreaSize = new SizeF(sMaxCord.Width / 2, sMaxCord.Height / 2);
             
             float sBaseX = sBasePoint.X;
             float sBaseY = sBasePoint.Y;
