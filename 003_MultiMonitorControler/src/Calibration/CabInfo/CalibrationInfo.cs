@@ -542,7 +542,7 @@ namespace Calibration.CabInfo
             ushort[] ideal = getIdeal;
 
             PointF markPoint = new PointF(ideal[arrTmp], ideal[arrTmp + 1]);
-            PointF ideaLen = new PointF(0, 0);
+            PointF idealRange = new PointF(0, 0);
             PointF pixLen = new PointF(0, 0);
             PointF valXY = new PointF(0, 0);
             // In pixel mode both points are divided down to screen pixels before the distance is
@@ -551,11 +551,11 @@ namespace Calibration.CabInfo
             if (1 == MultiMonitorControler.Properties.Settings.Default.CabChgIdealRangePMode) {
                 if (1 == _rangeType) {
                     // タグレット円半分
-                    ideaLen = new PointF((MultiMonitorControler.Properties.Settings.Default.CabMarkPX / 2), MultiMonitorControler.Properties.Settings.Default.CabMarkPY / 2);
-                    ideaLen.X -= MultiMonitorControler.Properties.Settings.Default.CabMarkEllipseOffset;
-                    ideaLen.Y -= MultiMonitorControler.Properties.Settings.Default.CabMarkEllipseOffset;
+                    idealRange = new PointF((MultiMonitorControler.Properties.Settings.Default.CabMarkPX / 2), MultiMonitorControler.Properties.Settings.Default.CabMarkPY / 2);
+                    idealRange.X -= MultiMonitorControler.Properties.Settings.Default.CabMarkEllipseOffset;
+                    idealRange.Y -= MultiMonitorControler.Properties.Settings.Default.CabMarkEllipseOffset;
                 } else {
-                    ideaLen = new PointF( MultiMonitorControler.Properties.Settings.Default.CabChgIdealRangePX, MultiMonitorControler.Properties.Settings.Default.CabChgIdealRangePY );
+                    idealRange = new PointF( MultiMonitorControler.Properties.Settings.Default.CabChgIdealRangePX, MultiMonitorControler.Properties.Settings.Default.CabChgIdealRangePY );
                 }
                 // The long side of the form is paired with RawMaxW whatever the orientation. For
                 // example, 800x600 with a raw range of 32767 gives about 40.96 raw units per pixel
@@ -566,16 +566,16 @@ namespace Calibration.CabInfo
                 valXY  = new PointF( _rawXY.X / rawScale.X, _rawXY.Y / rawScale.Y );
             } else {
                 if (1 == _rangeType) {
-                    ideaLen = new PointF(MultiMonitorControler.Properties.Settings.Default.CabChgIdealRangeRawX, MultiMonitorControler.Properties.Settings.Default.CabChgIdealRangeRawY);
+                    idealRange = new PointF(MultiMonitorControler.Properties.Settings.Default.CabChgIdealRangeRawX, MultiMonitorControler.Properties.Settings.Default.CabChgIdealRangeRawY);
                 } else {
-                    ideaLen = new PointF(MultiMonitorControler.Properties.Settings.Default.CabChgIdealRangeRawX, MultiMonitorControler.Properties.Settings.Default.CabChgIdealRangeRawY);
+                    idealRange = new PointF(MultiMonitorControler.Properties.Settings.Default.CabChgIdealRangeRawX, MultiMonitorControler.Properties.Settings.Default.CabChgIdealRangeRawY);
                 }
                 pixLen = new PointF( markPoint.X, markPoint.Y );
                 valXY  = new PointF( _rawXY.X, _rawXY.Y );
             }
             double valDistance = Misc.calculation2PointLength(pixLen.X, pixLen.Y, valXY.X, valXY.Y);
             int valInt = (int)valDistance;
-            if (valInt <= ideaLen.X && valInt <= ideaLen.Y) {
+            if (valInt <= idealRange.X && valInt <= idealRange.Y) {
                 _rawXY = new PointF(markPoint.X, markPoint.Y);
                 rtnf = true;
             }
@@ -780,18 +780,18 @@ namespace Calibration.CabInfo
         /// the run. Once marked, a device stays in MappingTouchList, and the panel is shown every
         /// marked device's name.
         /// </summary>
-        private void MappingModeOnRawInputMouseProcSub(String _e_inputDevName)
+        private void MappingModeOnRawInputMouseProcSub(String _inputDevName)
         {
             int hitIndex = (-1);
 
             for (int i = 0; i < MappingTargetNum; i++) {
-                if( CompareSymbolName(_e_inputDevName, MappingTargetList[i]) == 0) {
+                if( CompareSymbolName(_inputDevName, MappingTargetList[i]) == 0) {
                     hitIndex = i;
                     break;
                 }
             }
             if (hitIndex < 0) {
-                Trace.WriteLine("RAW_INPUT: HID NOT_TARGET=" + _e_inputDevName);
+                Trace.WriteLine("RAW_INPUT: HID NOT_TARGET=" + _inputDevName);
                 MappingTouchPreHit = -1;
                 MappingTouchHitCnt = 0;
                 return;
@@ -1792,15 +1792,15 @@ namespace Calibration.CabInfo
         /// according to OrientationDriver. For orientation 1, X is also scaled by width over height
         /// and Y by height over width; e.g. at 800x600, an offset of 30 in X becomes 40.
         /// </summary>
-        private ushort [] getCorrectionTest1(ushort[] ideal, ushort [] f)
+        private ushort [] getCorrectionTest1(ushort[] ideal, ushort [] measured)
         {
             Trace.WriteLine("TEST: getCorrectionTest1()");
             int[] corr = new int[8];
             ushort[] resCorr = new ushort[8];
             for (int i = 0; i < 8; i+=2)
             {
-                corr[i] = f[i] - ideal[i];
-                corr[i + 1] = f[i + 1] - ideal[i + 1];
+                corr[i] = measured[i] - ideal[i];
+                corr[i + 1] = measured[i + 1] - ideal[i + 1];
                 // 対角線変換法
                 PointF r = new PointF((float)(FormW) / (float)(FormH), (float)(FormH) / (float)(FormW));
                 Point p = new Point(corr[i], corr[i + 1]);
@@ -1878,7 +1878,7 @@ namespace Calibration.CabInfo
         /// Test correction that turns each measured point around its ideal. Orientation 0 returns
         /// the input unchanged.
         /// </summary>
-        private ushort[] getCorrectionTest2(ushort[] _ideal, ushort[] _f)
+        private ushort[] getCorrectionTest2(ushort[] _ideal, ushort[] _measured)
         {
             Trace.WriteLine("TEST: getCorrectionTest2()");
             ushort[] resCorr = new ushort[8];
@@ -1886,53 +1886,53 @@ namespace Calibration.CabInfo
             {
                 for (int i = 0; i < 8; i++)
                 {
-                    resCorr[i] = _f[i];
+                    resCorr[i] = _measured[i];
                 }
                 return resCorr;
             }
 
             PointF[] ideal = { new PointF(_ideal[0], _ideal[1]), new PointF(_ideal[2], _ideal[3]), new PointF(_ideal[4], _ideal[5]), new PointF(_ideal[6], _ideal[7]) };
-            PointF[] cord = { new PointF(_f[0], _f[1]), new PointF(_f[2], _f[3]), new PointF(_f[4], _f[5]), new PointF(_f[6], _f[7]) };
+            PointF[] cord = { new PointF(_measured[0], _measured[1]), new PointF(_measured[2], _measured[3]), new PointF(_measured[4], _measured[5]), new PointF(_measured[6], _measured[7]) };
 
-            PointRotation[] out_idea = new PointRotation[4];
-            out_idea[0] = new PointRotation(0, ideal[0], cord[0], new SizeF(FormW, FormH));
-            out_idea[1] = new PointRotation(1, ideal[1], cord[1], new SizeF(FormW, FormH));
-            out_idea[2] = new PointRotation(2, ideal[2], cord[2], new SizeF(FormW, FormH));
-            out_idea[3] = new PointRotation(3, ideal[3], cord[3], new SizeF(FormW, FormH));
+            PointRotation[] offsets = new PointRotation[4];
+            offsets[0] = new PointRotation(0, ideal[0], cord[0], new SizeF(FormW, FormH));
+            offsets[1] = new PointRotation(1, ideal[1], cord[1], new SizeF(FormW, FormH));
+            offsets[2] = new PointRotation(2, ideal[2], cord[2], new SizeF(FormW, FormH));
+            offsets[3] = new PointRotation(3, ideal[3], cord[3], new SizeF(FormW, FormH));
 
-            PointF[] a = new PointF[4];
+            PointF[] turned = new PointF[4];
             switch (OrientationDriver)
             {
             case 1:
-                a[0] = out_idea[2].Rotation(0, ideal[0]);
-                a[1] = out_idea[0].Rotation(1, ideal[1]);
-                a[2] = out_idea[3].Rotation(2, ideal[2]);
-                a[3] = out_idea[1].Rotation(3, ideal[3]);
+                turned[0] = offsets[2].Rotation(0, ideal[0]);
+                turned[1] = offsets[0].Rotation(1, ideal[1]);
+                turned[2] = offsets[3].Rotation(2, ideal[2]);
+                turned[3] = offsets[1].Rotation(3, ideal[3]);
                 break;
             case 2:
-                a[0] = out_idea[3].Rotation(0, ideal[0]);
-                a[1] = out_idea[2].Rotation(1, ideal[1]);
-                a[2] = out_idea[1].Rotation(2, ideal[2]);
-                a[3] = out_idea[0].Rotation(3, ideal[3]);
+                turned[0] = offsets[3].Rotation(0, ideal[0]);
+                turned[1] = offsets[2].Rotation(1, ideal[1]);
+                turned[2] = offsets[1].Rotation(2, ideal[2]);
+                turned[3] = offsets[0].Rotation(3, ideal[3]);
                 break;
             case 3:
-                a[0] = out_idea[1].Rotation(0, ideal[0]);
-                a[1] = out_idea[3].Rotation(1, ideal[1]);
-                a[2] = out_idea[0].Rotation(2, ideal[2]);
-                a[3] = out_idea[2].Rotation(3, ideal[3]);
+                turned[0] = offsets[1].Rotation(0, ideal[0]);
+                turned[1] = offsets[3].Rotation(1, ideal[1]);
+                turned[2] = offsets[0].Rotation(2, ideal[2]);
+                turned[3] = offsets[2].Rotation(3, ideal[3]);
                 break;
             case 0:
                 break;
             }
 
-            resCorr[0] = (ushort)(a[0].X);
-            resCorr[1] = (ushort)(a[0].Y);
-            resCorr[2] = (ushort)(a[1].X);
-            resCorr[3] = (ushort)(a[1].Y);
-            resCorr[4] = (ushort)(a[2].X);
-            resCorr[5] = (ushort)(a[2].Y);
-            resCorr[6] = (ushort)(a[3].X);
-            resCorr[7] = (ushort)(a[3].Y);
+            resCorr[0] = (ushort)(turned[0].X);
+            resCorr[1] = (ushort)(turned[0].Y);
+            resCorr[2] = (ushort)(turned[1].X);
+            resCorr[3] = (ushort)(turned[1].Y);
+            resCorr[4] = (ushort)(turned[2].X);
+            resCorr[5] = (ushort)(turned[2].Y);
+            resCorr[6] = (ushort)(turned[3].X);
+            resCorr[7] = (ushort)(turned[3].Y);
 
             return resCorr;
         }
