@@ -102,8 +102,8 @@ namespace MMILib.CSV
                 {
                     try
                     {
-                        CSVPropertyNameAttribute att2 = (CSVPropertyNameAttribute)att;
-                        val = att2.Name;
+                        CSVPropertyNameAttribute nameAttribute = (CSVPropertyNameAttribute)att;
+                        val = nameAttribute.Name;
                     }
                     catch
                     {
@@ -127,7 +127,7 @@ namespace MMILib.CSV
             }
             strBuilder.Append(carridgeReturn);
 
-            foreach (object obj1 in entities)
+            foreach (object entity in entities)
             {
                 splt = "";
                 for (int i = 0; i < propInfos.Length; i++)
@@ -143,7 +143,7 @@ namespace MMILib.CSV
 
                     // Each value is written as its ToString text, a null one as empty. A value that
                     // holds the separator, a quote or a line break is quoted, its quotes doubled.
-                    string text = Convert.ToString(prop.GetValue(obj1, null));
+                    string text = Convert.ToString(prop.GetValue(entity, null));
                     bool quote = text.Contains(splitter) || 0 <= text.IndexOfAny(new char[] { '"', '\r', '\n' });
                     strBuilder.Append(quote ? "\"" + text.Replace("\"", "\"\"") + "\"" : text);
 
