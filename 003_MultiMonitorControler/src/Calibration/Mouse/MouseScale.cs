@@ -64,10 +64,10 @@ namespace Calibration.Mouse
                 ds[i].reft_Y = (ushort)( (0 > cY) ? 0.0 : cY );
 
                 // Set right down scale
-				int width2 = ds[i].width + x;
-				int height2 = ds[i].height + y;
-                double cX2 = Math.Ceiling((float)width2*bx);
-                double cY2 = Math.Ceiling((float)height2*by);
+				int right = ds[i].width + x;
+				int bottom = ds[i].height + y;
+                double cX2 = Math.Ceiling((float)right*bx);
+                double cY2 = Math.Ceiling((float)bottom*by);
                 // Clamped to 65535 so the cast to ushort stays in range.
                 ds[i].right_X = (ushort)( (65535.0 < cX2)? 65535.0 : cX2 );
                 ds[i].right_Y = (ushort)( (65535.0 < cY2)? 65535.0 : cY2 );
@@ -138,7 +138,7 @@ namespace Calibration.Mouse
             return max;
         }
 
-        int MaxWight(DesctopLayout[] ds)
+        int MaxWidth(DesctopLayout[] ds)
         {
             int max = 0;
             for (int i = 0; i < ds.Length; i++)
