@@ -289,18 +289,18 @@ namespace Calibration
                     for( int iCntPanel=(MappingCtl.PanelCnt-1); 0<=iCntPanel; iCntPanel-- )
                     {
                         // MY ACCOUNT CHECK
-                        int[] tempList = MappingCtl.GetMappingTouchList( iCntPanel );
+                        int[] touchList = MappingCtl.GetMappingTouchList( iCntPanel );
 
                         // log
                         for( int iCnt2=0; iCnt2<TargetNum; iCnt2++ )
                         {
                             // Each touch list must hold at least TargetNum entries, indexed by
                             // target position.
-                            System.Diagnostics.Trace.WriteLine( "TRACE: Panel[" + iCntPanel.ToString() + "] TouchList[" + iCnt2.ToString() + "] = " + tempList[iCnt2].ToString() );
+                            System.Diagnostics.Trace.WriteLine( "TRACE: Panel[" + iCntPanel.ToString() + "] TouchList[" + iCnt2.ToString() + "] = " + touchList[iCnt2].ToString() );
                         }
                         
                         // MY ACCOUNT CHAECK
-                        if( 1 == tempList[iCnt] )
+                        if( 1 == touchList[iCnt] )
                         {
                             // log
                             System.Diagnostics.Trace.WriteLine( "TRACE: Panel[" + iCntPanel.ToString() + "] MonDev=[" + MappingCtl.GetMonitorDevName( iCntPanel ) + "]" );

@@ -543,7 +543,7 @@ namespace Calibration.CabInfo
 
             PointF markPoint = new PointF(ideal[arrTmp], ideal[arrTmp + 1]);
             PointF idealRange = new PointF(0, 0);
-            PointF pixLen = new PointF(0, 0);
+            PointF markXY = new PointF(0, 0);
             PointF valXY = new PointF(0, 0);
             // In pixel mode both points are divided down to screen pixels before the distance is
             // taken, so the tolerance is in pixels. For input-area tests the tolerance is half the
@@ -562,7 +562,7 @@ namespace Calibration.CabInfo
                 // in X and 54.6 in Y.
                 SizeF scrLen = new SizeF( FormW > FormH ? FormW : FormH, FormW > FormH ? FormH : FormW);
                 PointF rawScale = new PointF( RawMaxW / scrLen.Width, RawMaxH / scrLen.Height );
-                pixLen = new PointF( markPoint.X / rawScale.X, markPoint.Y / rawScale.Y );
+                markXY = new PointF( markPoint.X / rawScale.X, markPoint.Y / rawScale.Y );
                 valXY  = new PointF( _rawXY.X / rawScale.X, _rawXY.Y / rawScale.Y );
             } else {
                 if (1 == _rangeType) {
@@ -570,10 +570,10 @@ namespace Calibration.CabInfo
                 } else {
                     idealRange = new PointF(MultiMonitorControler.Properties.Settings.Default.CabChgIdealRangeRawX, MultiMonitorControler.Properties.Settings.Default.CabChgIdealRangeRawY);
                 }
-                pixLen = new PointF( markPoint.X, markPoint.Y );
+                markXY = new PointF( markPoint.X, markPoint.Y );
                 valXY  = new PointF( _rawXY.X, _rawXY.Y );
             }
-            double valDistance = Misc.calculation2PointLength(pixLen.X, pixLen.Y, valXY.X, valXY.Y);
+            double valDistance = Misc.calculation2PointLength(markXY.X, markXY.Y, valXY.X, valXY.Y);
             int valInt = (int)valDistance;
             if (valInt <= idealRange.X && valInt <= idealRange.Y) {
                 _rawXY = new PointF(markPoint.X, markPoint.Y);
