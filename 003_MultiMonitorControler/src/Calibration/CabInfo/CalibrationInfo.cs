@@ -53,7 +53,7 @@ namespace Calibration.CabInfo
             get { return CabTouchM.FormX; }
             // FormX to FormH must be kept the same on the mark layout and both panels, because the
             // mark geometry and the input mapping both read them.
-            set { int val = value; CabTouchM.FormX = val; CabPanel.FormX = val; MapPanel.FormX = val; }
+            set { CabTouchM.FormX = value; CabPanel.FormX = value; MapPanel.FormX = value; }
         }
         public int FormY {
             get { return CabTouchM.FormY; }
@@ -352,7 +352,7 @@ namespace Calibration.CabInfo
         /// </summary>
         private void SetSaveRawDataCur(PointF _rawPoint)
         {
-            if (MultiMonitorControler.Properties.Settings.Default.TestCabDummyMode == true)
+            if (MultiMonitorControler.Properties.Settings.Default.TestCabDummyMode)
             {
                 Trace.WriteLine("TRACE: SetSaveRawDataCur() TestCabDummyMode="+MultiMonitorControler.Properties.Settings.Default.TestCabDummyMode);
                 if (CabSave.DummyAll)
@@ -542,8 +542,8 @@ namespace Calibration.CabInfo
             ushort[] ideal = getIdeal;
 
             PointF markPoint = new PointF(ideal[arrTmp], ideal[arrTmp + 1]);
-            PointF ideaLen = new PointF(0, 0);
-            PointF pixLen = new PointF(0, 0);
+            PointF idealRange = new PointF(0, 0);
+            PointF markXY = new PointF(0, 0);
             PointF valXY = new PointF(0, 0);
             // In pixel mode both points are divided down to screen pixels before the distance is
             // taken, so the tolerance is in pixels. For input-area tests the tolerance is half the
@@ -551,31 +551,31 @@ namespace Calibration.CabInfo
             if (1 == MultiMonitorControler.Properties.Settings.Default.CabChgIdealRangePMode) {
                 if (1 == _rangeType) {
                     // タグレット円半分
-                    ideaLen = new PointF((MultiMonitorControler.Properties.Settings.Default.CabMarkPX / 2), MultiMonitorControler.Properties.Settings.Default.CabMarkPY / 2);
-                    ideaLen.X -= MultiMonitorControler.Properties.Settings.Default.CabMarkEllipseOffset;
-                    ideaLen.Y -= MultiMonitorControler.Properties.Settings.Default.CabMarkEllipseOffset;
+                    idealRange = new PointF((MultiMonitorControler.Properties.Settings.Default.CabMarkPX / 2), MultiMonitorControler.Properties.Settings.Default.CabMarkPY / 2);
+                    idealRange.X -= MultiMonitorControler.Properties.Settings.Default.CabMarkEllipseOffset;
+                    idealRange.Y -= MultiMonitorControler.Properties.Settings.Default.CabMarkEllipseOffset;
                 } else {
-                    ideaLen = new PointF( MultiMonitorControler.Properties.Settings.Default.CabChgIdealRangePX, MultiMonitorControler.Properties.Settings.Default.CabChgIdealRangePY );
+                    idealRange = new PointF( MultiMonitorControler.Properties.Settings.Default.CabChgIdealRangePX, MultiMonitorControler.Properties.Settings.Default.CabChgIdealRangePY );
                 }
                 // The long side of the form is paired with RawMaxW whatever the orientation. For
                 // example, 800x600 with a raw range of 32767 gives about 40.96 raw units per pixel
                 // in X and 54.6 in Y.
                 SizeF scrLen = new SizeF( FormW > FormH ? FormW : FormH, FormW > FormH ? FormH : FormW);
                 PointF rawScale = new PointF( RawMaxW / scrLen.Width, RawMaxH / scrLen.Height );
-                pixLen = new PointF( markPoint.X / rawScale.X, markPoint.Y / rawScale.Y );
+                markXY = new PointF( markPoint.X / rawScale.X, markPoint.Y / rawScale.Y );
                 valXY  = new PointF( _rawXY.X / rawScale.X, _rawXY.Y / rawScale.Y );
             } else {
                 if (1 == _rangeType) {
-                    ideaLen = new PointF(MultiMonitorControler.Properties.Settings.Default.CabChgIdealRangeRawX, MultiMonitorControler.Properties.Settings.Default.CabChgIdealRangeRawY);
+                    idealRange = new PointF(MultiMonitorControler.Properties.Settings.Default.CabChgIdealRangeRawX, MultiMonitorControler.Properties.Settings.Default.CabChgIdealRangeRawY);
                 } else {
-                    ideaLen = new PointF(MultiMonitorControler.Properties.Settings.Default.CabChgIdealRangeRawX, MultiMonitorControler.Properties.Settings.Default.CabChgIdealRangeRawY);
+                    idealRange = new PointF(MultiMonitorControler.Properties.Settings.Default.CabChgIdealRangeRawX, MultiMonitorControler.Properties.Settings.Default.CabChgIdealRangeRawY);
                 }
-                pixLen = new PointF( markPoint.X, markPoint.Y );
+                markXY = new PointF( markPoint.X, markPoint.Y );
                 valXY  = new PointF( _rawXY.X, _rawXY.Y );
             }
-            double valDistance = Misc.calculation2PointLength(pixLen.X, pixLen.Y, valXY.X, valXY.Y);
+            double valDistance = Misc.calculation2PointLength(markXY.X, markXY.Y, valXY.X, valXY.Y);
             int valInt = (int)valDistance;
-            if (valInt <= ideaLen.X && valInt <= ideaLen.Y) {
+            if (valInt <= idealRange.X && valInt <= idealRange.Y) {
                 _rawXY = new PointF(markPoint.X, markPoint.Y);
                 rtnf = true;
             }
@@ -643,7 +643,6 @@ namespace Calibration.CabInfo
         /// </summary>
         private void CalibrationModeProc(int _id, int _status, int _x, int _y, bool _touchDown, bool _mouseMode)
         {
-            bool touchDown = _touchDown;
             bool areaInFlag = RawAreaJudge(_x, _y);
             // For absolute-mouse input with MousePointMode 1, a point outside the mark area is
             // accepted anyway, so any position on the panel can be sampled.
@@ -659,7 +658,7 @@ namespace Calibration.CabInfo
             // mark do nothing.
             if (0 <= MarkNo)
             {
-                if (touchDown)
+                if (_touchDown)
                 {
                     if (areaInFlag)
                     {
@@ -765,9 +764,9 @@ namespace Calibration.CabInfo
                 return;
             }
             // MappingModeでもマウスインプットは使える
-            bool bitNoUsed = true;
-            bitNoUsed = (bitNoUsed) ? _e.chkBitButtonFlags(0x0001) : bitNoUsed;    // RI_MOUSE_LEFT_BUTTON_DOWN
-            if (bitNoUsed == false)
+            bool leftButtonDown = true;
+            leftButtonDown = (leftButtonDown) ? _e.chkBitButtonFlags(Panel.CalibrationRawInputMouseEvent.RI_MOUSE_LEFT_BUTTON_DOWN) : leftButtonDown;
+            if (leftButtonDown == false)
             {
                 return;
             }
@@ -781,18 +780,18 @@ namespace Calibration.CabInfo
         /// the run. Once marked, a device stays in MappingTouchList, and the panel is shown every
         /// marked device's name.
         /// </summary>
-        private void MappingModeOnRawInputMouseProcSub(String _e_inputDevName)
+        private void MappingModeOnRawInputMouseProcSub(String _inputDevName)
         {
             int hitIndex = (-1);
 
             for (int i = 0; i < MappingTargetNum; i++) {
-                if( CompareSymbolName(_e_inputDevName, MappingTargetList[i]) == 0) {
+                if( CompareSymbolName(_inputDevName, MappingTargetList[i]) == 0) {
                     hitIndex = i;
                     break;
                 }
             }
             if (hitIndex < 0) {
-                Trace.WriteLine("RAW_INPUT: HID NOT_TARGET=" + _e_inputDevName);
+                Trace.WriteLine("RAW_INPUT: HID NOT_TARGET=" + _inputDevName);
                 MappingTouchPreHit = -1;
                 MappingTouchHitCnt = 0;
                 return;
@@ -832,9 +831,9 @@ namespace Calibration.CabInfo
 
         private void ConfirmTouchPointImageModeOnRawInputMouseProc(Panel.CalibrationRawInputMouseEvent _e)
         {
-            bool bitNoUsed = true;
-            bitNoUsed = (bitNoUsed) ? _e.chkBitButtonFlags(0x0001) : bitNoUsed;    // RI_MOUSE_LEFT_BUTTON_DOWN
-            if (bitNoUsed == false)
+            bool leftButtonDown = true;
+            leftButtonDown = (leftButtonDown) ? _e.chkBitButtonFlags(Panel.CalibrationRawInputMouseEvent.RI_MOUSE_LEFT_BUTTON_DOWN) : leftButtonDown;
+            if (leftButtonDown == false)
             {
                 return;
             }
@@ -1001,10 +1000,10 @@ namespace Calibration.CabInfo
                 return;
             }
 
-            bool bitInputChkmodeAbsolute = _e.chkBitFlags(0x0001);    // MOUSE_MOVE_ABSOLUTE
+            bool bitInputChkmodeAbsolute = _e.chkBitFlags(Panel.CalibrationRawInputMouseEvent.MOUSE_MOVE_ABSOLUTE);
             int funcFlag = _e.ButtonFlags;
-            funcFlag -= (_e.chkBitButtonFlags(0x0001))? 0x0001 : 0;    // RI_MOUSE_LEFT_BUTTON_DOWN
-            funcFlag -= (_e.chkBitButtonFlags(0x0002))? 0x0002 : 0;    // RI_MOUSE_LEFT_BUTTON_UP
+            funcFlag -= (_e.chkBitButtonFlags(Panel.CalibrationRawInputMouseEvent.RI_MOUSE_LEFT_BUTTON_DOWN))? Panel.CalibrationRawInputMouseEvent.RI_MOUSE_LEFT_BUTTON_DOWN : 0;
+            funcFlag -= (_e.chkBitButtonFlags(Panel.CalibrationRawInputMouseEvent.RI_MOUSE_LEFT_BUTTON_UP))? Panel.CalibrationRawInputMouseEvent.RI_MOUSE_LEFT_BUTTON_UP : 0;
 
             // Mouse input check
             if (CompareSymbolName(_e.inputDevName, TouchDeviceSymbol) != 0) {
@@ -1023,14 +1022,14 @@ namespace Calibration.CabInfo
                 return;
             }
             bool bEnd = false;
-            if (_e.chkBitButtonFlags(0x0001))    // RI_MOUSE_LEFT_BUTTON_DOWN
+            if (_e.chkBitButtonFlags(Panel.CalibrationRawInputMouseEvent.RI_MOUSE_LEFT_BUTTON_DOWN))
             {
                 Trace.WriteLine("RAW_INPUT: RI_MOUSE_LEFT_BUTTON_DOWN");
                 LogRawInputMouse(_e);
                 // マウス入力開始データ
                 CabMouseStart();
             }
-            else if (_e.chkBitButtonFlags(0x0002))    // RI_MOUSE_LEFT_BUTTON_UP
+            else if (_e.chkBitButtonFlags(Panel.CalibrationRawInputMouseEvent.RI_MOUSE_LEFT_BUTTON_UP))
             {
                 Trace.WriteLine("RAW_INPUT: RI_MOUSE_LEFT_BUTTON_UP");
                 LogRawInputMouse(_e);
@@ -1243,8 +1242,8 @@ namespace Calibration.CabInfo
             }
             // Bit 0 of the first contact's status is the touch-down flag; the same test feeds
             // CalibrationModeProc so the logged state and the processed state never disagree.
-            inputTouchDown = ((1 & _e.EETI_STATUSs[0]) == 0) ? (false) : (true);
-            CalibrationModeProc(_e.EETI_IDs[0], _e.EETI_STATUSs[0], _e.EETI_Xs[0], _e.EETI_Ys[0], ((1 & _e.EETI_STATUSs[0]) == 0) ? (false) : (true), false);
+            inputTouchDown = (1 & _e.EETI_STATUSs[0]) != 0;
+            CalibrationModeProc(_e.EETI_IDs[0], _e.EETI_STATUSs[0], _e.EETI_Xs[0], _e.EETI_Ys[0], (1 & _e.EETI_STATUSs[0]) != 0, false);
         }
 
         private void DrawMessage(Graphics _g, String _msg, int _mode)
@@ -1489,8 +1488,7 @@ namespace Calibration.CabInfo
             int flag = 0;
             int flagP = 0xffff;
 
-            bool testCabIdealDisplayMode = MultiMonitorControler.Properties.Settings.Default.TestCabIdealDisplayMode;
-            if (testCabIdealDisplayMode)
+            if (MultiMonitorControler.Properties.Settings.Default.TestCabIdealDisplayMode)
             {
                 flag = 0xffff;
                 for (int i = 0; i < MarkMax; i++)
@@ -1536,7 +1534,7 @@ namespace Calibration.CabInfo
         /// </summary>
         private void CommonDummyRawInputKeyboard(object _sender, int _vkey) {
             try {
-                if (true == EVBusy) {
+                if (EVBusy) {
                     Trace.WriteLine("TRACE: CommonDummyRawInputKeyboard() save _vkey=0x" + _vkey.ToString("x"));
                     EVCntUserNext += (13 == _vkey) ? (1) : (0);
                     EVCntUserCancel += (27 == _vkey) ? (1) : (0);
@@ -1573,7 +1571,7 @@ namespace Calibration.CabInfo
         public void OnPanelPaint(object _sender, Panel.CalibrationPanelPaintEvent _e)
         {
             try {
-                if ((PanelVisible == true) && (PanelActive == true) && (MappingMode == false)) {
+                if (PanelVisible && PanelActive && (MappingMode == false)) {
                     if (ConfirmTouchPointImage) {
                         ConfirmTouchPointImageModeOnPanelPaint(_sender, _e);
                     } else {
@@ -1591,7 +1589,7 @@ namespace Calibration.CabInfo
             EVBusy = true;
             try
             {
-                if ((PanelVisible == true) && (PanelActive == true) && (MouseInputMode == true))
+                if (PanelVisible && PanelActive && MouseInputMode)
                 {
                     if (MappingMode) {
                         MappingModeOnRawInputMouse(_e);
@@ -1615,7 +1613,7 @@ namespace Calibration.CabInfo
             EVBusy = true;
             try
             {
-                if ((PanelVisible == true) && (PanelActive == true)) {
+                if (PanelVisible && PanelActive) {
                     if (MappingMode) {
                         MappingModeOnRawInputKeyboard(_e);
                     } else if (ConfirmTouchPointImage) {
@@ -1644,7 +1642,7 @@ namespace Calibration.CabInfo
             {
                 // HID input is ignored in mouse mode, because taking both kinds of input can leave
                 // touch-down and touch-up events interleaved from the two sources.
-                if ((PanelVisible == true) && (PanelActive == true) && (MouseInputMode == false))   // マウスと混合入力するとTouchDown Upが御互いに存在することがある
+                if (PanelVisible && PanelActive && (MouseInputMode == false))   // マウスと混合入力するとTouchDown Upが御互いに存在することがある
                 {
                     if (MappingMode) {
                         MappingModeOnRawInputHid(_e);
@@ -1794,21 +1792,20 @@ namespace Calibration.CabInfo
         /// according to OrientationDriver. For orientation 1, X is also scaled by width over height
         /// and Y by height over width; e.g. at 800x600, an offset of 30 in X becomes 40.
         /// </summary>
-        private ushort [] getCorrectionTest1(ushort[] ideal, ushort [] f)
+        private ushort [] getCorrectionTest1(ushort[] ideal, ushort [] measured)
         {
             Trace.WriteLine("TEST: getCorrectionTest1()");
             int[] corr = new int[8];
             ushort[] resCorr = new ushort[8];
             for (int i = 0; i < 8; i+=2)
             {
-                corr[i] = f[i] - ideal[i];
-                corr[i + 1] = f[i + 1] - ideal[i + 1];
+                corr[i] = measured[i] - ideal[i];
+                corr[i + 1] = measured[i + 1] - ideal[i + 1];
                 // 対角線変換法
                 PointF r = new PointF((float)(FormW) / (float)(FormH), (float)(FormH) / (float)(FormW));
                 Point p = new Point(corr[i], corr[i + 1]);
-                int ori = OrientationDriver;
 
-                switch( ori ){
+                switch( OrientationDriver ){
                     case 0:
                         break;
                     case 1:
@@ -1881,7 +1878,7 @@ namespace Calibration.CabInfo
         /// Test correction that turns each measured point around its ideal. Orientation 0 returns
         /// the input unchanged.
         /// </summary>
-        private ushort[] getCorrectionTest2(ushort[] _ideal, ushort[] _f)
+        private ushort[] getCorrectionTest2(ushort[] _ideal, ushort[] _measured)
         {
             Trace.WriteLine("TEST: getCorrectionTest2()");
             ushort[] resCorr = new ushort[8];
@@ -1889,53 +1886,53 @@ namespace Calibration.CabInfo
             {
                 for (int i = 0; i < 8; i++)
                 {
-                    resCorr[i] = _f[i];
+                    resCorr[i] = _measured[i];
                 }
                 return resCorr;
             }
 
             PointF[] ideal = { new PointF(_ideal[0], _ideal[1]), new PointF(_ideal[2], _ideal[3]), new PointF(_ideal[4], _ideal[5]), new PointF(_ideal[6], _ideal[7]) };
-            PointF[] cord = { new PointF(_f[0], _f[1]), new PointF(_f[2], _f[3]), new PointF(_f[4], _f[5]), new PointF(_f[6], _f[7]) };
+            PointF[] cord = { new PointF(_measured[0], _measured[1]), new PointF(_measured[2], _measured[3]), new PointF(_measured[4], _measured[5]), new PointF(_measured[6], _measured[7]) };
 
-            PointRotation[] out_idea = new PointRotation[4];
-            out_idea[0] = new PointRotation(0, ideal[0], cord[0], new SizeF(FormW, FormH));
-            out_idea[1] = new PointRotation(1, ideal[1], cord[1], new SizeF(FormW, FormH));
-            out_idea[2] = new PointRotation(2, ideal[2], cord[2], new SizeF(FormW, FormH));
-            out_idea[3] = new PointRotation(3, ideal[3], cord[3], new SizeF(FormW, FormH));
+            PointRotation[] offsets = new PointRotation[4];
+            offsets[0] = new PointRotation(0, ideal[0], cord[0], new SizeF(FormW, FormH));
+            offsets[1] = new PointRotation(1, ideal[1], cord[1], new SizeF(FormW, FormH));
+            offsets[2] = new PointRotation(2, ideal[2], cord[2], new SizeF(FormW, FormH));
+            offsets[3] = new PointRotation(3, ideal[3], cord[3], new SizeF(FormW, FormH));
 
-            PointF[] a = new PointF[4];
+            PointF[] turned = new PointF[4];
             switch (OrientationDriver)
             {
             case 1:
-                a[0] = out_idea[2].Rotation(0, ideal[0]);
-                a[1] = out_idea[0].Rotation(1, ideal[1]);
-                a[2] = out_idea[3].Rotation(2, ideal[2]);
-                a[3] = out_idea[1].Rotation(3, ideal[3]);
+                turned[0] = offsets[2].Rotation(0, ideal[0]);
+                turned[1] = offsets[0].Rotation(1, ideal[1]);
+                turned[2] = offsets[3].Rotation(2, ideal[2]);
+                turned[3] = offsets[1].Rotation(3, ideal[3]);
                 break;
             case 2:
-                a[0] = out_idea[3].Rotation(0, ideal[0]);
-                a[1] = out_idea[2].Rotation(1, ideal[1]);
-                a[2] = out_idea[1].Rotation(2, ideal[2]);
-                a[3] = out_idea[0].Rotation(3, ideal[3]);
+                turned[0] = offsets[3].Rotation(0, ideal[0]);
+                turned[1] = offsets[2].Rotation(1, ideal[1]);
+                turned[2] = offsets[1].Rotation(2, ideal[2]);
+                turned[3] = offsets[0].Rotation(3, ideal[3]);
                 break;
             case 3:
-                a[0] = out_idea[1].Rotation(0, ideal[0]);
-                a[1] = out_idea[3].Rotation(1, ideal[1]);
-                a[2] = out_idea[0].Rotation(2, ideal[2]);
-                a[3] = out_idea[2].Rotation(3, ideal[3]);
+                turned[0] = offsets[1].Rotation(0, ideal[0]);
+                turned[1] = offsets[3].Rotation(1, ideal[1]);
+                turned[2] = offsets[0].Rotation(2, ideal[2]);
+                turned[3] = offsets[2].Rotation(3, ideal[3]);
                 break;
             case 0:
                 break;
             }
 
-            resCorr[0] = (ushort)(a[0].X);
-            resCorr[1] = (ushort)(a[0].Y);
-            resCorr[2] = (ushort)(a[1].X);
-            resCorr[3] = (ushort)(a[1].Y);
-            resCorr[4] = (ushort)(a[2].X);
-            resCorr[5] = (ushort)(a[2].Y);
-            resCorr[6] = (ushort)(a[3].X);
-            resCorr[7] = (ushort)(a[3].Y);
+            resCorr[0] = (ushort)(turned[0].X);
+            resCorr[1] = (ushort)(turned[0].Y);
+            resCorr[2] = (ushort)(turned[1].X);
+            resCorr[3] = (ushort)(turned[1].Y);
+            resCorr[4] = (ushort)(turned[2].X);
+            resCorr[5] = (ushort)(turned[2].Y);
+            resCorr[6] = (ushort)(turned[3].X);
+            resCorr[7] = (ushort)(turned[3].Y);
 
             return resCorr;
         }
