@@ -8,6 +8,7 @@ using System.Collections;
 using System.Diagnostics;
 
 using MultiMonitorControler.Properties;
+using MultiMonitorControler.AppInformation;
 using MultiMonitorControler.DevServiceInfomation;
 using MultiMonitorControler.RegstryAccess;
 using MultiMonitorControler.Unmanaged;
@@ -39,7 +40,7 @@ namespace MultiMonitorControler.DeviceInfomation {
 			if((UnmanagedControler.CONNECT_COM & di.getDevType) != 0) { return "COM"; }
 			// Tests a mask of higher flag bits for the driver-style types, after the USB and COM
 			// bits have been tested.
-			if((61440 & di.getDevType) != 0) { return "DRIVER"; }
+			if(((int)DEVICE_TYPE.DEVICE_TYPE_LEVEL1 & di.getDevType) != 0) { return "DRIVER"; }
 			return null;
 		}
 
@@ -95,7 +96,7 @@ namespace MultiMonitorControler.DeviceInfomation {
 						foreach(string key in keysArr) {
 							// Controller type 3 lists every direct key; any other type lists only
 							// keys whose type is 0.
-							if(3 == appInfo.data().getInstallControllerType) {
+							if(AppInfo.InstallController.MATECatNet == appInfo.data().getInstallControllerType) {
 								DeviceListHidEntry(key, num, dsaArr, keyTypesArr[i], true);
 							} else {
 								if(0 == keyTypesArr[i]) {
@@ -142,7 +143,7 @@ namespace MultiMonitorControler.DeviceInfomation {
 					Trace.WriteLine("TRACE-2: DRIVERS_TO_DEVICE_LIST Start");
 					this.target = UnmanagedControler.DRIVERS_TO_DEVICE_LIST;
 					DeviceListHidEntry(devDrv, num, dsaArr, 0, true);
-					if(3 == appInfo.data().getInstallControllerType) {
+					if(AppInfo.InstallController.MATECatNet == appInfo.data().getInstallControllerType) {
 						DeviceListHidEntry(devUSB, num, dsaArr, 1, true);
 					}
 					//Unknown
@@ -155,7 +156,7 @@ namespace MultiMonitorControler.DeviceInfomation {
 					Trace.WriteLine("TRACE-2: DRIVERS_TO_STATUS_LIST Start");
 					this.target = UnmanagedControler.DRIVERS_TO_STATUS_LIST;
 					DeviceListHidEntry(devDrv, num, dsaArr, 0, true);
-					if(3 == appInfo.data().getInstallControllerType) {
+					if(AppInfo.InstallController.MATECatNet == appInfo.data().getInstallControllerType) {
 						DeviceListHidEntry(devUSB, num, dsaArr, 1, true);
 					}
 					Trace.WriteLine("TRACE-2: DRIVERS_TO_STATUS_LIST End");
@@ -362,7 +363,7 @@ namespace MultiMonitorControler.DeviceInfomation {
 				}
 				if(devArr.Count <= dai) {
 					int mouseType = 0;
-					if(3 == appInfo.data().getInstallControllerType) {
+					if(AppInfo.InstallController.MATECatNet == appInfo.data().getInstallControllerType) {
 						if((null != skds) && (null != ikds)) {
 							int j=0;
 							foreach(string skd in skds) {

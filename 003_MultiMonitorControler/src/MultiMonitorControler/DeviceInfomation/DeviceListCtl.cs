@@ -293,7 +293,7 @@ namespace MultiMonitorControler.DeviceInfomation
 
             // Counts as a COM connection either by the COM flag or by any positive device type in
             // the service list; a missing service entry (-1) does not count.
-            if (((int)DEVICE_TYPE.DEVICE_TYPE_COM_TOUCH & (int)this.dlaMain.getDevType(index)) != 0) {
+            if (((int)DEVICE_TYPE.DEVICE_TYPE_COM_TOUCH & this.dlaMain.getDevType(index)) != 0) {
                 bRtn = true;
             }
             else if(0 < getIndexToDeviceType(index)) {
@@ -652,7 +652,7 @@ namespace MultiMonitorControler.DeviceInfomation
                     sb.Append(")    ");
                     Str2 = sb.ToString();
                 }
-                else if (3 == pAppInfo.data().getInstallControllerType) {
+                else if (AppInfo.InstallController.MATECatNet == pAppInfo.data().getInstallControllerType) {
 
                     // Add for Windows8 Tablet or Generic USB HID support 2014/05/17 
                     DriverRegAccess r = new DriverRegAccess(this.dlaMain.getInstId(index));
@@ -776,7 +776,7 @@ namespace MultiMonitorControler.DeviceInfomation
 
                 Str4 = " : " + MultiMonitorControler.Properties.Resources.CommunicationEnabled;
             }
-            else if (3 == pAppInfo.data().getInstallControllerType) {
+            else if (AppInfo.InstallController.MATECatNet == pAppInfo.data().getInstallControllerType) {
 
                 // Add for Windows8 Tablet or Generic USB HID support 2014/05/17 
                 DriverRegAccess r = new DriverRegAccess(this.dlaMain.getInstId(index));
