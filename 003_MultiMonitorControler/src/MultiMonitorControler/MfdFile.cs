@@ -69,7 +69,7 @@ namespace MultiMonitorControler
             }
 
             //専用常駐起動中なら設定反映
-            if (ExternalResident.Started() == true)
+            if (ExternalResident.Started())
             {
                 ExternalResident.Restart();
             }

@@ -39,7 +39,7 @@ namespace MultiMonitorControler.DevServiceInfomation
                 this.key = key;
                 DriverRegAccessParts regParts = new DriverRegAccessParts( this.key, CalibrationCnst.REG_PARTS );
                 entryChk = regParts.CheckKey();
-                if( entryChk == true )
+                if( entryChk )
                 {
                     port = regParts.PortEntry;
                     regFile = regParts.RegFileEntry;
@@ -105,7 +105,7 @@ namespace MultiMonitorControler.DevServiceInfomation
                 if ( 0 < key.Length )
                 {
                     DriverRegAccessParts regParts = new DriverRegAccessParts( key, CalibrationCnst.REG_PARTS );
-                    if( regParts.CheckKey() == true )
+                    if( regParts.CheckKey() )
                     {
                         // HID, RS232C
                         int[] findData = { 1, 4 };

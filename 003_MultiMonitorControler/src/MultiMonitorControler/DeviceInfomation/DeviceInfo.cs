@@ -62,7 +62,7 @@ namespace MultiMonitorControler.DeviceInfomation
 
                     // inst_par picks whether the INF file and status come from the parent entry or
                     // the entry itself.
-                    if (inst_par == true)
+                    if (inst_par)
                     {
                         this.hwId = "";
                         this.Name = "";

@@ -23,18 +23,18 @@ namespace MultiMonitorControler.DeviceInfomation
         {
             ulStatus = param_st;
 
-            bUsed = (UInt64.MaxValue == param_st) ? false : true;
+            bUsed = (UInt64.MaxValue != param_st);
 
             // An unused node is treated as status 0 so that the all-ones value does not set every
             // flag.
             UInt64 _StatusCode = bUsed ? param_st : 0;
 
-            bError = (0 == (0x01UL & _StatusCode)) ? false : true;
-            bPhantom = (0 == (0x10UL & _StatusCode)) ? false : true;
-            bDisabled = (0 == (0x20UL & _StatusCode)) ? false : true;
-            bProblem = (0 == (0x40UL & _StatusCode)) ? false : true;
-            bPrivateProblem = (0 == (0x80UL & _StatusCode)) ? false : true;
-            bStarted = (0 == (0x100UL & _StatusCode)) ? false : true;
+            bError = (0 != (0x01UL & _StatusCode));
+            bPhantom = (0 != (0x10UL & _StatusCode));
+            bDisabled = (0 != (0x20UL & _StatusCode));
+            bProblem = (0 != (0x40UL & _StatusCode));
+            bPrivateProblem = (0 != (0x80UL & _StatusCode));
+            bStarted = (0 != (0x100UL & _StatusCode));
 
             // Other is never set from the status, so it is always false.
             bOther = false;

@@ -295,7 +295,7 @@ namespace MultiMonitorControler.Device.TouchPort
                 defType = ctype;
                 // Type switches must happen before CheckTarget and the probe, because both read
                 // defType.
-                if (CheckTarget == true)	// CheckTarget==true:対象コントローラを判定する
+                if (CheckTarget)	// CheckTarget==true:対象コントローラを判定する
                 {
                     // タッチコントローラ判定
                     switch (ctype)
@@ -358,7 +358,7 @@ namespace MultiMonitorControler.Device.TouchPort
             bool ret = true;
             bool ExecKind = true;
             SerialPort COM = null;
-            if (true == ExecKind)
+            if (ExecKind)
             {
                 try
                 {
@@ -383,17 +383,17 @@ namespace MultiMonitorControler.Device.TouchPort
             ExecKind = (ExecKind) ? portOpen(COM, ref State) : ExecKind;
             ExecKind = (ExecKind) ? portWrite(COM, Sendbuf) : ExecKind;
             ExecKind = (ExecKind) ? portRead(COM, ref Recvbuf) : ExecKind;
-            ExecKind = (ExecKind) ? ((0x02 == Recvbuf[0]) && (true)) : ExecKind;
-            ExecKind = (ExecKind) ? ((0x4C == Recvbuf[1]) && (true)) : ExecKind;
-            if (true == ExecKind)
+            ExecKind = (ExecKind) ? (0x02 == Recvbuf[0]) : ExecKind;
+            ExecKind = (ExecKind) ? (0x4C == Recvbuf[1]) : ExecKind;
+            if (ExecKind)
             {
                 // The body length comes from the third header byte; a zero length fails the check,
                 // so the port is still closed below.
                 byte[] DataBuf = new byte[(int)Recvbuf[2]];
                 ExecKind = (0 < DataBuf.Length) && portRead(COM, ref DataBuf);
-                if (true == ExecKind)
+                if (ExecKind)
                 {
-                    ExecKind = ((0x04 == DataBuf[0]) ? true : false);
+                    ExecKind = (0x04 == DataBuf[0]);
                     // DUSを以下のファーム版を使用していることが判明
                     // DUS Ver4.0a SERIAL = nnnn
                     // DUS Ver4.0b SERIAL = nnnn
@@ -404,8 +404,8 @@ namespace MultiMonitorControler.Device.TouchPort
                     // ファーム版を更新時、変化点があれば再チェックする。
                     if (false == ExecKind)
                     {
-                        ExecKind = ((0x09 == DataBuf[0]) ? true : false);
-                        if (true == ExecKind)
+                        ExecKind = (0x09 == DataBuf[0]);
+                        if (ExecKind)
                         {
                             Trace.WriteLine("DEBUG: TouchComPort::DusCore() DataBuf[0]=0x09 OK");
                         }
@@ -426,7 +426,7 @@ namespace MultiMonitorControler.Device.TouchPort
             bool ret = true;
             bool ExecKind = true;
             SerialPort COM = null;
-            if (true == ExecKind)
+            if (ExecKind)
             {
                 try
                 {
@@ -452,7 +452,7 @@ namespace MultiMonitorControler.Device.TouchPort
             byte[] Recvbuf = new byte[3];
             ExecKind = (ExecKind) ? portOpen(COM, ref State) : ExecKind;
             ExecKind = (ExecKind) ? portWrite(COM, Sendbuf) : ExecKind;
-            if (true == ExecKind)
+            if (ExecKind)
             {
                 try
                 {
@@ -516,7 +516,7 @@ namespace MultiMonitorControler.Device.TouchPort
             bool ret = true;
             bool ExecKind = true;
             SerialPort COM = null;
-            if (true == ExecKind)
+            if (ExecKind)
             {
                 try
                 {
@@ -538,7 +538,7 @@ namespace MultiMonitorControler.Device.TouchPort
             byte[] Recvbuf = new byte[3];
             ExecKind = (ExecKind) ? portOpen(COM, ref State) : ExecKind;
             ExecKind = (ExecKind) ? portWrite(COM, Sendbuf) : ExecKind;
-            if (true == ExecKind)
+            if (ExecKind)
             {
                 try
                 {
