@@ -365,7 +365,7 @@ namespace MultiMonitorControler
                 server.RemoteObject.clientState = -1;
                 server.RemoteObject.str = "";
                 AppInformation.AppInfo app = new AppInformation.AppInfo();
-                int t = (int)cType;
+                int t = cType;
                 string pn = connectCOM
                     ? app.data().GetInstallSerialInfName(t)
                     : app.data().GetInstallInfName(t);

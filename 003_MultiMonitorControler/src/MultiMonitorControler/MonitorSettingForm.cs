@@ -78,8 +78,7 @@ namespace MultiMonitorControler
             }
 
             // Newlines become spaces so the label shows everything on one line.
-            var strNew = (device.ConnectionString +  device.ViewStr_MonitorID).Replace(Environment.NewLine, " ");
-            labelDeviceViewSelect.Text = strNew;
+            labelDeviceViewSelect.Text = (device.ConnectionString +  device.ViewStr_MonitorID).Replace(Environment.NewLine, " ");
 
             // The "ID:" prefix is stripped, so "ID:2" shows as "2".
             Display.SetDisplayMessage(device.Monitor_SynbolicName, device.ViewStr_MonitorID.Replace("ID:", ""));

@@ -58,7 +58,7 @@ namespace MonitorInfo.Control
             this.panel = panel;
 
             // ディスプレイ配置設定パネルに表示する
-            this.Parent = (System.Windows.Forms.Control)panel;
+            this.Parent = panel;
 
             // 画像を埋め込みリソースから取得します
             System.Reflection.Assembly myAssembly = System.Reflection.Assembly.GetExecutingAssembly();

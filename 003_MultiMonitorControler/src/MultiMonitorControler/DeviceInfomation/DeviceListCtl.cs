@@ -674,12 +674,9 @@ namespace MultiMonitorControler.DeviceInfomation
                     Str5 = MultiMonitorControler.Properties.Resources.InstallIsFailing;
                 }
                 else {
-                    string tc = this.dlaMain.getInstId(index);
+                    DeviceStatusCheck st = new DeviceStatusCheck(this.dlaMain.getInstId(index));
 
-                    DeviceStatusCheck st = new DeviceStatusCheck(tc);
-                    bool tb = st.chkDevice();
-
-                    if(tb) {
+                    if(st.chkDevice()) {
                         Trace.WriteLine("TRACE: makeDeviceListStr::makeDeviceListStr() NotUsed ReCheck OK USB Pr=" + st.getSaveProb().ToString("X8") + " St=" + st.getSaveSt().ToString("X8"));
                         Str5 = "";
                     }
