@@ -331,7 +331,7 @@ namespace MultiMonitorControler.DeviceInfomation {
 			}
 		}
 
-		void DeviceListHidDetailEntry(KeyDetail kd, int num, DevServiceInfo[] dsaArr, string[] skds , int[] ikds ) {
+		void DeviceListHidDetailEntry(KeyDetail kd, int num, DevServiceInfo[] dsaArr, string[] directKeys , int[] directKeyTypes ) {
 
 			int vid=kd.VID; int pid=kd.PID; int rev=kd.REV; int mi=kd.MI; int col=kd.COL;
 
@@ -364,16 +364,16 @@ namespace MultiMonitorControler.DeviceInfomation {
 				if(devArr.Count <= dai) {
 					int mouseType = 0;
 					if(AppInfo.InstallController.MATECatNet == appInfo.data().getInstallControllerType) {
-						if((null != skds) && (null != ikds)) {
+						if((null != directKeys) && (null != directKeyTypes)) {
 							int j=0;
-							foreach(string skd in skds) {
+							foreach(string directKey in directKeys) {
 								string hwid = strDev.ToString();
-								// Prefix match, ignoring case: the first key in skds that starts
+								// Prefix match, ignoring case: the first key in directKeys that starts
 								// the instance id gives the mouse type from the same position in
-								// ikds.
-								if((skd.Length <= hwid.Length) && 
-								   Misc.CompareStringToUpper(skd, hwid.Substring(0,skd.Length))) {
-									mouseType = ikds[j];
+								// directKeyTypes.
+								if((directKey.Length <= hwid.Length) && 
+								   Misc.CompareStringToUpper(directKey, hwid.Substring(0,directKey.Length))) {
+									mouseType = directKeyTypes[j];
 									break;
 								}
 								j++;
@@ -615,7 +615,7 @@ namespace MultiMonitorControler.DeviceInfomation {
 
 				displayName = ((DeviceInfo)devArr[index]).getName;
 
-				string cpu = Resources.Unconnected;
+				string controllerName = Resources.Unconnected;
                 int comNo = Misc.GetComNameToComNo(displayName);
                 if (0 <= comNo) {
 				    TouchComPort touchPorts = new TouchComPort(XMLComm, XMLHWSS, false);
@@ -624,27 +624,27 @@ namespace MultiMonitorControler.DeviceInfomation {
 					    // Controller types outside 0 to 3 keep the "unconnected" text.
 					    switch(port.controlerType) {
 					    case 0:
-						    cpu = "DUS";
-						    cpu += " Controler";
+						    controllerName = "DUS";
+						    controllerName += " Controler";
 						    break;
 					    case 1:
-						    cpu = "EXC";
-						    cpu += " Controler";
+						    controllerName = "EXC";
+						    controllerName += " Controler";
 						    break;
 					    case 2:
-						    cpu = "MTR";
-						    cpu += " Controler";
+						    controllerName = "MTR";
+						    controllerName += " Controler";
 						    break;
 					    case 3:
-						    cpu = "SOLRAREL";
-						    cpu += " Controler";
+						    controllerName = "SOLRAREL";
+						    controllerName += " Controler";
 						    break;
 					    }
 				    }
                 }
 				displayName = "(" + displayName + ")";
 				displayName += System.Environment.NewLine;
-				displayName += cpu;
+				displayName += controllerName;
 			}
 
 			return displayName;
@@ -661,11 +661,11 @@ namespace MultiMonitorControler.DeviceInfomation {
 			} else {
 
 				DriverRegAccess dra = new DriverRegAccess(((DeviceInfo)devArr[index]).getInstId);
-				string pre1 = dra.PortEntry;
+				string portEntry = dra.PortEntry;
 				// A non-empty port entry means a serial-port driver; "COMx" stands in when no port
 				// name is stored.
-				if(0 < pre1.Length) {
-					EnumRegAccess era = new EnumRegAccess(pre1);
+				if(0 < portEntry.Length) {
+					EnumRegAccess era = new EnumRegAccess(portEntry);
 					displayName = era.DeviceParametersPortName;
                     if (0 >= displayName.Length) {
                         displayName = "COMx";
@@ -679,15 +679,15 @@ namespace MultiMonitorControler.DeviceInfomation {
 			return displayName;
 		}
 
-		public string getListStr1(int index) {
+		public string getDeviceListName(int index) {
 			return DevTypeDisplayName(index, 0);
 		}
 
-		public string getListStr2(int index) {
+		public string getStatusListName(int index) {
 			return DevTypeDisplayName(index, 0);
 		}
 
-		public string getListStr3(int index) {
+		public string getListViewName(int index) {
 			return DevTypeDisplayName(index, 1);
 		}
 

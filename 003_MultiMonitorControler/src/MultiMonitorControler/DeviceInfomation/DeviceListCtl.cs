@@ -523,19 +523,19 @@ namespace MultiMonitorControler.DeviceInfomation
 
         public bool CheckDuplicationMonitor()
         {
-            bool tbal = false;
-            int h = this.miaMain.getNumber();
+            bool duplicated = false;
+            int monitorCount = this.miaMain.getNumber();
 
-            for (int i = 0; i < h; i++) {
+            for (int i = 0; i < monitorCount; i++) {
                 Trace.WriteLine("TRACE: DeviceListCtl::CheckDuplicationMonitor: [" + i.ToString() + "] " + this.miaMain.getTpCount(i).ToString());
                 // A monitor linked to more than one touch panel counts as a duplicate. The loop
                 // goes on after a hit only to trace every count.
                 if(1 < this.miaMain.getTpCount(i)) {
-                    tbal = true;
+                    duplicated = true;
                 }
             }
 
-            return tbal;
+            return duplicated;
         }
 
         // サブフォームへデータ表示用に公開（小タイトル一覧）
@@ -552,7 +552,7 @@ namespace MultiMonitorControler.DeviceInfomation
         public string GetListViewDevName(int no)
         {
             string rc = "";
-            rc = this.dlaMain.getListStr3(no);
+            rc = this.dlaMain.getListViewName(no);
             rc += this.makeListViewInfo(no);
             return rc;
         }
@@ -609,7 +609,7 @@ namespace MultiMonitorControler.DeviceInfomation
         private void makeDeviceListStr(StringBuilder str, int index)
         {
             str.Length = 0;
-            string Str1 = this.dlaMain.getListStr1(index);
+            string Str1 = this.dlaMain.getDeviceListName(index);
             string Str4 = "  [" + this.dlaMain.getInstId(index) + "]  ";
 
             string Str2 = "";
@@ -712,7 +712,7 @@ namespace MultiMonitorControler.DeviceInfomation
         private void makeStatusListStr(StringBuilder str, int index)
         {
             str.Length = 0;
-            string Str1 = this.dlaMain.getListStr2(index);
+            string Str1 = this.dlaMain.getStatusListName(index);
             string Str2 = "";
             string Str3 = "";
             string Str4 = "";
