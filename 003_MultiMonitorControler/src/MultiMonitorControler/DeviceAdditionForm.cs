@@ -366,11 +366,11 @@ namespace MultiMonitorControler
                 server.RemoteObject.str = "";
                 AppInformation.AppInfo app = new AppInformation.AppInfo();
                 int t = cType;
-                string pn = connectCOM
+                string infName = connectCOM
                     ? app.data().GetInstallSerialInfName(t)
                     : app.data().GetInstallInfName(t);
                 string[] args = new string[] {
-                    instId , pn ,
+                    instId , infName ,
                     connectCOM ? "com" : "usb" ,
                     t.ToString() ,
                     ( 0 < baudRate ) ? baudRate.ToString() : "0"
@@ -411,8 +411,8 @@ namespace MultiMonitorControler
                 server.RemoteObject.str = "";
                 AppInformation.AppInfo app = new AppInformation.AppInfo();
                 int t = app.data().getInstallType;
-                string pn = app.data().GetInstallMouseInfName(t);
-                ProcessExtend.Install.ExecuteInstall(this, instId, pn, "mouse");
+                string infName = app.data().GetInstallMouseInfName(t);
+                ProcessExtend.Install.ExecuteInstall(this, instId, infName, "mouse");
                 if (1 == server.RemoteObject.clientState)
                 {
                     ret = true;
@@ -583,20 +583,20 @@ namespace MultiMonitorControler
 
             // 確認
 
-            DialogResult ret2 = DialogResult.Cancel;
+            DialogResult answer = DialogResult.Cancel;
             if (forcibly)
             {
                 string tm = Resources.TheSelectedDeviceIsNotOperatingProperly + "\n\n"
                 + Resources.DoYouWantToStartUninstall + "\n";
-                ret2 = MessageController.QuestionMessageBox(Resources.TITLE_Uninstall, tm);
+                answer = MessageController.QuestionMessageBox(Resources.TITLE_Uninstall, tm);
             }else
             {
-                ret2 = MessageController.QuestionMessageBox(Resources.TITLE_Uninstall, Resources.DoYouWantToStartUninstall);
+                answer = MessageController.QuestionMessageBox(Resources.TITLE_Uninstall, Resources.DoYouWantToStartUninstall);
             }
 
             // ターゲット
 
-            if (DialogResult.Yes == ret2)
+            if (DialogResult.Yes == answer)
             {
                 string infName = "";
 
@@ -640,11 +640,11 @@ namespace MultiMonitorControler
             {
                 return "";
             }
-            TouchDevice par1 = this.Target.GetTouchDevice(parInst);
-            if (null == par1 ) { return ""; }
-            if (null != par1.ChildInstancePaths)
+            TouchDevice parent = this.Target.GetTouchDevice(parInst);
+            if (null == parent ) { return ""; }
+            if (null != parent.ChildInstancePaths)
             {
-                foreach (string i in par1.ChildInstancePaths)
+                foreach (string i in parent.ChildInstancePaths)
                 {
                     if (0 < i.ToUpper().IndexOf(@"&COL02\"))
                     {

@@ -184,12 +184,12 @@ namespace MultiMonitorControler
             try {
                 Trace.WriteLine("TRACE: DeviceStateForm::DeviceStateForm_LoadMain() in");
 
-                int monET = 8448;
-                int monMode = 2;
+                int target = 8448;
+                int listType = 2;
 
                 // 一覧取得＆タイマー設定(リスト取得はWDT時でも行う)
-                int selType = Settings.Default.StateListSortType;
-                dlCtl = new DeviceListCtl(this, this.DeviceListBox, monET, monMode, selType);
+                int sortType = Settings.Default.StateListSortType;
+                dlCtl = new DeviceListCtl(this, this.DeviceListBox, target, listType, sortType);
                 this.dlCtl.Display();
 
                 dRestart = new DeviceRestart.DeviceRestart(this.DeviceListBox);

@@ -89,9 +89,9 @@ namespace MultiMonitorControler
         {
             try
             {
-                var v = MessageBox.Show(Properties.Resources.AKeyboardIsNeededForPerformingMonitorConfiguration, Properties.Resources.TITLE_Mapping, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Information);
+                var answer = MessageBox.Show(Properties.Resources.AKeyboardIsNeededForPerformingMonitorConfiguration, Properties.Resources.TITLE_Mapping, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Information);
                 // Only Yes goes ahead; No and Cancel both leave without mapping.
-                if( v != DialogResult.Yes) return;
+                if( answer != DialogResult.Yes) return;
 
                 UpdateDisable(true);
                 // Updates are held off while mapping runs and turned back on after it returns.
