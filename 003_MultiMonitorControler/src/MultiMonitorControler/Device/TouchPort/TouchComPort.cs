@@ -356,9 +356,9 @@ namespace MultiMonitorControler.Device.TouchPort
         private bool DusCore(string PortName, ref string ControlerName, ref int State, string ChkName, bool ChkMode)
         {
             bool ret = true;
-            bool ExecKind = true;
+            bool ok = true;
             SerialPort COM = null;
-            if (ExecKind)
+            if (ok)
             {
                 try
                 {
@@ -373,27 +373,27 @@ namespace MultiMonitorControler.Device.TouchPort
                 }
                 catch
                 {
-                    ExecKind = false;
+                    ok = false;
                 }
             }
             byte[] Sendbuf = { 0x02, 0x4C, 0x02, 0x04, 0x00 };
             byte[] Recvbuf = new byte[3];
             // Each step runs only if all earlier steps succeeded, so the port is still closed
             // below even when setup, open or read fails.
-            ExecKind = (ExecKind) ? portOpen(COM, ref State) : ExecKind;
-            ExecKind = (ExecKind) ? portWrite(COM, Sendbuf) : ExecKind;
-            ExecKind = (ExecKind) ? portRead(COM, ref Recvbuf) : ExecKind;
-            ExecKind = (ExecKind) ? (0x02 == Recvbuf[0]) : ExecKind;
-            ExecKind = (ExecKind) ? (0x4C == Recvbuf[1]) : ExecKind;
-            if (ExecKind)
+            ok = (ok) ? portOpen(COM, ref State) : ok;
+            ok = (ok) ? portWrite(COM, Sendbuf) : ok;
+            ok = (ok) ? portRead(COM, ref Recvbuf) : ok;
+            ok = (ok) ? (0x02 == Recvbuf[0]) : ok;
+            ok = (ok) ? (0x4C == Recvbuf[1]) : ok;
+            if (ok)
             {
                 // The body length comes from the third header byte; a zero length fails the check,
                 // so the port is still closed below.
                 byte[] DataBuf = new byte[(int)Recvbuf[2]];
-                ExecKind = (0 < DataBuf.Length) && portRead(COM, ref DataBuf);
-                if (ExecKind)
+                ok = (0 < DataBuf.Length) && portRead(COM, ref DataBuf);
+                if (ok)
                 {
-                    ExecKind = (0x04 == DataBuf[0]);
+                    ok = (0x04 == DataBuf[0]);
                     // DUSを以下のファーム版を使用していることが判明
                     // DUS Ver4.0a SERIAL = nnnn
                     // DUS Ver4.0b SERIAL = nnnn
@@ -402,10 +402,10 @@ namespace MultiMonitorControler.Device.TouchPort
                     // [0x09]コマンドの応答値がDUSのものと合致していない。
                     // Ver1.00 からVer4.00までは、[0x09]の応答を従来とおりに戻し、
                     // ファーム版を更新時、変化点があれば再チェックする。
-                    if (false == ExecKind)
+                    if (false == ok)
                     {
-                        ExecKind = (0x09 == DataBuf[0]);
-                        if (ExecKind)
+                        ok = (0x09 == DataBuf[0]);
+                        if (ok)
                         {
                             Trace.WriteLine("DEBUG: TouchComPort::DusCore() DataBuf[0]=0x09 OK");
                         }
@@ -413,7 +413,7 @@ namespace MultiMonitorControler.Device.TouchPort
                 }
             }
             portClose(COM);
-            ret = (ExecKind) ? ret : false;
+            ret = (ok) ? ret : false;
             return ret;
         }
 
@@ -424,9 +424,9 @@ namespace MultiMonitorControler.Device.TouchPort
         private bool Exc(string PortName, ref string ControlerName, ref int State)
         {
             bool ret = true;
-            bool ExecKind = true;
+            bool ok = true;
             SerialPort COM = null;
-            if (ExecKind)
+            if (ok)
             {
                 try
                 {
@@ -445,14 +445,14 @@ namespace MultiMonitorControler.Device.TouchPort
                 }
                 catch
                 {
-                    ExecKind = false;
+                    ok = false;
                 }
             }
             byte[] Sendbuf = { 0x0A, 0x01, 0x45 };
             byte[] Recvbuf = new byte[3];
-            ExecKind = (ExecKind) ? portOpen(COM, ref State) : ExecKind;
-            ExecKind = (ExecKind) ? portWrite(COM, Sendbuf) : ExecKind;
-            if (ExecKind)
+            ok = (ok) ? portOpen(COM, ref State) : ok;
+            ok = (ok) ? portWrite(COM, Sendbuf) : ok;
+            if (ok)
             {
                 try
                 {
@@ -482,12 +482,12 @@ namespace MultiMonitorControler.Device.TouchPort
                 }
                 catch
                 {
-                    ExecKind = false;
+                    ok = false;
                     Trace.WriteLine("DEBUG: TouchComPort::Exc READ TIMEOUT");
                 }
             }
             portClose(COM);
-            ret = (ExecKind) ? ret : false;
+            ret = (ok) ? ret : false;
             return ret;
         }
 
@@ -514,9 +514,9 @@ namespace MultiMonitorControler.Device.TouchPort
         private bool Solrarel(string PortName, ref string ControlerName, ref int State)
         {
             bool ret = true;
-            bool ExecKind = true;
+            bool ok = true;
             SerialPort COM = null;
-            if (ExecKind)
+            if (ok)
             {
                 try
                 {
@@ -531,14 +531,14 @@ namespace MultiMonitorControler.Device.TouchPort
                 }
                 catch
                 {
-                    ExecKind = false;
+                    ok = false;
                 }
             }
             byte[] Sendbuf = { 0x02, (byte)0xA5, 0x01, 0x26 };	//[RV5.1.4ACポート番号変更対応]
             byte[] Recvbuf = new byte[3];
-            ExecKind = (ExecKind) ? portOpen(COM, ref State) : ExecKind;
-            ExecKind = (ExecKind) ? portWrite(COM, Sendbuf) : ExecKind;
-            if (ExecKind)
+            ok = (ok) ? portOpen(COM, ref State) : ok;
+            ok = (ok) ? portWrite(COM, Sendbuf) : ok;
+            if (ok)
             {
                 try
                 {
@@ -564,12 +564,12 @@ namespace MultiMonitorControler.Device.TouchPort
                 }
                 catch
                 {
-                    ExecKind = false;
+                    ok = false;
                     Trace.WriteLine("DEBUG: TouchComPort::Solrarel READ TIMEOUT");
                 }
             }
             portClose(COM);
-            ret = (ExecKind) ? ret : false;
+            ret = (ok) ? ret : false;
             return ret;
         }
 
