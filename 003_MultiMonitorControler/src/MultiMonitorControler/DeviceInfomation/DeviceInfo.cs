@@ -41,7 +41,7 @@ namespace MultiMonitorControler.DeviceInfomation
                 StringBuilder chk = new StringBuilder(1024);
                 // Type 0x200 is the only one that gets a hardware ID and name; every other type
                 // leaves both empty and reads just the INF file and status.
-                if (0x200 == type)
+                if (UnmanagedControler.CONNECT_COM == type)
                 {   //デバイス情報
 
                     //ハードウェアID
