@@ -158,7 +158,7 @@ namespace MultiMonitorControler.DeviceListView
         /// <param name="image1">元画像</param>
         /// <param name="image2">重ねる画像</param>
         /// <returns>出来上がった画像</returns>
-        private Image createThumbnail2(Image image1, Image image2)
+        private Image createOverlay(Image image1, Image image2)
         {
             // Draws image2 scaled to fit and centred on a copy of image1; image1 itself is not
             // drawn on.
