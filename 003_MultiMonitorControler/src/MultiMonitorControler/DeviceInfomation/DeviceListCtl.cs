@@ -191,39 +191,39 @@ namespace MultiMonitorControler.DeviceInfomation
         // モニター情報を取得
         public MonitorState getIndexToMonitorState(int index)
         {
-            string d = this.dlaMain.getInstId(index);
-            int e = this.miaMain.getTpInstToIndex(d);
-            if (0 > e) {
+            string instId = this.dlaMain.getInstId(index);
+            int monitorIndex = this.miaMain.getTpInstToIndex(instId);
+            if (0 > monitorIndex) {
                 // A MonitorState built from -1 stands for "no linked monitor", so callers always
                 // get an object, never null.
                 return new MonitorState(-1);
             }
-            return this.miaMain.getMonitorState(e);
+            return this.miaMain.getMonitorState(monitorIndex);
         }
 
         // モニターのデバイス名を取得
         public string getIndexToMonitorDeviceName(int index)
         {
-            string d = this.dlaMain.getInstId(index);
-            int e = this.miaMain.getTpInstToIndex(d);
-            if (0 > e) {
+            string instId = this.dlaMain.getInstId(index);
+            int monitorIndex = this.miaMain.getTpInstToIndex(instId);
+            if (0 > monitorIndex) {
                 // Returns an empty string rather than null when no monitor is linked to the touch
                 // panel.
                 return "";
             }
-            return this.miaMain.getDeviceName(e);
+            return this.miaMain.getDeviceName(monitorIndex);
         }
 
         public int getIndexToMonitorOrientation(int index)
         {
-		    string d = this.dlaMain.getInstId(index);
-            int e = this.miaMain.getTpInstToIndex(d);
-     	    if (0 > e) {
+		    string instId = this.dlaMain.getInstId(index);
+            int monitorIndex = this.miaMain.getTpInstToIndex(instId);
+     	    if (0 > monitorIndex) {
             	// Falls back to 0 when no monitor is linked, so an unlinked panel reads the same
             	// as orientation 0.
             	return 0;
     	    }
-            return this.miaMain.getDisplayOrientation(e);
+            return this.miaMain.getDisplayOrientation(monitorIndex);
         }
 
         // デバイステーブルから取得した総デバイス数
