@@ -20,8 +20,7 @@ namespace MultiMonitorControler
         public void update()
         {
             int result;
-            decimal val = nud.Value;
-            result = int.Parse(val.ToString());
+            result = int.Parse(nud.Value.ToString());
             // Negative values are stored as 0.
             preValue = 0 > result ? 0 : result;
             cutRangeLow = int.Parse(nud.Minimum.ToString());
