@@ -78,8 +78,7 @@ namespace MultiMonitorControler
             }
 
             // Newlines become spaces so the label shows everything on one line.
-            var strNew = (device.ConnectionString +  device.ViewStr_MonitorID).Replace(Environment.NewLine, " ");
-            labelDeviceViewSelect.Text = strNew;
+            labelDeviceViewSelect.Text = (device.ConnectionString +  device.ViewStr_MonitorID).Replace(Environment.NewLine, " ");
 
             // The "ID:" prefix is stripped, so "ID:2" shows as "2".
             Display.SetDisplayMessage(device.Monitor_SynbolicName, device.ViewStr_MonitorID.Replace("ID:", ""));
@@ -90,9 +89,9 @@ namespace MultiMonitorControler
         {
             try
             {
-                var v = MessageBox.Show(Properties.Resources.AKeyboardIsNeededForPerformingMonitorConfiguration, Properties.Resources.TITLE_Mapping, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Information);
+                var answer = MessageBox.Show(Properties.Resources.AKeyboardIsNeededForPerformingMonitorConfiguration, Properties.Resources.TITLE_Mapping, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Information);
                 // Only Yes goes ahead; No and Cancel both leave without mapping.
-                if( v != DialogResult.Yes) return;
+                if( answer != DialogResult.Yes) return;
 
                 UpdateDisable(true);
                 // Updates are held off while mapping runs and turned back on after it returns.

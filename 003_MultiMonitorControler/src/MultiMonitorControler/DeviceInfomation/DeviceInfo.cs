@@ -41,7 +41,7 @@ namespace MultiMonitorControler.DeviceInfomation
                 StringBuilder chk = new StringBuilder(1024);
                 // Type 0x200 is the only one that gets a hardware ID and name; every other type
                 // leaves both empty and reads just the INF file and status.
-                if (0x200 == type)
+                if (UnmanagedControler.CONNECT_COM == type)
                 {   //デバイス情報
 
                     //ハードウェアID
@@ -62,7 +62,7 @@ namespace MultiMonitorControler.DeviceInfomation
 
                     // inst_par picks whether the INF file and status come from the parent entry or
                     // the entry itself.
-                    if (inst_par == true)
+                    if (inst_par)
                     {
                         this.hwId = "";
                         this.Name = "";

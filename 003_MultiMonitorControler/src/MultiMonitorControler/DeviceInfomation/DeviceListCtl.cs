@@ -191,39 +191,39 @@ namespace MultiMonitorControler.DeviceInfomation
         // モニター情報を取得
         public MonitorState getIndexToMonitorState(int index)
         {
-            string d = this.dlaMain.getInstId(index);
-            int e = this.miaMain.getTpInstToIndex(d);
-            if (0 > e) {
+            string instId = this.dlaMain.getInstId(index);
+            int monitorIndex = this.miaMain.getTpInstToIndex(instId);
+            if (0 > monitorIndex) {
                 // A MonitorState built from -1 stands for "no linked monitor", so callers always
                 // get an object, never null.
                 return new MonitorState(-1);
             }
-            return this.miaMain.getMonitorState(e);
+            return this.miaMain.getMonitorState(monitorIndex);
         }
 
         // モニターのデバイス名を取得
         public string getIndexToMonitorDeviceName(int index)
         {
-            string d = this.dlaMain.getInstId(index);
-            int e = this.miaMain.getTpInstToIndex(d);
-            if (0 > e) {
+            string instId = this.dlaMain.getInstId(index);
+            int monitorIndex = this.miaMain.getTpInstToIndex(instId);
+            if (0 > monitorIndex) {
                 // Returns an empty string rather than null when no monitor is linked to the touch
                 // panel.
                 return "";
             }
-            return this.miaMain.getDeviceName(e);
+            return this.miaMain.getDeviceName(monitorIndex);
         }
 
         public int getIndexToMonitorOrientation(int index)
         {
-		    string d = this.dlaMain.getInstId(index);
-            int e = this.miaMain.getTpInstToIndex(d);
-     	    if (0 > e) {
+		    string instId = this.dlaMain.getInstId(index);
+            int monitorIndex = this.miaMain.getTpInstToIndex(instId);
+     	    if (0 > monitorIndex) {
             	// Falls back to 0 when no monitor is linked, so an unlinked panel reads the same
             	// as orientation 0.
             	return 0;
     	    }
-            return this.miaMain.getDisplayOrientation(e);
+            return this.miaMain.getDisplayOrientation(monitorIndex);
         }
 
         // デバイステーブルから取得した総デバイス数
@@ -293,7 +293,7 @@ namespace MultiMonitorControler.DeviceInfomation
 
             // Counts as a COM connection either by the COM flag or by any positive device type in
             // the service list; a missing service entry (-1) does not count.
-            if (((int)DEVICE_TYPE.DEVICE_TYPE_COM_TOUCH & (int)this.dlaMain.getDevType(index)) != 0) {
+            if (((int)DEVICE_TYPE.DEVICE_TYPE_COM_TOUCH & this.dlaMain.getDevType(index)) != 0) {
                 bRtn = true;
             }
             else if(0 < getIndexToDeviceType(index)) {
@@ -523,19 +523,19 @@ namespace MultiMonitorControler.DeviceInfomation
 
         public bool CheckDuplicationMonitor()
         {
-            bool tbal = false;
-            int h = this.miaMain.getNumber();
+            bool duplicated = false;
+            int monitorCount = this.miaMain.getNumber();
 
-            for (int i = 0; i < h; i++) {
+            for (int i = 0; i < monitorCount; i++) {
                 Trace.WriteLine("TRACE: DeviceListCtl::CheckDuplicationMonitor: [" + i.ToString() + "] " + this.miaMain.getTpCount(i).ToString());
                 // A monitor linked to more than one touch panel counts as a duplicate. The loop
                 // goes on after a hit only to trace every count.
                 if(1 < this.miaMain.getTpCount(i)) {
-                    tbal = true;
+                    duplicated = true;
                 }
             }
 
-            return tbal;
+            return duplicated;
         }
 
         // サブフォームへデータ表示用に公開（小タイトル一覧）
@@ -552,7 +552,7 @@ namespace MultiMonitorControler.DeviceInfomation
         public string GetListViewDevName(int no)
         {
             string rc = "";
-            rc = this.dlaMain.getListStr3(no);
+            rc = this.dlaMain.getListViewName(no);
             rc += this.makeListViewInfo(no);
             return rc;
         }
@@ -609,7 +609,7 @@ namespace MultiMonitorControler.DeviceInfomation
         private void makeDeviceListStr(StringBuilder str, int index)
         {
             str.Length = 0;
-            string Str1 = this.dlaMain.getListStr1(index);
+            string Str1 = this.dlaMain.getDeviceListName(index);
             string Str4 = "  [" + this.dlaMain.getInstId(index) + "]  ";
 
             string Str2 = "";
@@ -652,7 +652,7 @@ namespace MultiMonitorControler.DeviceInfomation
                     sb.Append(")    ");
                     Str2 = sb.ToString();
                 }
-                else if (3 == pAppInfo.data().getInstallControllerType) {
+                else if (AppInfo.InstallController.MATECatNet == pAppInfo.data().getInstallControllerType) {
 
                     // Add for Windows8 Tablet or Generic USB HID support 2014/05/17 
                     DriverRegAccess r = new DriverRegAccess(this.dlaMain.getInstId(index));
@@ -674,12 +674,9 @@ namespace MultiMonitorControler.DeviceInfomation
                     Str5 = MultiMonitorControler.Properties.Resources.InstallIsFailing;
                 }
                 else {
-                    string tc = this.dlaMain.getInstId(index);
+                    DeviceStatusCheck st = new DeviceStatusCheck(this.dlaMain.getInstId(index));
 
-                    DeviceStatusCheck st = new DeviceStatusCheck(tc);
-                    bool tb = st.chkDevice();
-
-                    if(tb) {
+                    if(st.chkDevice()) {
                         Trace.WriteLine("TRACE: makeDeviceListStr::makeDeviceListStr() NotUsed ReCheck OK USB Pr=" + st.getSaveProb().ToString("X8") + " St=" + st.getSaveSt().ToString("X8"));
                         Str5 = "";
                     }
@@ -715,7 +712,7 @@ namespace MultiMonitorControler.DeviceInfomation
         private void makeStatusListStr(StringBuilder str, int index)
         {
             str.Length = 0;
-            string Str1 = this.dlaMain.getListStr2(index);
+            string Str1 = this.dlaMain.getStatusListName(index);
             string Str2 = "";
             string Str3 = "";
             string Str4 = "";
@@ -776,7 +773,7 @@ namespace MultiMonitorControler.DeviceInfomation
 
                 Str4 = " : " + MultiMonitorControler.Properties.Resources.CommunicationEnabled;
             }
-            else if (3 == pAppInfo.data().getInstallControllerType) {
+            else if (AppInfo.InstallController.MATECatNet == pAppInfo.data().getInstallControllerType) {
 
                 // Add for Windows8 Tablet or Generic USB HID support 2014/05/17 
                 DriverRegAccess r = new DriverRegAccess(this.dlaMain.getInstId(index));
