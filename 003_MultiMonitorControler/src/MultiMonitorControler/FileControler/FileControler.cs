@@ -116,7 +116,7 @@ namespace MultiMonitorControler.FileControler
 				fi.Delete();
 				// Exists is read from the FileInfo state before the Delete call, so b can be false
 				// even when the file is gone; a missing file does not throw.
-				b = (fi.Exists ? false : true);
+				b = !fi.Exists;
 			} catch {
 				b = false;
 			}
@@ -136,7 +136,7 @@ namespace MultiMonitorControler.FileControler
 				if(fi.Exists) {
 					fi.CopyTo(getFullName,true);
 					FileInfo fo = new FileInfo(getFullName);
-					b = (fo.Exists ? true : false);
+					b = fo.Exists;
 				}
 			} catch {
 				b = false;

@@ -273,7 +273,7 @@ namespace MultiMonitorControler.Forms
                 // 選択が前回変更されたかどうか
                 if (!this.changeSelect)
                 {
-                    this.changeSelect = (this.display.TpID == selTpID) ? false : true;
+                    this.changeSelect = this.display.TpID != selTpID;
                 }
 
                 // TpID を 変更予定値にする

@@ -47,7 +47,7 @@ namespace MultiMonitorControler.Forms
         public bool exFormShow(MainForm owner, string className, TouchDeviceClass.DataForm DeviceList)
         {
             // No switching is allowed while a panel is locked.
-            if (GetFormStateLock() == true)
+            if (GetFormStateLock())
             {
                 return false;
             }

@@ -130,7 +130,7 @@ namespace MultiMonitorControler.Forms
         {
             // Closing is refused while visible, so callers must hide the form first, as CallClose
             // does.
-            if (this.Visible == true)
+            if (this.Visible)
             {
                 e.Cancel = true;
             }

@@ -189,11 +189,11 @@ namespace MultiMonitorControler.Forms {
         comboBox1.Enabled = false;
         MSF.DeviceInputActionEntry2devs( null, null );
       }
-      label2.Enabled = (0 < cbDataNum) ? true : false;
-      button2.Enabled = (0 < cbDataNum) ? true : false;
+      label2.Enabled = 0 < cbDataNum;
+      button2.Enabled = 0 < cbDataNum;
       // updateResetBtnEnabled below overwrites this value from the stored settings.
-      button3.Enabled = (0 < cbDataNum) ? true : false;
-      groupBox2.Enabled = (0 < cbDataNum) ? true : false;
+      button3.Enabled = 0 < cbDataNum;
+      groupBox2.Enabled = 0 < cbDataNum;
 
       updateResetBtnEnabled();
 
@@ -216,11 +216,11 @@ namespace MultiMonitorControler.Forms {
             string devInstId = dlCtl.getIndexToInstId( cbDataIndex[ selectIndex ] );
             DriverRegAccessParts accessParts = new DriverRegAccessParts( devInstId, "" );
             // Reset is offered only when AdjustmentEntry is positive.
-            resetBtnEnabled = (0 < accessParts.AdjustmentEntry) ? true : false;
+            resetBtnEnabled = 0 < accessParts.AdjustmentEntry;
             confirmBtnEnabled = true;
             // Confirm needs both the correction entry and the ideal entry.
-            confirmBtnEnabled = (accessParts.CorrectionEntryCheck() == true) ? confirmBtnEnabled : false;
-            confirmBtnEnabled = (accessParts.IdealEntryCheck() == true) ? confirmBtnEnabled : false;
+            confirmBtnEnabled = accessParts.CorrectionEntryCheck() ? confirmBtnEnabled : false;
+            confirmBtnEnabled = accessParts.IdealEntryCheck() ? confirmBtnEnabled : false;
           }
         }
         button3.Enabled = resetBtnEnabled;

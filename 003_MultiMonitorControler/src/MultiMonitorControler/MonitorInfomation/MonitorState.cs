@@ -30,21 +30,21 @@ namespace MultiMonitorControler.MonitorInfomation
         {
             iState = param_st;
 
-            bUsed = ((-1 == param_st) ? false : true) ;
+            bUsed = -1 != param_st;
             int st = (bUsed ?  param_st : 0);
 
             // Each flag is true when its bit is set. For example, 0x5 gives Active and Primary.
-            bActive = ((0 == (st & 0x1)) ? false : true);
-            bAttached = ((0 == (st & 0x2)) ? false : true);
-            bPrimary = ((0 == (st & 0x4)) ? false : true);
-            bMirroring = ((0 == (st & 0x8)) ? false : true);
-            bVGA = ((0 == (st & 0x10)) ? false : true);
-            bRemovable = ((0 == (st & 0x20)) ? false : true);
-            bModeSpruned = ((0 == (st & 0x08000000)) ? false : true);
-            bRemote = ((0 == (st & 0x04000000)) ? false : true);
-            bDisconnect = ((0 == (st & 0x02000000)) ? false : true);
-            bTS = ((0 == (st & 0x00200000)) ? false : true);
-            bUnsafeModesOn = ((0 == (st & 0x00080000)) ? false : true);
+            bActive = 0 != (st & 0x1);
+            bAttached = 0 != (st & 0x2);
+            bPrimary = 0 != (st & 0x4);
+            bMirroring = 0 != (st & 0x8);
+            bVGA = 0 != (st & 0x10);
+            bRemovable = 0 != (st & 0x20);
+            bModeSpruned = 0 != (st & 0x08000000);
+            bRemote = 0 != (st & 0x04000000);
+            bDisconnect = 0 != (st & 0x02000000);
+            bTS = 0 != (st & 0x00200000);
+            bUnsafeModesOn = 0 != (st & 0x00080000);
         }
 
         #region プロパティ

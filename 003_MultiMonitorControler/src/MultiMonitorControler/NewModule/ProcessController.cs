@@ -184,7 +184,7 @@ namespace MultiMonitorControler.NewModule
                 pInfo.Arguments = (Arguments != null) ? Arguments : "";
 
                 //サイレント起動
-                if (Hidden == true)
+                if (Hidden)
                 {
                     //ウィンドウを表示しない
                     pInfo.UseShellExecute = false;
@@ -197,7 +197,7 @@ namespace MultiMonitorControler.NewModule
                 Process p = Process.Start(pInfo);
 
                 //バッチの起動待ち
-                if (Hidden == true && !p.HasExited)
+                if (Hidden && !p.HasExited)
                 {
                     try
                     {

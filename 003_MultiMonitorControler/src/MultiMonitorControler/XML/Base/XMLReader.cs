@@ -47,7 +47,7 @@ namespace MultiMonitorControler.XML.Base
       {
         this.initReader( _fname );
 
-        if( this.loadState == true )
+        if( this.loadState )
         {
           // The file is loaded from the full path beside the executable, not from the working
           // directory.
