@@ -121,21 +121,21 @@ namespace MultiMonitorControler.NewModule
         {
             RawInputData rd = new RawInputData();
 
-            int since = Marshal.SizeOf(typeof(RawInputHeader));
+            int headerSize = Marshal.SizeOf(typeof(RawInputHeader));
             int size = 0;
 
             try
             {
                 // With a null buffer this call only writes the needed byte count into size. Zero
                 // means the query succeeded.
-                int command = GetRawInputData(m.LParam, 0x10000003, IntPtr.Zero, ref size, since);
-                if (command == 0)
+                int result = GetRawInputData(m.LParam, 0x10000003, IntPtr.Zero, ref size, headerSize);
+                if (result == 0)
                 {
                     // データ部も含めて、PInvoke の GetRawInputData を実行し、生データを取得
                     IntPtr ridPtr = Marshal.AllocHGlobal(size);
                     // Uses the size from the first call, so the buffer fits the header plus the
                     // device's data.
-                    GetRawInputData(m.LParam, 0x10000003, ridPtr, ref size, since);
+                    GetRawInputData(m.LParam, 0x10000003, ridPtr, ref size, headerSize);
                     rd = (RawInputData)Marshal.PtrToStructure(ridPtr, typeof(RawInputData));
                     Marshal.FreeHGlobal(ridPtr);
                 }

@@ -73,14 +73,14 @@ namespace MultiMonitorControler.NewModule
 	        //'First parameter requests the initial ownership of the Mutex.
 	        //'Second parameter is the name of the Mutex to create or obtain.
 	        //'If it is already created then false is output to the third parameter.     
-            bool mtexdblock;
-            // Asks for initial ownership. mtexdblock is false when a mutex of this name already
+            bool createdNew;
+            // Asks for initial ownership. createdNew is false when a mutex of this name already
             // exists, meaning another instance holds it. The field keeps the mutex referenced
             // while the program runs.
-            mutex = new Mutex(true, MutexString, out mtexdblock);
+            mutex = new Mutex(true, MutexString, out createdNew);
 
 	        //'If it is already created then there is already a thread open
-            if (mtexdblock == false)
+            if (createdNew == false)
             {
                 return false;
             }

@@ -72,18 +72,18 @@ namespace MultiMonitorControler.Panels.BacicSetting
 
         #region PanelSetting
 
-        private void SetEnabled(bool b1, bool b2)
+        private void SetEnabled(bool editEnabled, bool readEnabled)
         {
             comboBoxHW_SOLRAREL_SP.Enabled = 
                 numericUpDownHW_SOLRAREL_SP.Enabled = 
                 comboBoxHW_SOLRAREL_Detect.Enabled = 
                 comboBoxHW_SOLRAREL_Action.Enabled = 
                 comboBoxHW_SOLRAREL_Action2.Enabled =
-                buttonHW_SOLRAREL_Entry.Enabled = b1;
-            buttonHW_SOLRAREL_Read.Enabled = b2;
+                buttonHW_SOLRAREL_Entry.Enabled = editEnabled;
+            buttonHW_SOLRAREL_Read.Enabled = readEnabled;
             // Disabling clears the selections, so values shown for an earlier device or read do
             // not stay on screen.
-            if (b1 == false)
+            if (editEnabled == false)
             {
                 comboBoxHW_SOLRAREL_Detect.SelectedIndex = -1;
                 comboBoxHW_SOLRAREL_Action.SelectedIndex = -1;

@@ -86,7 +86,7 @@ namespace MultiMonitorControler.XML.Base
       try
       {
         XElement xSeparates = _root.Element( this.separates[0] );
-        int util = 0;
+        int slot = 0;
 
         // Every slot is reset to empty strings first, so unused slots and a missing
         // SoftwareSettings element give "" rather than stale data or nulls.
@@ -111,19 +111,19 @@ namespace MultiMonitorControler.XML.Base
               XAttribute xID = xType.Attribute( this.attributes[i][1] );
               if( xID != null )
               {
-                // util keeps counting across all attribute kinds, so every kind shares the same
+                // slot keeps counting across all attribute kinds, so every kind shares the same
                 // attributesMax slots.
-                this.attributesValues[util] = xID.Value;
-                this.values[util] = 
+                this.attributesValues[slot] = xID.Value;
+                this.values[slot] = 
                   new String[this.elements[i].Length];
                 for( int j = 0; j < this.elements[i].Length; j++ )
                 {
-                  this.values[util][j] = this.element2String(
+                  this.values[slot][j] = this.element2String(
                     xType.Element( this.elements[i][j] ) );
                 }
-                util++;
+                slot++;
                 // With the default of 4, a fifth TYPE entry and any after it are ignored.
-                if( this.attributesMax <= util ) break;
+                if( this.attributesMax <= slot ) break;
               }
             }
           }
