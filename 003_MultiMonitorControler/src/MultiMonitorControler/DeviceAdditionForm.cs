@@ -214,7 +214,7 @@ namespace MultiMonitorControler
                 ProcessExtend.MonitrMapping.ExecuteMapping(this);
                 // The two buttons are listed so that UpdateDisable(false) can treat them
                 // separately. InstallBtnEnabled then sets their state from the selection.
-                this.UpdateDisableXXX = new Control[2] { this.InstallBtn, this.UninstallBtn };
+                this.KeepDisabled = new Control[2] { this.InstallBtn, this.UninstallBtn };
                 this.UpdateDisable(false);
                 this.InstallDeviceListUpdate();
                 this.InstallBtnEnabled();
@@ -243,7 +243,7 @@ namespace MultiMonitorControler
                 {
                     this.InstallProc(td);
                 }
-                this.UpdateDisableXXX = new Control[2] { this.InstallBtn, this.UninstallBtn };
+                this.KeepDisabled = new Control[2] { this.InstallBtn, this.UninstallBtn };
                 // The list is refreshed here only when UpdateDisable(false) returns false.
                 if (false == this.UpdateDisable(false))
                 {
@@ -272,7 +272,7 @@ namespace MultiMonitorControler
                         this.UninstallRegDelete(inst);
                     }
                 }
-                this.UpdateDisableXXX = new Control[2] { this.InstallBtn, this.UninstallBtn };
+                this.KeepDisabled = new Control[2] { this.InstallBtn, this.UninstallBtn };
                 if (false == this.UpdateDisable(false))
                 {
                     this.InstallDeviceListUpdate();

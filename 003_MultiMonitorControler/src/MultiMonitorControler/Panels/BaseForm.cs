@@ -117,7 +117,7 @@ namespace MultiMonitorControler.Panels
         /// <summary>
         /// The controls that the next UpdateDisable(false) leaves disabled.
         /// </summary>
-        public Control[] UpdateDisableXXX
+        public Control[] KeepDisabled
         {
             set { keepDisabled = value ?? new Control[0]; }
         }
