@@ -4,6 +4,8 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 using MultiMonitorControler.RegstryAccess;
+using MultiMonitorControler.AppInformation;
+using MultiMonitorControler.Unmanaged;
 using MultiMonitorControler.DeviceInfomation;
 using Calibration;
 using MultiMonitorControler.HidIoctl;
@@ -104,7 +106,7 @@ namespace MultiMonitorControler.Forms {
 
       // The device list is rebuilt on every refresh, so every index array below is rebuilt with
       // it, and indices from an earlier list are no longer valid.
-      dlCtl = new DeviceListCtl( null, null, 8192, 1, Properties.Settings.Default.StateListSortType );
+      dlCtl = new DeviceListCtl( null, null, UnmanagedControler.DRIVERS_TO_STATUS_LIST, 1, Properties.Settings.Default.StateListSortType );
       int deviceNum = dlCtl.GetEntryListNum();
       cbDataNum = 0;
       // Arrays hold at least one slot so that slot 0 can be written even with no devices. With
@@ -125,7 +127,7 @@ namespace MultiMonitorControler.Forms {
 
       // For controller type 3, hiding comboBox1 keeps cbDataNum at 0, so the calibration controls
       // stay disabled.
-      if( 3 == MSF.appInfo.data().getInstallControllerType ) {
+      if( AppInfo.InstallController.MATECatNet == MSF.appInfo.data().getInstallControllerType ) {
          groupBox2.Visible = label2.Visible = comboBox1.Visible = button2.Visible = button1.Visible = button3.Visible = false;
       }
 
@@ -135,7 +137,7 @@ namespace MultiMonitorControler.Forms {
           if (!dlCtl.getIndexToNotUsed( index )) {
             Trace.WriteLine( "TRACE: @@@@@@@@@@@@ MouseForm::CombboxUpdate() inst=" + dlCtl.getIndexToInstId( index ) );
             int pType = 0;
-            if( 3 == MSF.appInfo.data().getInstallControllerType ) {
+            if( AppInfo.InstallController.MATECatNet == MSF.appInfo.data().getInstallControllerType ) {
                // Type 3 skips the registry lookup and treats every used device as parts type 4.
                pType = checkPartsPiTypeArray[ 0 ];
             }
@@ -453,7 +455,7 @@ namespace MultiMonitorControler.Forms {
       TPSettingData tpSettingData = new TPSettingData();
       tpSettingData.UPDATE();
       MonitorMappingMain monMapping = new MonitorMappingMain( targetDeviceNum, targetDeviceInstId, tpSettingData.Count, tpSettingData.MakeDisplayList(), tpSettingData.MakeMonitorList() );
-      if( 3 == MSF.appInfo.data().getInstallControllerType ) {
+      if( AppInfo.InstallController.MATECatNet == MSF.appInfo.data().getInstallControllerType ) {
          // Type 3 runs the mapping in SOLRAREL adjustment mode.
          monMapping.SOLRAREL_AdjustmentMode = true;
       }
