@@ -188,8 +188,7 @@ namespace MultiMonitorControler.Forms
                     int i;
                     for(i=0;i<numDisplay;i++)
                     {
-                        int val = i + 1;
-                        cbData[i] = val.ToString();
+                        cbData[i] = (i + 1).ToString();
                     }
 
                     // Examples with numDisplay 3: nowID 2 selects index 1. nowID 5 gives

@@ -28,10 +28,9 @@ namespace MultiMonitorControler.XML.Base
       set
       {
         this.xmlPathValue = value;
-        String tmpVal = this.xmlPathValue;
         // loadState only records whether the file exists here; loadXML overwrites it with the
         // parse result.
-        this.loadState = File.Exists( tmpVal );
+        this.loadState = File.Exists( this.xmlPathValue );
       }
     }
     public String[] separates { get; set; }
